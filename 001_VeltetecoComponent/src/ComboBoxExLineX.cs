@@ -56,7 +56,7 @@ namespace Veltetec.oComponent
             base.OnCreateControl();
             // The native combo info needs a handle, which exists once OnCreateControl runs; the
             // edit HWND is only non-zero for editable styles.
-            NativeMethods1.ComboBoxInfo info = GetComboBoxInfo();
+            NativeMethods.ComboBoxInfo info = GetComboBoxInfo();
             editHandle = info.hwndEdit;
             // Forcing DropDownList here means WmPaint normally takes the final branch: base paint
             // first, then the custom drawing on top.
@@ -240,8 +240,8 @@ namespace Veltetec.oComponent
                 }
                 else if (this.IsHandleCreated && this.EditHandle != IntPtr.Zero)
                 {
-                    NativeMethods1.RECT r = new NativeMethods1.RECT();
-                    NativeMethods1.GetWindowRect(this.EditHandle, ref r);
+                    NativeMethods.RECT r = new NativeMethods.RECT();
+                    NativeMethods.GetWindowRect(this.EditHandle, ref r);
                     // GetWindowRect returns screen coordinates; converting to client coordinates
                     // makes the rectangle usable for drawing on this control.
                     return this.RectangleToClient(r.Rect);
@@ -278,17 +278,17 @@ namespace Veltetec.oComponent
                 // On WM_PAINT, intercept the base message and paint ourselves
                 if (!bPainting)
                 {
-                    NativeMethods1.PAINTSTRUCT ps = new NativeMethods1.PAINTSTRUCT();
+                    NativeMethods.PAINTSTRUCT ps = new NativeMethods.PAINTSTRUCT();
                     // We paint ourselves in response to BeginPaint
                     bPainting = true;
                     // BeginPaint validates the update region; without it Windows would keep
                     // sending WM_PAINT.
-                    NativeMethods1.BeginPaint(m.HWnd, ref ps);
+                    NativeMethods.BeginPaint(m.HWnd, ref ps);
                     DrawComboBox(m.HWnd);
-                    NativeMethods1.EndPaint(m.HWnd, ref ps);
+                    NativeMethods.EndPaint(m.HWnd, ref ps);
                     // We can go back to the normal message loop
                     bPainting = false;
-                    m.Result = NativeMethods1.TRUE;
+                    m.Result = NativeMethods.TRUE;
                 }
                 else
                 {
@@ -510,24 +510,24 @@ namespace Veltetec.oComponent
 
         #region Native Methods for comboBox
 
-        private NativeMethods1.ComboBoxInfo GetComboBoxInfo()
+        private NativeMethods.ComboBoxInfo GetComboBoxInfo()
         {
-            NativeMethods1.ComboBoxInfo info = new NativeMethods1.ComboBoxInfo();
+            NativeMethods.ComboBoxInfo info = new NativeMethods.ComboBoxInfo();
             // The native call requires cbSize to be set to the structure size before it fills the
             // rest.
             info.cbSize = Marshal.SizeOf(info);
-            NativeMethods1.GetComboBoxInfo(this.Handle, ref info);
+            NativeMethods.GetComboBoxInfo(this.Handle, ref info);
             return info;
         }
 
         private bool GetComboBoxButtonPressed()
         {
-            return this.GetComboBoxInfo().stateButton == NativeMethods1.ComboBoxButtonState.STATE_SYSTEM_PRESSED;
+            return this.GetComboBoxInfo().stateButton == NativeMethods.ComboBoxButtonState.STATE_SYSTEM_PRESSED;
         }
 
         private Rectangle GetDropDownButtonRect()
         {
-            NativeMethods1.ComboBoxInfo info = this.GetComboBoxInfo();
+            NativeMethods.ComboBoxInfo info = this.GetComboBoxInfo();
             return info.rcButton.Rect;
         }
 
