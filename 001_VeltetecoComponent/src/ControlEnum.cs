@@ -9,7 +9,14 @@ namespace Veltetec.oComponent
         OneScreen,
         TwoScreen,
         FourScreen,
-        TwoScreenAdd
+        TwoScreenAdd,
+        // 相机模式 (FrameClass.CamMode) 用到的值
+        One,
+        one,
+        Main,
+        Split,
+        Union,
+        Horiz
     }
 
     /// <summary>
@@ -33,12 +40,18 @@ namespace Veltetec.oComponent
         /// The member name is spelled as it stands. Renaming it breaks every reference to it,
         /// including the colour switch in the slider.
         /// </summary>
-        Dsiable
+        Dsiable,
+        /// <summary>无 (工具窗体不显示关闭按钮)</summary>
+        None,
+        /// <summary>正常</summary>
+        Normal
     }
     public enum CollapseStatus
     {
         Collapsed,     // 收缩，面板不可见
         Expanded,      // 展开，面板可见  
+        Open,          // 展开，同 Expanded
+        PanelA,        // 收缩 Panel1，不论 CollapsePanel
 
     }
     /// <summary>
@@ -124,7 +137,15 @@ namespace Veltetec.oComponent
         /// <summary>
         /// 关闭
         /// </summary>
-        Close
+        Close,
+        /// <summary>
+        /// 设计时的窗体 (显示前)
+        /// </summary>
+        Default,
+        /// <summary>
+        /// 工作窗体: 占满屏幕工作区
+        /// </summary>
+        Demo
     }
 
 	/// <summary>

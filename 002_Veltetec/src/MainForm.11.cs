@@ -21,21 +21,21 @@ namespace Veltetec
         {
             // The Czech font is Arial at the form's current size and style. Every control below
             // that receives CurFont uses it.
-            base.frame.CurFont = new Font("Arial", this.Font.Size, this.Font.Style);
-            base.frame.LangFileName = "0x0405.ini";
-            oLang.WritePrivateProfileString(base.frame.AppProductName, "Language", base.frame.LangFileName, AppSetZentatoId.Variables.SettingIniFilePath + @".\setting\app\" + base.frame.AppProductName + ".ini");
+            this.frame.CurFont = new Font("Arial", this.Font.Size, this.Font.Style);
+            this.frame.LangFileName = "0x0405.ini";
+            oLang.WritePrivateProfileString(this.frame.AppProductName, "Language", this.frame.LangFileName, AppSetZentatoId.Variables.SettingIniFilePath + @".\setting\app\" + this.frame.AppProductName + ".ini");
             // oInitUILang returns the file name actually loaded, so LangFileName is replaced with
             // its result.
-            base.frame.LangFileName = oLang.oInitUILang(Path.Combine(Application.StartupPath, @"setting\Lang\"), base.frame.LangFileName, this, base.frame.CurFont);
-            foreach (AxKoDrawLib.AxKoDraw draw in base.wnds.KoWindows)
+            this.frame.LangFileName = oLang.oInitUILang(Path.Combine(Application.StartupPath, @"setting\Lang\"), this.frame.LangFileName, this, this.frame.CurFont);
+            foreach (AxKoDrawLib.AxKoDraw draw in this.wnds.KoWindows)
             {
                 draw.KoSetLanguageFile(Path.Combine(Application.StartupPath, @"setting\Lang\0x0405.ini"));
             }
-            if (base.frame.SelectedCam != null)
+            if (this.frame.SelectedCam != null)
             {
-                if (base.frame.SelectedCam.KoWnd != null)
+                if (this.frame.SelectedCam.KoWnd != null)
                 {
-                    base.frame.SelectedCam.KoWnd.KoSetLanguageFile(Path.Combine(Application.StartupPath, @"setting\Lang\0x0405.ini"));
+                    this.frame.SelectedCam.KoWnd.KoSetLanguageFile(Path.Combine(Application.StartupPath, @"setting\Lang\0x0405.ini"));
                 }
             }
             // OCR is restarted on a background thread so it neither blocks the UI nor keeps the
@@ -58,7 +58,7 @@ namespace Veltetec
             // The handler is detached while the filter items are renamed and the selection reset
             // to 0, so no filtering runs during the language change. It is reattached afterwards.
             this.cbFileTypeFilter.SelectedIndexChanged -= new EventHandler(this.cbFileTypeFilter_SelectedIndexChanged);
-            this.cbFileTypeFilter.Font = base.frame.CurFont;
+            this.cbFileTypeFilter.Font = this.frame.CurFont;
             this.cbFileTypeFilter.SelectedIndex = 0;
             // Each item is renamed only if it exists, so a combo box with fewer than five entries
             // does not throw.
@@ -86,67 +86,67 @@ namespace Veltetec
             this.IPCam_BtSpeedMode.Text = oLang.oReadLangFromIni("MainForm", "Text_IPCam_BtSpeedMode");
             this.IPCam_BtHeightMode.Text = oLang.oReadLangFromIni("MainForm", "Text_IPCam_BtHeightMode");
             this.ckHeightSnapShot.Text = oLang.oReadLangFromIni("MainForm", "Text_ckHeightSnapShot");
-            this.videoAdj.TzColorCurves.Font = this.drawset.TeLineParent.Font = this.measureset.TeLineParent.Font = this.DocvideoAdj.TzColorCurves.Font = this.Docdrawset.TeLineParent.Font = this.Docmeasureset.TeLineParent.Font = this.lvDoc.Font = base.frame.CurFont;
+            this.videoAdj.TzColorCurves.Font = this.drawset.TeLineParent.Font = this.measureset.TeLineParent.Font = this.DocvideoAdj.TzColorCurves.Font = this.Docdrawset.TeLineParent.Font = this.Docmeasureset.TeLineParent.Font = this.lvDoc.Font = this.frame.CurFont;
             this.Header1.Text = oLang.oReadLangFromIni("ListViewDoc", "Text_Name");
             this.Header2.Text = oLang.oReadLangFromIni("ListViewDoc", "Text_Type");
             this.Header3.Text = oLang.oReadLangFromIni("ListViewDoc", "Text_LastEditTime");
             this.Header4.Text = oLang.oReadLangFromIni("ListViewDoc", "Text_Size");
             this.Header5.Text = oLang.oReadLangFromIni("ListViewDoc", "Text_Resolution");
-            this.mnAdVancedSetting.Font = this.Font = this.tbResult.Font = this.tabBar.Font = base.frame.CurFont;
+            this.mnAdVancedSetting.Font = this.Font = this.tbResult.Font = this.tabBar.Font = this.frame.CurFont;
             this.tabBar.Text = oLang.oReadLangFromIni("MainForm", "Text_tabbar");
-            this.SkinFormLangSetting.Font = base.frame.CurFont;
+            this.SkinFormLangSetting.Font = this.frame.CurFont;
             this.SkinFormLangSetting.Text = oLang.oReadLangFromIni("MainForm", "Text_SkinFormLangSetting");
-            this.drawset.ccColor.Font = base.frame.CurFont;
+            this.drawset.ccColor.Font = this.frame.CurFont;
             this.drawset.ccColor.Tiltle = oLang.oReadLangFromIni("drawset", "Text_ColorTiltle");
             this.drawset.ccColor.Text = oLang.oReadLangFromIni("drawset", "Text_ColorText");
             this.measureset.ccColor.Tiltle = oLang.oReadLangFromIni("measureset", "Text_ColorTiltle");
             this.measureset.ccColor.Text = oLang.oReadLangFromIni("measureset", "Text_ColorText");
-            this.insertFontPic.FontColorset.Font = base.frame.CurFont;
+            this.insertFontPic.FontColorset.Font = this.frame.CurFont;
             this.insertFontPic.FontColorset.Tiltle = oLang.oReadLangFromIni("insertFontPic", "Text_ColorTiltle");
             this.insertFontPic.FontColorset.Text = oLang.oReadLangFromIni("insertFontPic", "Text_ColorText");
-            this.Docdrawset.ccColor.Font = base.frame.CurFont;
+            this.Docdrawset.ccColor.Font = this.frame.CurFont;
             this.Docdrawset.ccColor.Tiltle = oLang.oReadLangFromIni("Docdrawset", "Text_ColorTiltle");
             this.Docdrawset.ccColor.Text = oLang.oReadLangFromIni("Docdrawset", "Text_ColorText");
-            this.Docmeasureset.ccColor.Font = base.frame.CurFont;
+            this.Docmeasureset.ccColor.Font = this.frame.CurFont;
             this.Docmeasureset.ccColor.Tiltle = oLang.oReadLangFromIni("Docmeasureset", "Text_ColorTiltle");
             this.Docmeasureset.ccColor.Text = oLang.oReadLangFromIni("Docmeasureset", "Text_ColorText");
-            this.DocinsertFontPic.FontColorset.Font = base.frame.CurFont;
+            this.DocinsertFontPic.FontColorset.Font = this.frame.CurFont;
             this.DocinsertFontPic.FontColorset.Tiltle = oLang.oReadLangFromIni("DocinsertFontPic", "Text_ColorTiltle");
             this.DocinsertFontPic.FontColorset.Text = oLang.oReadLangFromIni("DocinsertFontPic", "Text_ColorText");
-            this.crossRulesetting.ccColor.Font = base.frame.CurFont;
+            this.crossRulesetting.ccColor.Font = this.frame.CurFont;
             this.crossRulesetting.ccColor.Tiltle = oLang.oReadLangFromIni("crossRulesetting", "Text_ColorTiltle");
             this.crossRulesetting.ccColor.Text = oLang.oReadLangFromIni("crossRulesetting", "Text_ColorText");
-            this.DoccrossRulesetting.ccColor.Font = base.frame.CurFont;
+            this.DoccrossRulesetting.ccColor.Font = this.frame.CurFont;
             this.DoccrossRulesetting.ccColor.Tiltle = oLang.oReadLangFromIni("DoccrossRulesetting", "Text_ColorTiltle");
             this.DoccrossRulesetting.ccColor.Text = oLang.oReadLangFromIni("DoccrossRulesetting", "Text_ColorText");
-            this.videoTool.Font = base.frame.CurFont;
+            this.videoTool.Font = this.frame.CurFont;
             // The tool label shows the text of the currently selected tool button, now in the new
             // language. The document tool selection is applied second, so its text wins when both
             // have a valid index.
             switch (this.videoTool.SelectedIndex)
             {
                 case 0:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt0.Text;
                     break;
 
                 case 1:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt1.Text;
                     break;
 
                 case 2:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt2.Text;
                     break;
 
                 case 3:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt3.Text;
                     break;
 
                 case 4:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt4.Text;
                     break;
 
@@ -155,85 +155,85 @@ namespace Veltetec
                     break;
 
                 case 6:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt6.Text;
                     break;
 
                 case 7:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt7.Text;
                     break;
 
                 case 8:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt8.Text;
                     break;
 
                 case 9:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt9.Text;
                     break;
 
                 case 10:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.videoTool.Bt10.Text;
                     break;
             }
-            this.docVideoTool.Font = base.frame.CurFont;
+            this.docVideoTool.Font = this.frame.CurFont;
             switch (this.docVideoTool.SelectedIndex)
             {
                 case 0:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt0.Text;
                     break;
 
                 case 1:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt1.Text;
                     break;
 
                 case 2:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt2.Text;
                     break;
 
                 case 3:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt3.Text;
                     break;
 
                 case 4:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt4.Text;
                     break;
 
                 case 5:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt5.Text;
                     break;
 
                 case 6:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt6.Text;
                     break;
 
                 case 7:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt7.Text;
                     break;
 
                 case 8:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt8.Text;
                     break;
 
                 case 9:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt9.Text;
                     break;
 
                 case 10:
-                    this.lbVideoToolsText.Font = base.frame.CurFont;
+                    this.lbVideoToolsText.Font = this.frame.CurFont;
                     this.lbVideoToolsText.Text = this.docVideoTool.Bt10.Text;
                     break;
             }
@@ -252,7 +252,7 @@ namespace Veltetec
         /// nested containers. The test is for exact type, so subclasses of TipButton are left
         /// alone.
         /// </summary>
-        public void FindControl(Control fControl)
+        public static void FindControl(Control fControl)
         {
             foreach (Control control in fControl.Controls)
             {
@@ -263,7 +263,7 @@ namespace Veltetec
                 }
                 if (control.Controls.Count > 0)
                 {
-                    this.FindControl(control);
+                    FindControl(control);
                 }
             }
         }
@@ -308,7 +308,7 @@ namespace Veltetec
                 // Buffer of 260 characters, the Windows MAX_PATH length, which
                 // OnFilterDeviceChange fills with the device path of the device that changed.
                 StringBuilder devicePath = new StringBuilder(260);
-                HotPlugMsg msg = (HotPlugMsg)this.oDshowEx.OnFilterDeviceChange(m.WParam, m.LParam, devicePath);
+                HotPlugMsg msg = (HotPlugMsg)oDshowEx.OnFilterDeviceChange(m.WParam, m.LParam, devicePath);
                 if ((msg == HotPlugMsg.CaptureVideoDeviceArrival) || (msg == HotPlugMsg.CaptureAudioDeviceArrival))
                 {
                     // Arrivals are ignored while the preview splitter's first panel has a minimum
@@ -345,7 +345,7 @@ namespace Veltetec
             if (!string.IsNullOrEmpty(sysPath) && (msg == HotPlugMsg.CaptureVideoDeviceArrival))
             {
                 // A connected wireless camera takes priority, so a USB arrival never replaces it.
-                if ((base.frame.SelectedCam != null) && base.frame.SelectedCam.IsDevice("wireless", "cam"))
+                if ((this.frame.SelectedCam != null) && this.frame.SelectedCam.IsDevice("wireless", "cam"))
                 {
                     return;
                 }
@@ -427,7 +427,7 @@ namespace Veltetec
                 {
                     if (sysPath.Contains(list2.Key1) && sysPath.Contains(list2.Key2))
                     {
-                        FrameClass frame = base.frame;
+                        FrameClass frame = this.frame;
                         this.InitCam(frame);
                     }
                 }
@@ -455,11 +455,11 @@ namespace Veltetec
                 {
                     // Removals are ignored while a wireless camera is selected, matching the
                     // arrival rule above.
-                    if ((base.frame.SelectedCam != null) && base.frame.SelectedCam.IsDevice("wireless", "cam"))
+                    if ((this.frame.SelectedCam != null) && this.frame.SelectedCam.IsDevice("wireless", "cam"))
                     {
                         return;
                     }
-                    FrameClass frame = base.frame;
+                    FrameClass frame = this.frame;
                     foreach (CamUi ui in frame.listCams)
                     {
                         int num;
@@ -474,14 +474,14 @@ namespace Veltetec
                             // that is being hidden.
                             if (ui.ScreenMode == ScreenMode.FullScreen)
                             {
-                                base.frame.openCams.Parent = this.spEx3.Panel1;
-                                base.frame.openCams.Location = ui.ParentBeforeFullRect.Location;
-                                base.frame.openCams.Size = ui.ParentBeforeFullRect.Size;
+                                this.frame.openCams.Parent = this.spEx3.Panel1;
+                                this.frame.openCams.Location = ui.ParentBeforeFullRect.Location;
+                                this.frame.openCams.Size = ui.ParentBeforeFullRect.Size;
                                 this.SetFocus(ui.HwndVideo);
                                 // In a split layout every open camera shares full-screen mode, so
                                 // all of them are returned to normal. With a single view, only the
                                 // removed camera is.
-                                if (base.frame.CamMode != Veltetec.oComponent.Utility.Enum.SplitMode.One)
+                                if (this.frame.CamMode != Veltetec.oComponent.Utility.Enum.SplitMode.One)
                                 {
                                     for (num = 0; num < frame.openCams.Count; num++)
                                     {
@@ -513,7 +513,7 @@ namespace Veltetec
                                 }
                                 // The full-screen context menu and its handlers are detached so
                                 // they do not fire against a camera that is gone.
-                                base.frame.openCams.ContextMenuStrip = null;
+                                this.frame.openCams.ContextMenuStrip = null;
                                 this.mnRightFullScreenFitWidthScale.Click -= new EventHandler(this.mnRightFullScreenFitWidthScale_Click);
                                 this.mnRightFullScreenActual.Click -= new EventHandler(this.mnRightFullScreenActual_Click);
                                 this.mnRightFullScreenFitSizeScale.Click -= new EventHandler(this.mnRightFullScreenFitSizeScale_Click);
@@ -539,11 +539,11 @@ namespace Veltetec
         private void OnOpenDevicePlugOut(Message m)
         {
             IntPtr wParam = m.WParam;
-            FrameClass frame = base.frame;
+            FrameClass frame = this.frame;
             CamUi lastRemovedCam = null;
             // Only the first open camera matching WParam is taken. When nothing matches, no state
             // is changed.
-            foreach (CamUi ui2 in base.frame.openCams)
+            foreach (CamUi ui2 in this.frame.openCams)
             {
                 if (ui2.IsDevice(wParam))
                 {
@@ -553,10 +553,10 @@ namespace Veltetec
             }
             if (lastRemovedCam != null)
             {
-                base.frame.LastRemovedCam = lastRemovedCam;
-                base.frame.RemovedCamDevicePath = lastRemovedCam.DevicePath;
-                this.EnumVideoDevice(base.frame);
-                this.OnRefreshSelectedCamUI(base.frame);
+                this.frame.LastRemovedCam = lastRemovedCam;
+                this.frame.RemovedCamDevicePath = lastRemovedCam.DevicePath;
+                this.EnumVideoDevice(this.frame);
+                this.OnRefreshSelectedCamUI(this.frame);
             }
         }
 
@@ -656,9 +656,9 @@ namespace Veltetec
                 }
                 // The calculation tool is hidden on every visible drawing window while
                 // document-to-video mode is on.
-                foreach (int index in base.wnds.VisibleWindowIndex)
+                foreach (int index in this.wnds.VisibleWindowIndex)
                 {
-                    base.wnds.KoWindows[index].KoShowCalcTool(0);
+                    this.wnds.KoWindows[index].KoShowCalcTool(0);
                 }
             }
             // The lock button and picture box are positioned relative to the preview-resolution

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using AxKoDrawLib;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 
 namespace Veltetec

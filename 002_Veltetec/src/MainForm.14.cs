@@ -1,33 +1,21 @@
 using System;
 using System.Windows.Forms;
 using KoKernel;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {
         #region 8521
-        public FrameClass frame;
 
         private hwVideoParam[] wifiCameraVideoParm;
 
         public oComponent.TabControlEx tabPage;
-        public oTool.VideoAdj videoAdj;
-        private oComponent.RadioButtonEx RdGongYe;
-        private oComponent.RadioButtonEx RdShenWu;
         private oComponent.RadioButtonEx rdlowlight;
-        /// <summary>
-        /// 画面模式选择
-        /// </summary>
-        public oTool.VideoParam videoParam;
 
 
 
-        private string G3_4K_Sn;
-        private int workmod_Val;
-        private bool IsWiFiCam;
-        private bool IsG3_FW;
-        private bool is_wx32;
 
 
 

@@ -9,18 +9,10 @@ using System.Linq;
 using System.Resources;
 using System.Threading;
 using KoDrawLib;
-using Veltetec.Utility;
 using Veltetec.oComponent;
 using Veltetec.oComponent.Utility.Enum;
 using Veltetec.oTool;
-using Veltetec.oTool.Utility;
-using Veltetec.Gxcapture;
-using Veltetec.Gxcapture.Rs232;
-using Veltetec.Properties;
 using Veltetec.oTool.TheUpperToolbar;
-using Gxcap;
-using Veltetec.oTool.KoNoteToolSetting;
-using static Veltetec.MainForm.excelshiti;
 using AxKoDrawLib;
 
 namespace Veltetec

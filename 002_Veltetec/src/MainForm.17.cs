@@ -5,8 +5,6 @@ using Veltetec.oComponent;
 using Veltetec.oTool;
 using AxKoDrawLib;
 using Veltetec.oTool.TheUpperToolbar;
-using Veltetec.oTool.TheUpperToolbar.Microscope;
-using VELTETEC;
 
 
 namespace Veltetec

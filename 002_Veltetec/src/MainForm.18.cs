@@ -2,23 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization; // XmlSerializer
 using Microsoft.Win32;
-using Koik;
 using oTool4;
-using Ktan;
-using Veltetec;
-using KoPlayer;
-using oComponent4;
-using AxKoIPAssist;
 using System.Web;
 using System.Web.Script.Serialization;
-using Be.Windows.Forms; // NuGet - 2015/01/28
-using AxKoShapeGxCapturePad;
-using AxKoShapeGxCapturePadBeta;
 using Microsoft.Win32.SafeHandles;
 //2016/03/21 Begin
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Word;
 using AxKoDrawLib;
+using Veltetec.oComponent;
 //2016/03/21 End
 
 

@@ -4,11 +4,8 @@ using System.Security.Permissions;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using AxKodrawlib;
 using Newtonsoft.Json;
-using Veltetec.ImApi;
 using Veltetec.oComponent;
-using Veltetec.oExecute;
 using Veltetec.oTool;
 using Veltetec.oTool.TheUpperToolbar;
 namespace Veltetec {

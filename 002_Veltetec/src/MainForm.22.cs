@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AxKoDrawLib;
 using Veltetec.oComponent;
+using ZentatoType;
 
 namespace Veltetec
 {

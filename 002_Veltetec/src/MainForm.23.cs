@@ -1,9 +1,10 @@
 using Newtonsoft.Json;
-using Veltetec.Komon;
 using Veltetec.oTool;
 using System;
 using System.Windows.Forms;
 using AxKoDrawLib;
+using Veltetec.oComponent;
+using ZentatoType;
 
 namespace Veltetec
 {
@@ -14,35 +15,16 @@ namespace Veltetec
         /// </summary>
         const int VK_ESCAPE = (int)0x1B;
         public Veltetec.FrameClass frame;
-        public KoWindow wnds;
         #region 绘画设置
         //线父宽
-        Veltetec.oComponent.TrackEditBarEx TeLineParent;
         //线宽宽度
         Veltetec.oComponent.TrackEditBarEx TeLineWidth;
         //线类型
         Veltetec.oComponent.ComboBoxExLineX cmbLineType;
         public Veltetec.oTool.drawsetting drawsetting;
         public Veltetec.oTool.VideoTool videoTool; 
-        public oTool.drawsetting drawset;
-        public oTool.drawsetting measureset;
-        /// <summary>
-        /// Each setting exists in drawset, measureset, Docdrawset, Docmeasureset and the form's own
-        /// controls. The handlers below keep every copy equal.
-        /// </summary>
-        public oTool.drawsetting Docdrawset;
-        public oTool.CrossRulesetting crossRulesetting;
-        public oTool.CrossRulesetting DoccrossRulesetting;
         public oTool.drawsetting Docmeasureset;
         public AxKoDrawLib.AxKoDraw MultipleScreen;
-        /// <summary>
-        /// This is the first KoSetParam argument in most calls. When it equals argSetBackColor,
-        /// every handler moves the setting being changed into first place and passes
-        /// argSetBackColor second. Through these paths argSetBackColor is therefore never sent as
-        /// the first argument.
-        /// </summary>
-        EDrawArgument KodarwParam;
-        int SaveCrossRuleFontSize;
         //测量颜色
         private void KoColorPicker_ColorChanged(object sender, EventArgs e)
         {

@@ -7,31 +7,18 @@ using AxKoDrawLib;
 using System.Threading;
 
 using Veltetec.oComponent;
-using Veltetec.oData;
-using Veltetec.oFile;
-using Veltetec.oLang;
-using Veltetec.oLog;
-using Veltetec.oPrint;
-using Veltetec.FreeVideoCapture;
 using Veltetec.oTool;
-using Veltetec.oTreeView;
-using Veltetec.oWindow;
-using Veltetec.oData.oRecord.WPF.V1;
 
 using Microsoft.Win32;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
-using Microsoft.Office.Core;
 using System.Net.Sockets;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices.ComTypes;
 using System.Management;
 using System.Collections.Concurrent;
-using global::AppSetZentatoId.Variables;
 using System.Runtime.Remoting.Messaging;
 using System.Data.SqlTypes;
-using Microsoft.Kinect;
 
 namespace Veltetec
 {

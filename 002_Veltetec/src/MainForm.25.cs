@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Diagnostics;
-using Veltetec.Video;
+using Veltetec.oComponent;
 
 
 namespace Veltetec

@@ -5,6 +5,7 @@ namespace Veltetec
     using oComponent;
     using oComponent.Utility;
     using oComponent.Utility.Enum;
+    using SplitMode = Veltetec.oComponent.SplitMode;
     using System;
     using System.Drawing;
     using System.IO;
@@ -12,7 +13,6 @@ namespace Veltetec
     using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Windows.Forms;
-    using AxInterop.KoDrawLib;
 
     /// <summary>
     /// 主窗口

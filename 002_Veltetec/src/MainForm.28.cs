@@ -2,10 +2,8 @@ using System;
 using System.CodeDom.Compiler;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Word;
 using Newtonsoft.Json;
-using Excel=Microsoft.Office.Interop.Excel;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {

@@ -4,9 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using Veltetec.oComponent;
-using Veltetec.oKS2Ex;
 using Veltetec.oTool;
-using Veltetec.oBill;
 
 namespace Veltetec
 {

@@ -14,7 +14,6 @@ using System.Globalization;
 using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 using AppSetZentatoId;
-using Excel = Microsoft.Office.Interop.Excel;
 using Veltetec.oTool;
 using Veltetec.oComponent;
 #endregion

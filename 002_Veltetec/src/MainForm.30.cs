@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 using AxKoDrawLib;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Office.Interop.Excel;
-using Veltetec.Utility;
-using Veltetec.Excel;
 using Newtonsoft.Json;
 using System.Net.Sockets;
 using Veltetec.oComponent;

@@ -8,8 +8,6 @@ using Veltetec.oComponent;
 
 
 using System.Net.Sockets;
-using Microsoft.Office.Interop;
-using Microsoft.Office.Interop.Excel;
 
 using System.Runtime.Serialization.Json;
 using System.IO.MemoryMappedFiles;

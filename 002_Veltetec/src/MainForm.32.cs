@@ -4,8 +4,6 @@ using Veltetec.oComponent;
 using Veltetec.oTool;
 using System.Net.Mail;
 using Newtonsoft.Json.Linq;
-using Veltetec.oImageProcess;
-using Microsoft.Office.Interop.Excel;
 
 
 using AxKoDrawLib;
@@ -14,8 +12,6 @@ using KoDrawLib;
 using AppSetZentatoId;
 
 
-using Microsoft.Office.Interop.Word;
-using Application = Microsoft.Office.Interop.Excel.Application;
 using System.Data;
 using Microsoft.Win32;
 using DataTable = System.Data.DataTable;

@@ -18,65 +18,20 @@ namespace Veltetec
     public partial class MainForm : KoPaLayoutForm, System.Windows.Forms.IMessageFilter
     {
 
-        public FrameClass frame;
-        private hwVideoParam[] wifiCameraVideoParm;
 
         #region 控件声明
-        public TabControlEx tabPage;
         public ObjectTool objectTool = null;
         public ObjectTool DocobjectTool = null;
-        public VideoParam videoParam;
-        RadioButtonEx rd7500;
-        RadioButtonEx rd4000;
-        RadioButtonEx rdlowlight;
 
-        int xw32_ShenWu_Brightness_DefalutVal;
-        int xw32_ShenWu_Contrast_DefalutVal;
-        int xw32_ShenWu_Saturation_DefalutVal;
-        int xw32_ShenWu_Sharpness_DefalutVal;
-        int xw32_ShenWu_Gamma_DefalutVal;
-        int xw32_ShenWu_Gain_DefalutVal;
 
-        int xw32_ShenWu_Brightness_Val;
-        int xw32_ShenWu_Contrast_Val;
-        int xw32_ShenWu_Saturation_Val;
-        int xw32_ShenWu_Sharpness_Val;
-        int xw32_ShenWu_Gamma_Val;
-        int xw32_ShenWu_Gain_Val;
-        bool xw32_ShenWu_autoWhiteBalance_Val;
-        int xw32_ShenWu_B_Val;
-        int xw32_ShenWu_R_Val;
-        bool xw32_ShenWu_autoExposure_Val;
-        int xw32_ShenWu_Exposure_Val;
 
-        int G3_ShenWu_Brightness_DefalutVal;
-        int G3_ShenWu_Contrast_DefalutVal;
-        int G3_ShenWu_Saturation_DefalutVal;
-        int G3_ShenWu_Sharpness_DefalutVal;
-        int G3_ShenWu_Gamma_DefalutVal;
-        int G3_ShenWu_Gain_DefalutVal;
 
-        int G3_ShenWu_Brightness_Val;
-        int G3_ShenWu_Contrast_Val;
-        int G3_ShenWu_Saturation_Val;
-        int G3_ShenWu_Sharpness_Val;
-        int G3_ShenWu_Gamma_Val;
-        int G3_ShenWu_Gain_Val;
-        bool G3_ShenWu_autoWhiteBalance_Val;
-        int G3_ShenWu_B_Val;
-        int G3_ShenWu_R_Val;
-        bool G3_ShenWu_autoExposure_Val;
-        int G3_ShenWu_Exposure_Val;
 
-        bool Is_FenGuangXi;
 
-        bool IsWiFiCam = false;
 
         bool IsShenWu_first = true;
 
-        bool IsG3_FW;
 
-        bool is_wx32 = false;
 
         #endregion
 

@@ -15,17 +15,14 @@ using Microsoft.Win32;
 
 using AxKoDrawLib;
 using KoDrawLib;
-using Veltetec;
 using Veltetec.oTool;
 using Veltetec.oTool.Tool_Whiteboard;
 
-using oTool;
 using oDraw;
 using oDraw.oShape;
 using Veltetec.oComponent;
 using Veltetec.oDraw;
 
-using Excel = Microsoft.Office.Interop.Excel;
 
 using System.Net;
 using System.Net.Sockets;

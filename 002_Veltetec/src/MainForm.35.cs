@@ -10,15 +10,12 @@ namespace Veltetec
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using System.Drawing.Printing;
-    using Office = Microsoft.Office.Core;
 
     using oTool;
     using oComponent;
-    using Synet.oDShow;
     using AxKoDrawLib;
 
 
-    using Excel = Microsoft.Office.Interop.Excel;
 
     using AppSetZentatoId;
 

@@ -349,7 +349,7 @@ namespace Veltetec
         /// <summary>
         /// Same as DelaySeconds, counted in whole milliseconds.
         /// </summary>
-        public static bool Delay(int delayTime)
+        public bool Delay(int delayTime)
         {
             DateTime now = DateTime.Now;
             int s;

@@ -3,22 +3,18 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO.Ports;
 using System.Windows.Forms;
-using SpeechLib;//声音类
-using Springboard.Messaging;
-using LRUHelper;
 using System.Threading;
 using System.IO;
-using AmcapLib;
 using System.Security.Cryptography;
 using System.Net.Security;
 using System.Runtime.InteropServices;
-using Ini;
 using System.Net.Sockets;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Microsoft.Win32;
-using Common;
 using UColor = System.Drawing.Color;
+using Veltetec.oComponent;
+using ZentatoType;
 namespace Veltetec
 {
 	public partial class MainForm : KoPaLayoutForm, IMessageFilter

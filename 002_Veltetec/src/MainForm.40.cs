@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using AxKoDrawLib;
 using Microsoft.Win32;
 using Veltetec.oComponent;
-using Veltetec.Properties;
 using Application = System.Windows.Forms.Application;
 using Control = System.Windows.Forms.Control;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;

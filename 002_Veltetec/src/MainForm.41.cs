@@ -7,14 +7,12 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using AxKoDrawLib;
 using Newtonsoft.Json;
-using oTwainLib.Lib;
 using Microsoft.Win32;
 
 using Veltetec.oComponent;
 using Veltetec.oTool.TheUpperToolbar;
 using Veltetec.oTool;
 
-using KS.Encryptor_ks_qg;
 using oPhotoAlbum2;
 
 

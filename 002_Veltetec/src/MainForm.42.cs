@@ -8,9 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AxKoDrawLib;
 using Microsoft.Win32;
-using Veltetec;
 using Veltetec.oComponent;
-using Veltetec.oCore;
 using Veltetec.oTool;
 using Veltetec.oTool.TheUpperToolbar;
 

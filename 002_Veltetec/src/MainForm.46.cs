@@ -17,7 +17,6 @@ using oPhotoAlbum2;
 using KoAPI;
 using System.Security.Cryptography;
 using Microsoft.Win32;
-using Microsoft.Office.Interop.Word;
 using Newtonsoft.Json;
 namespace Veltetec
 {

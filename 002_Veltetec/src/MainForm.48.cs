@@ -7,12 +7,10 @@ using System.Threading;
 using System.Windows.Forms;
 using AxKoDrawLib;
 using Veltetec.oTool;
-using Veltetec.oObject;
-using Veltetec.TheReader;
-using Veltetec.QsNetwork;
 using Veltetec.oTool.TheUpperToolbar;
 
 using System.Drawing.Drawing2D;
+using Veltetec.oComponent;
 namespace Veltetec
 {
     /// <summary>

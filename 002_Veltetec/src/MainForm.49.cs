@@ -4,20 +4,15 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using Veltetec.oComponent;
-using Veltetec.oComponent.TaskPane;
 using Veltetec.oTool;
-using Veltetec.oTool.MseTool;
 using System.Media;
 using System.Threading;
 using System.IO;
-using oToolLibrary;
 using System.Net;
-using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DataTable = System.Data.DataTable;
 using System.Data.OleDb;
-using Microsoft.Office.Interop.Word;
 namespace Veltetec
 {	
 	public partial class MainForm : KoPaLayoutForm, IMessageFilter	

@@ -4,14 +4,12 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 using System.Drawing.Printing;
-using Veltetec.SnapService;
 using System.Timers;
 using System.Media;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
-using Veltetec.RegionDetectService;
 using Veltetec.oComponent;
 using System.Drawing.Imaging;
 using AxKoDrawLib;
@@ -24,7 +22,6 @@ namespace Veltetec
     {
         public Veltetec.KoWindow wnds;
         public Veltetec.oTool.InsertFontPic insertFontPic;
-        public Veltetec.oTool.VideoTool videoTool;
         public Veltetec.oTool.DocVideoTool docVideoTool;
         public Veltetec.oTool.InsertFontPic DocinsertFontPic;
         public System.Windows.Forms.Label lbVideoToolsText;
@@ -37,18 +34,11 @@ namespace Veltetec
         public Veltetec.oComponent.ComboBoxEx cbFileTypeFilter;
         private Veltetec.oComponent.TrackEditBarEx TeLineParent;
         public Veltetec.oComponent.ListViewEx lvDoc;
-        public System.Windows.Forms.ColumnHeader Header1;
-        public System.Windows.Forms.ColumnHeader Header2;
-        public System.Windows.Forms.ColumnHeader Header3;
-        public System.Windows.Forms.ColumnHeader Header4;
-        public System.Windows.Forms.ColumnHeader Header5;
 
         public System.Windows.Forms.TextBox tbResult;
 
         public System.Windows.Forms.ToolStripMenuItem mnAdVancedSetting;
         public Veltetec.oTool.VideoAdj DocvideoAdj;
-        public Veltetec.FrameClass frame;
-        public PictureBox pictureBox2;
         public Veltetec.oComponent.TipButton btResLock;
         public Veltetec.oTool.CrossRulesetting crossRulesetting;
         public Veltetec.oTool.CrossRulesetting DoccrossRulesetting;
@@ -58,29 +48,14 @@ namespace Veltetec
         private CheckBox IPCam_ckExp;
         private Label IPCam_lbSaturation;
         private Label IPCam_lbContrast;
-        private TipButton IPCam_btDefaultPam;
-        public TipButton IPCam_BtHeightMode;
-        public TipButton IPCam_BtSpeedMode;
         private CheckBox ckHeightSnapShot;
-        private GroupBoxEx G3_fw_mode_GBox;
-        private RadioButtonEx RdGongYe;
-        private RadioButtonEx RdShenWu;
-        private GroupBoxEx G3_WBfanWeiBox;
-        private RadioButtonEx rd7500;
-        private RadioButtonEx rd4000;
         private CheckBox ck_hdr;
         private Label G3_Hdr_sanpshot_Msg;
         private Label TopMsgText;
         private ToolStrip toolStrip1;
-        private RadioButtonEx rdlowlight;
         private Label plBottom_Pre_Rs;
         private Label lbrd4000;
         private Label lbrdlowlight;
-        public int IsIPCAM_mode;
-        public Thread oThread;
-        public oTool.drawsetting Docmeasureset;
-        private int IPCam_Width;
-        private int IPCam_Height;
 
 
         #region Events

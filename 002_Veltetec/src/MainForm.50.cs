@@ -1,18 +1,10 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Veltetec.DataAccess;
-using Veltetec.DataAccess.Models;
-using Veltetec.DataAccess.Repositores;
-using Veltetec.Drawing.DirectDraw;
-using oComponent4.ONDT;
-using oTool4.Logs;
-using oTool4.Private;
 using Font = System.Drawing.Font;
 using Rectangle = System.Drawing.Rectangle;
+using Veltetec.oComponent;
 
 #pragma warning disable 0168
 #pragma warning disable 0219

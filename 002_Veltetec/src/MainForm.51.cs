@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using AxKoDrawLib7;
 
 namespace Veltetec
 {

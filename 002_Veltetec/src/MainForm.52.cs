@@ -10,22 +10,12 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using Veltetec.Product.VELTETEC.Thread;
-using Veltetec.Product.VELTETEC.DectectDevice.NetCamearSearch;
-using Veltetec.Product.VELTETEC.BusinessLogic;
 
 
 
 using System.Drawing.Drawing2D;
 
-using Veltetec.PRODUCT.VELTETEC.DECTECTDEVICE;
-using AForge.Video.FFMPEG;
-using Accord.Video.FFMPEG;
-using VideoConverter;
 using System.Drawing.Drawing2D;
-using AForge.Video.VFW;
-using Core.Codec.Param;
-using Core.Codec;
 using System.Runtime.InteropServices;
 using Veltetec.oComponent;
 using System.Drawing.Imaging;

@@ -6,11 +6,8 @@ using System.Drawing.Imaging;
 
 using System.Runtime.InteropServices;
 using Veltetec.oTool;
-using Veltetec.oControl;
 using Veltetec.oComponent;
-using Veltetec;
 
-using GXCapture_O4;
 
 using AxKoDrawLib;
 

@@ -3,9 +3,8 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Threading;
 using AxKoDrawLib;
-using Excel = Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Word;
 using Newtonsoft.Json;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {

@@ -29,8 +29,7 @@ using oPlay;
 using AxKoDrawLib;//2020.09.04新增加金相显微镜
 using Timer = System.Windows.Forms.Timer;
 using AntAPC;
-using oComponent;
-using Veltetec;
+using Veltetec.oComponent;
 
 
 namespace Veltetec
@@ -619,7 +618,6 @@ namespace Veltetec
         HHSDK.CallbackDelegateMessageCB mMsgCB = null;
 
         int ddddd = 0;
-        private bool IsShenWu_first = true;
         private bool IsGongYe_first = true;
         private bool IsShenWu_2_first = true;
 
@@ -741,7 +739,6 @@ namespace Veltetec
         private bool isddd = false;
         public int bClearResult = 0; //删除返回值
 
-        public Thread oThread = null;//计算线程
         public Thread oThreadIPCam_LbZoomTimer = null;
 
         public Thread oThreadAfok = null;

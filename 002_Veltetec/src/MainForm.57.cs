@@ -12,7 +12,6 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;                         // ToolTip
 using AppSetZentatoId;
-using Excel = Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using oPhotoAlbum2;

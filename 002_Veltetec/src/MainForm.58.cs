@@ -12,8 +12,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using DiceEx41;
-using Microsoft.Office.Core;
-using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
 using Veltetec.oComponent;
 using Veltetec.oComponent.FormEx;

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using Veltetec;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using WindowsApplication1;

@@ -8,152 +8,43 @@ using System.Threading;
 using AxKoDrawLib;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.Xml;
-using Veltetec.PDF;
-using exDrawLib;
 using Newtonsoft.Json;
-using AviFile;
-using Veltetec.callKScan;
-using KScanLoginBusiness.services.galaxis;
 
 
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {
-        /// <summary>
-        /// 从Frm加载传递过来的frame对象
-        /// </summary>
-        public FrameClass frame;
 
-        /// <summary>
-        /// 从Frm加载传递过来的KoWindow对象
-        /// </summary>
-        public KoWindow wnds;
 
-        public int IsIPCAM_mode = 0;
 
         #region 视频编辑相关变量
 
-        private TrackEditBarEx TeLineParent;
-
-        /// <summary>
-        /// 插入字符类
-        /// </summary>
-        public InsertFontPic insertFontPic;
-
-        /// <summary>
-        /// 视频编辑工具
-        /// </summary>
-        public VideoTool videoTool;
-
-        public DocVideoTool docVideoTool;
-
-        public InsertFontPic DocinsertFontPic;
-
-        public Label lbVideoToolsText;
-
-        /// <summary>
-        /// 视频调色
-        /// </summary>
-        public VideoAdj videoAdj;
-
-        /// <summary>
-        /// 视频变量控制
-        /// </summary>
-        public VideoParam videoParam;
-
-        /// <summary>
-        /// 绘图编辑
-        /// </summary>
-        public drawsetting drawset;
-
-        /// <summary>
-        /// 测量编辑
-        /// </summary>
-        public drawsetting measureset;
 
 
-        public drawsetting Docdrawset;
 
 
-        public drawsetting Docmeasureset;
+
+
+
+
+
+
+
+
+
         #endregion
 
         #region 文档资源管理控件
-        /// <summary>
-        /// 文档管理过文件类型选项
-        /// </summary>
-        public ComboBoxEx cbFileTypeFilter;
-        /// <summary>
-        /// 文档管理
-        /// </summary>
-        public ListViewEx lvDoc;
 
-        /// <summary>
-        /// 文档管理：文档名
-        /// </summary>
-        public ColumnHeader Header1;
-        /// <summary>
-        /// 文档管理：类型
-        /// </summary>
-        public ColumnHeader Header2;
-        /// <summary>
-        /// 文档管理：修改时间
-        /// </summary>
-        public ColumnHeader Header3;
-        /// <summary>
-        /// 文档管理：大小
-        /// </summary>
-        public ColumnHeader Header4;
-        /// <summary>
-        /// 文档管理：分辨率
-        /// </summary>
-        public ColumnHeader Header5;
 
 
 
         #endregion
 
-        public TextBox tbResult;
 
-        private int IPCam_Width;
-        private int IPCam_Height;
 
-        /// <summary>
-        /// 高级设置显示菜单项
-        /// </summary>
-        public ToolStripMenuItem mnAdVancedSetting;
 
-        public Thread oThread;
-        public VideoAdj DocvideoAdj;
-        public PictureBox pictureBox2;
-        public TipButton btResLock;
-        public CrossRulesetting crossRulesetting;
-        public CrossRulesetting DoccrossRulesetting;
-        private Label IPCam_lbBrightness;
-        private CheckBox IPCam_ckAwb;
-        private CheckBox IPCam_ckExp;
-        private Label IPCam_lbSaturation;
-        private Label IPCam_lbContrast;
-        private TipButton IPCam_btDefaultPam;
-        public TipButton IPCam_BtHeightMode;
-        public TipButton IPCam_BtSpeedMode;
-        private CheckBox ckHeightSnapShot;
-        private GroupBoxEx G3_fw_mode_GBox;
-        private RadioButtonEx RdGongYe;
-        private RadioButtonEx RdShenWu;
-        private GroupBoxEx G3_WBfanWeiBox;
-        private RadioButtonEx rd7500;
-        private RadioButtonEx rd4000;
-        private CheckBox ck_hdr;
-        private Label G3_Hdr_sanpshot_Msg;
-        private Label TopMsgText;
-        private ToolStrip toolStrip1;
-        private RadioButtonEx rdlowlight;
-        private Label plBottom_Pre_Rs;
-        private Label lbrd4000;
-        private Label lbrdlowlight;
 
         #region 更换皮肤和多语言
         /// <summary>

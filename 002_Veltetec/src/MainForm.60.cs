@@ -1,21 +1,16 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using KoDrawLib3.DSHOWLib;
-using DirectShowLib;
 using Newtonsoft.Json.Linq;
 using Veltetec.oTool;
 using Veltetec.oComponent;
-using Veltetec.GSCapture;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {
 		
-        public FrameClass frame;
 
         public ComboBoxEx cbVideoDevice;
-        private ToolStrip toolStrip1;
 
         public System.Windows.Forms.ToolStripMenuItem acquire_;
         public ToolStripMenuItem acquire_capture;

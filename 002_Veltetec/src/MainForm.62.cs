@@ -13,22 +13,16 @@ namespace Veltetec
     using System.Threading;
     using System.Timers;
     using System.Windows.Forms;
-    using Veltetec.oCG;
     using Veltetec.oComponent;
     using Veltetec.oTool;
     using AxKoDrawLib;
     using KoDrawLib;
 
-    using KoDrawLib.SCommand;
-    using Microsoft.Office.Interop.Excel;
     using Microsoft.Win32;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
-    using Microsoft.Office.Core;
 
-    using Parameter = oComponent.Parameter;
     using Timer = System.Windows.Forms.Timer;
-    using Control2 = oComponent.Control2;
 
     #endregion;
     #region namespace.MainForm

@@ -10,10 +10,8 @@ using Word = Microsoft.Office.Interop.Word;
 using ExcelReport;
 using AxKoDrawLib;
 using KoDrawLib;
-using Veltetec;
-using Veltetec.iPCam;
 using Veltetec.oTool;
-using Veltetec.PhotoExplorer;
+using Veltetec.oComponent;
 
 namespace Veltetec {
 public partial class MainForm : KoPaLayoutForm, IMessageFilter

@@ -7,21 +7,13 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Veltetec.oComponent;
-using Veltetec.oHelper;
 using Veltetec.oTool;
 using System.Net.NetworkInformation;
-using StartFormLib;
-using OrayUtils.OrayLog;
 using System.Data.OleDb;
 using System.Data.Sql;
 using AxKoDrawLib;
-using Veltetec;
 using System.Text.RegularExpressions;
-using HPSocket;
-using HPSocket.Tcp;
-using GxCryRedPlugin;
 using System.Runtime.Remoting.Messaging;
-using HPSocket.Udp;
 
 #endregion
 

@@ -5,6 +5,7 @@ using System.IO.Ports;
 using System.Windows.Forms;
 
 using oTool4;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {
@@ -45,8 +46,8 @@ namespace Veltetec
 
             // Same remove-then-add pairing as the website link, so a second call does not make one
             // click fire the handler twice.
-            fmAboutSet.CYDEVIO7.LinkClicked -= new LinkLabelLinkClickedEventHandler(CYDEVIO7_LinkClicked);
-            fmAboutSet.CYDEVIO7.LinkClicked += new LinkLabelLinkClickedEventHandler(CYDEVIO7_LinkClicked);
+            fmAboutSet.CYDEVIO7.LinkClicked -= new LinkLabelLinkClickedEventHandler(DIGIPHOT7_LinkClicked);
+            fmAboutSet.CYDEVIO7.LinkClicked += new LinkLabelLinkClickedEventHandler(DIGIPHOT7_LinkClicked);
 
             fmAboutSet.Font = frame.CurFont;
             // The window title is the localized "About" text followed by the application's main

@@ -11,32 +11,26 @@ using System.Resources;
 using System.Threading;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Veltetec.Image;
 using Veltetec.oTool;
 using oPhotoAlbum2;
+using Veltetec.oComponent;
+using static HHSDK;
 
-using HHSDK;
 
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {
-        public FrameClass frame;
-        public KoWindow wnds = null;
         public oPhotoAlbum2.oListView olv = null;
         public ImageSizeSet iss;
         public AboutForm fmAboutSet;
         public Veltetec.oTool.measure measure;
 
-        public TextBox tbResult = null;
         int InitialSizeH;
         int InitialSizeV;
 
         string filename;
-        public Thread oThread;
 
-        int igeHeigh = 0;                                    
-        int igeWidth = 0;
 
         void lklbWebSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {

@@ -6,20 +6,13 @@ using System.Threading;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Timers;
-using Veltetec.Encryption;
 using System.Drawing;
-using oCommon;
 using System.Drawing.Imaging;
 using Microsoft.Win32;
-using Veltetec;
-using MyDevice;
-using oComponent4;
-using oComponent;
-using MyoAi;
 using System.Security.Cryptography;
-using XPCom;
 using System.Media;
 using System.Runtime.CompilerServices;
+using Veltetec.oComponent;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter

@@ -7,38 +7,25 @@ namespace Veltetec
     using Veltetec.oComponent;
 
     using AxKoDrawLib;
-    using KoPaLib;
-    using KoFileManageLib;
 
     using System.Drawing;
     using System.Management;
     using System.Threading;
-    using oQueue;
 
     using System.Net.Sockets;
 
     using System.Drawing.Design;
-    using AForge.Video;
     using Newtonsoft.Json.Linq;
 
     using System.Drawing.Drawing2D;
-    using Veltetec.ICR;
 
     using System.Windows.Media.Media3D;
 
-    using Veltetec.oComponent.Skin;
-    using Veltetec.oConvert.FileType;
-    using Veltetec.HardwareDevice;
 
     using Newtonsoft.Json;
-    using Emgu.CV.Structure;
-    using ShapesData;
-    using ScrollableControl = oComponent.ScrollableControl;
-    using WindowsTimer = Veltetec.HardwareDevice.WindowsTimer;
     using Keys = System.Windows.Forms.Keys;
 
     using Microsoft.Win32;
-    using AForge.Video.DirectShow;
 
     using System.Windows.Interop;
 

@@ -11,71 +11,30 @@ using KoDrawLib;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using Newtonsoft.Json;
-using Veltetec;
-using Veltetec.Driver;
 
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm , IMessageFilter 
     {
         #region Variables
-        public FrameClass frame;
-        public KoWindow wnds;
-        private TrackEditBarEx TeLineParent;
-        public InsertFontPic insertFontPic;
-        public VideoTool videoTool;
 
-        public DocVideoTool docVideoTool;
 
-        public InsertFontPic DocinsertFontPic;
-        public Label lbVideoToolsText;
         #endregion
 
 
-        public VideoAdj videoAdj;
-        public VideoParam videoParam;
-        public drawsetting drawset;
-        public drawsetting measureset;
-        public drawsetting Docdrawset;
 
-        public Veltetec.oComponent.ComboBoxEx cbFileTypeFilter;
-        public Veltetec.oComponent.ListViewEx lvDoc;
-        public ColumnHeader Header1;
-        public ColumnHeader Header2;
-        public ColumnHeader Header3;
-        public ColumnHeader Header4;
-        public ColumnHeader Header5;
-        public TextBox tbResult;
-        public ToolStripMenuItem mnAdVancedSetting;
-        public VideoAdj DocvideoAdj;
 
-        public CrossRulesetting crossRulesetting;
-        public CrossRulesetting DoccrossRulesetting;
 
-        private Label IPCam_lbBrightness;
-        private CheckBox IPCam_ckAwb;
-        private CheckBox IPCam_ckExp;
-        private Label IPCam_lbSaturation;
-        private Label IPCam_lbContrast;
 
         private Veltetec.oComponent.TipButton IPCam_btDefaultPam;
-        public TipButton IPCam_BtHeightMode;
-        public TipButton IPCam_BtSpeedMode;
-        private CheckBox ckHeightSnapShot;
         private Veltetec.oComponent.GroupBoxEx G3_fw_mode_GBox;
         private Veltetec.oComponent.RadioButtonEx RdGongYe;
         private Veltetec.oComponent.RadioButtonEx RdShenWu;
         private Veltetec.oComponent.GroupBoxEx G3_WBfanWeiBox;
         private Veltetec.oComponent.RadioButtonEx rd7500;
         private Veltetec.oComponent.RadioButtonEx rd4000;
-        private CheckBox ck_hdr;
-        private Label G3_Hdr_sanpshot_Msg;
-        private Label TopMsgText;
-        private RadioButtonEx rdlowlight;
-        public drawsetting Docmeasureset;
 
         //OCR
-        public Thread oThread;
 
         #region Methods
         #region Menu Click

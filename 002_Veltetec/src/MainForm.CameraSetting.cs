@@ -2,16 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using AxKDRAWLib;
 
-using Veltetec;
 using Veltetec.oComponent;
-using Veltetec.oComponent.Community;
-using Veltetec.oComponent.Input;
-using Veltetec.oComponent.Ocr.BarCodeDecoder;
-using Veltetec.oComponent.Ocr.Y2008.V1;
-using Veltetec.oComponent.ExportProc;
 using Veltetec.oComponent.Utility.Enum;
+using SplitMode = Veltetec.oComponent.SplitMode;
+using WindowStage = Veltetec.oComponent.WindowStage;
 
 using Veltetec.oTool;
 

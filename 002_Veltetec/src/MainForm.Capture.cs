@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using KoPa4;
 
 namespace Veltetec
 {

@@ -1,4 +1,3 @@
-using Veltetec;
 using Veltetec.oTool;
 using System;
 using System.Drawing;
@@ -6,6 +5,7 @@ using System.IO;
 using System.Media;
 using System.Threading;
 using System.Windows.Forms;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {

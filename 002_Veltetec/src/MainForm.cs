@@ -7,14 +7,10 @@ using System.Threading;
 
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Office = Microsoft.Office.Core;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
-using oOffice = Microsoft.Office.Interop;
 
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.Properties;
 
 namespace Veltetec
 {

@@ -1,6 +1,4 @@
 using AxKoDrawLib;
-using Veltetec.Config;
-using Veltetec.Control;
 using Veltetec.oComponent;
 using System;
 using System.Net.NetworkInformation;
@@ -8,7 +6,6 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Veltetec
 {

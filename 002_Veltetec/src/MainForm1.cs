@@ -8,10 +8,8 @@ using System.IO;
 using System.Runtime.InteropServices;
 using AxKoDrawLib;
 using System.Media;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 using System.Reflection;
-using KO2SqlDll;
 using Veltetec.oComponent;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 namespace Veltetec
 {
-    using oCommand;
     using System.Drawing;
     using System.Windows.Forms;
 

@@ -1,9 +1,6 @@
 using System.Data.OleDb;
 using System.Windows.Forms;
-using MSExcel = Microsoft.Office.Interop.Excel;
 using MSWord = Microsoft.Office.Interop.Word;
-using Office = Microsoft.Office.Core;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Net.Sockets;
 using Veltetec.oComponent;
 using Veltetec.oTool;
@@ -13,7 +10,6 @@ using Veltetec.oTool.TheLowerToolbar;
 using Veltetec.Helper;
 using UvcCam;
 using Veltetec.oTool.TheUpperToolbar;
-using Veltetec.oTool.VideoTool;
 using Veltetec.oTool.toolsBox;
 using Veltetec.oTool.DocUpperbarbox;
 using GXCapture;

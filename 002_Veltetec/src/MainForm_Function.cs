@@ -12,7 +12,6 @@ using Veltetec.etc;
 
 
 using CYVONOR.KoCam.Win.Common;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
 using Veltetec.oTool.TheUpperToolbar;
 using System.Drawing.Imaging;

@@ -3,8 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Veltetec.oTool;
-using Veltetec.Calculation;
-using KoallDrawDotLib;
+using Veltetec.oComponent;
 
 namespace Veltetec
 {

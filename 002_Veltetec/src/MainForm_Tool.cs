@@ -3,19 +3,11 @@ using System.Windows.Forms;
 using System.Text;
 
 using AxKoDrawLib;
-using Veltetec.oGlobals;
-using Veltetec.oTool.TheRightToolbar;
 using Newtonsoft.Json;
-using Datatabase;
 using Veltetec.oComponent;
-using Microsoft.Office.Interop.Excel;
 
 using Veltetec.oTool.TheUpperToolbar;
 using Veltetec.oTool;
-using Veltetec.oTool.signFlow;
-using Veltetec.PDF.DataAnalysis;
-using zoom_photo.windows;
-using Veltetec.Captureview.Tool;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter

@@ -1,13 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Veltetec.oToolLang;
-using Veltetec.oTool.Device;
-using ZJSetting;
-using Veltetec.oTool.Device.Usb;
 using Veltetec.oTool;
 using Veltetec.oComponent;
 using AppSetZentatoId;
-using Veltetec.oTool.VideoMode;
 
 namespace Veltetec
 {

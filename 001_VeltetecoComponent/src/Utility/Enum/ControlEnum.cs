@@ -10,7 +10,14 @@ namespace Veltetec.oComponent.Utility.Enum
 		OneScreen,
 		TwoScreen,
 		FourScreen,
-		TwoScreenAdd
+		TwoScreenAdd,
+		// 相机模式 (FrameClass.CamMode) 用到的值
+		One,
+		one,
+		Main,
+		Split,
+		Union,
+		Horiz
 	}
 
 
@@ -45,7 +52,15 @@ namespace Veltetec.oComponent.Utility.Enum
 		/// <summary>
 		/// 无效
 		/// </summary>
-		Dsiable
+		Dsiable,
+		/// <summary>
+		/// 无 (工具窗体不显示关闭按钮)
+		/// </summary>
+		None,
+		/// <summary>
+		/// 正常
+		/// </summary>
+		Normal
 	}
 	/// <summary>
 	/// Collapsed is 0, so a default-initialised field reads as collapsed.
@@ -54,6 +69,8 @@ namespace Veltetec.oComponent.Utility.Enum
 	{
 		Collapsed,     // 收缩，面板不可见
 		Expanded,      // 展开，面板可见  
+		Open,          // 展开，同 Expanded
+		PanelA,        // 收缩 Panel1，不论 CollapsePanel
 
 	}
 	/// <summary>
@@ -138,7 +155,15 @@ namespace Veltetec.oComponent.Utility.Enum
 		/// <summary>
 		/// 关闭
 		/// </summary>
-		Close
+		Close,
+		/// <summary>
+		/// 设计时的窗体 (显示前)
+		/// </summary>
+		Default,
+		/// <summary>
+		/// 工作窗体: 占满屏幕工作区
+		/// </summary>
+		Demo
 	}
 
 	/// <summary>
