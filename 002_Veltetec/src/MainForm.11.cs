@@ -481,7 +481,7 @@ namespace Veltetec
                                 // In a split layout every open camera shares full-screen mode, so
                                 // all of them are returned to normal. With a single view, only the
                                 // removed camera is.
-                                if (this.frame.CamMode != Veltetec.oComponent.Utility.Enum.SplitMode.One)
+                                if (this.frame.CamMode != Veltetec.oComponent.SplitMode.One)
                                 {
                                     for (num = 0; num < frame.openCams.Count; num++)
                                     {

@@ -245,7 +245,7 @@ namespace Veltetec
 										tmpVideoParam.TeBacklightComp.Max = frame.SelectedCam.BacklightCompensation.Max;
 										tmpVideoParam.TeBacklightComp.Min = frame.SelectedCam.BacklightCompensation.Min;
 										tmpVideoParam.TeBacklightComp.TrackValueChaned -= new EventHandler(TeBacklightComp_ValueChaned);
-										if(frame.CamMode == (oComponent.Utility.Enum.SplitMode.Main))
+										if(frame.CamMode == (oComponent.SplitMode.Main))
 										{
 											// Main split mode restores the saved backlight value
 											// only when saving is enabled, the VID/PID matches,

@@ -305,7 +305,7 @@ namespace Veltetec
         {
             // In union view both panes take the full size of the container and overlap; in split
             // view each gets half the width and the full height.
-            if (Veltetec.oComponent.Utility.Enum.SplitMode.Union == this.frame.CamMode)
+            if (Veltetec.oComponent.SplitMode.Union == this.frame.CamMode)
             {
                 this.frame.openCams.Screens[0].Size = this.frame.openCams.Size;
                 this.frame.openCams.Screens[1].Size = this.frame.openCams.Size;
@@ -314,7 +314,7 @@ namespace Veltetec
                 if (this.frame.SelectedCam != null)
                     this.frame.SelectedCam.PreRegion = this.frame.openCams.Screens[0].ClientRectangle;
             }
-            else if (Veltetec.oComponent.Utility.Enum.SplitMode.Split == this.frame.CamMode)
+            else if (Veltetec.oComponent.SplitMode.Split == this.frame.CamMode)
             {
 
                 // Integer division: with an odd width, such as 1281, each pane gets 640 and one
@@ -342,7 +342,7 @@ namespace Veltetec
             // sits in one of the two panes.
             if (this.frame.SelectedCam != null)
             {
-                if (this.frame.CamMode == Veltetec.oComponent.Utility.Enum.SplitMode.Split)
+                if (this.frame.CamMode == Veltetec.oComponent.SplitMode.Split)
                 {
                     if (this.frame.openCams.Count >= 2)
                     {

@@ -42,6 +42,12 @@ namespace Veltetec
         private HHSDK.CallbackDelegateChannelStreamCB mChannelStreamback;
         private CallbackDelegateVideoSizeCB mVideoSizeCallback;
 
+        /// <summary>文档画线设置 (即 Docdrawset)</summary>
+        private drawsetting Docdrawsetting
+        {
+            get { return Docdrawset; }
+        }
+
         #endregion
 
         #region 启动
@@ -103,10 +109,10 @@ namespace Veltetec
             DocinsertFontPic.BtSetFontSize.MouseLeave += DocinsertFontPic_BtSetFontSize_MouseLeave;
             DocCkRemoveBackground1.CheckedChanged -= DocCkRemoveBackground_CheckedChanged;
             DocCkRemoveBackground1.CheckedChanged += DocCkRemoveBackground_CheckedChanged;
-            Docdrawset.KoColorPicker.ColorChanged -= DocKoColorPicker_ColorChanged;
-            Docdrawset.KoColorPicker.ColorChanged += DocKoColorPicker_ColorChanged;
-            Docdrawset.lbbtColorPick.Click -= DocBtColorPick_Click;
-            Docdrawset.lbbtColorPick.Click += DocBtColorPick_Click;
+            Docdrawsetting.KoColorPicker.ColorChanged -= DocKoColorPicker_ColorChanged;
+            Docdrawsetting.KoColorPicker.ColorChanged += DocKoColorPicker_ColorChanged;
+            Docdrawsetting.lbbtColorPick.Click -= DocBtColorPick_Click;
+            Docdrawsetting.lbbtColorPick.Click += DocBtColorPick_Click;
         }
 
         #endregion
