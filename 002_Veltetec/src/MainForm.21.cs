@@ -15,6 +15,7 @@ using Veltetec.UI_MyWindow;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using Veltetec.oTool.TheUpperToolbar;
+using ZentatoType;
 
 namespace Veltetec
 {
