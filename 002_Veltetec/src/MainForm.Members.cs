@@ -597,5 +597,111 @@ namespace Veltetec
         }
 
         #endregion
+
+        #region 网络相机 (HHSDK)
+
+        /// <summary>枚举回调收到的网络相机 (AutoApcConinte 每轮清空)</summary>
+        private System.Collections.Generic.List<IPCam> mFoundIPCam = new System.Collections.Generic.List<IPCam>();
+
+        /// <summary>网络相机初始化: 清空相机列表, 隐藏网络相机缩放显示</summary>
+        private void IPCamOnInit()
+        {
+            mIPCamApc.Clear();
+            mLostIPCam.Clear();
+            IPCam_lbZoom.Visible = false;
+        }
+
+        /// <summary>枚举到一台网络相机</summary>
+        private void EnumCallback(string szServerIP, int port, string szDeviceName)
+        {
+            IPCam cam = new IPCam();
+            cam.szIp = szServerIP;
+            cam.port = port;
+            cam.szDeviceName = szDeviceName;
+            lock (mFoundIPCam) mFoundIPCam.Add(cam);
+        }
+
+        /// <summary>通道码流回调: 解码由解码器完成, 这里不需处理</summary>
+        private void ChannelStreamCB(IntPtr hChannel, IntPtr pData, int nSize, IntPtr pContext)
+        {
+        }
+
+        /// <summary>相机视频窗口的消息: 交给相机库按默认方式处理</summary>
+        private int CallbackDelegateUserWndProc(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// 网络相机热插拔线程: 每 3 秒枚举一次, 新相机加入列表并发 24579, 消失的相机移入
+        /// mLostIPCam 并发 24580 (WndProc 处理).
+        /// </summary>
+        private void AutoApcConinte()
+        {
+            while (!IsDisposed)
+            {
+                lock (mFoundIPCam) mFoundIPCam.Clear();
+                HHSDK.EnumDevices2(3000, mEnumCallback);
+                System.Collections.Generic.List<IPCam> found;
+                lock (mFoundIPCam) found = new System.Collections.Generic.List<IPCam>(mFoundIPCam);
+                bool added = false, removed = false;
+                foreach (IPCam cam in found)
+                {
+                    if (mIPCamApc.Exists(c => c.szIp == cam.szIp)) continue;
+                    mIPCamApc.Add(cam);
+                    added = true;
+                }
+                foreach (IPCam cam in mIPCamApc.FindAll(c => !found.Exists(f => f.szIp == c.szIp)))
+                {
+                    mIPCamApc.Remove(cam);
+                    mLostIPCam.Add(cam);
+                    removed = true;
+                }
+                if (added) PostToWndProc(24579);
+                if (removed) PostToWndProc(24580);
+                Thread.Sleep(3000);
+            }
+        }
+
+        private void PostToWndProc(int msg)
+        {
+            if (!IsHandleCreated) return;
+            try
+            {
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    Message m = Message.Create(Handle, msg, IntPtr.Zero, IntPtr.Zero);
+                    WndProc(ref m);
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+
+        /// <summary>网络相机视频大小改变后: 多屏画布按新的视频大小重设</summary>
+        private void IPCam_MultipleScreen_KoInit()
+        {
+            HHSDK.HHAV_INFO av = videoInfo[0].avInfo;
+            if (av.nVideoWidth == 0 || av.nVideoHeight == 0) return;
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                MultipleScreen.Bounds = pb_SSKDK0.Bounds;
+                MultipleScreen.KoSetCanvasSize(av.nVideoWidth, av.nVideoHeight);
+                MultipleScreen.KoUpdateAllCalc();
+            }));
+        }
+
+        /// <summary>
+        /// 网络相机产品检查: 与 USB 相机的序号检查相同, 设备名须含 "XW".
+        /// </summary>
+        private bool Veltetec_Product_oThread_Chcek()
+        {
+            if (IPCam_Select_Index < 0 || IPCam_Select_Index >= mIPCamApc.Count) return false;
+            string name = mIPCamApc[IPCam_Select_Index].szDeviceName;
+            return name != null && name.Contains("XW");
+        }
+
+        #endregion
     }
 }

@@ -18,12 +18,21 @@
 
 #define FIX(p, buf) const char *p##_fixed = fix_path(p, buf, sizeof buf)
 
+/* As on Windows, a folder name's trailing dots go: "Documents.\\x" is "Documents/x". */
 static const char *fix_path(const char *path, char *buf, size_t size)
 {
-    size_t i;
+    size_t i, o = 0, start = 0;
     if (!path || !strchr(path, '\\')) return path;
-    for (i = 0; path[i] && i + 1 < size; i++) buf[i] = path[i] == '\\' ? '/' : path[i];
-    buf[i] = 0;
+    for (i = 0; path[i] && o + 1 < size; i++) {
+        char c = path[i] == '\\' ? '/' : path[i];
+        if (c == '/') {
+            size_t len = o - start;
+            while (o > start && buf[o - 1] == '.' && !(len <= 2 && buf[start] == '.')) o--;
+            start = o + 1;
+        }
+        buf[o++] = c;
+    }
+    buf[o] = 0;
     return buf;
 }
 
