@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using KoKernel;
 using Veltetec.oComponent;
 
 namespace Veltetec

@@ -2,7 +2,6 @@ using AppSetZentatoId;
 using AxKoDrawLib;
 using Newtonsoft.Json;
 using Veltetec.oComponent;
-using Veltetec.oDraw;
 using Veltetec.oTool;
 using System;
 using System.Drawing;

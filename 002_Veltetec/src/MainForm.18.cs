@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization; // XmlSerializer
 using Microsoft.Win32;
-using oTool4;
 using System.Web;
-using System.Web.Script.Serialization;
 using Microsoft.Win32.SafeHandles;
 //2016/03/21 Begin
 using AxKoDrawLib;

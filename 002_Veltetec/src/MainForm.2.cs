@@ -45,9 +45,9 @@ namespace Veltetec
                 }
                 if (lvDoc.SelectedItems.Count<=0)
                     return;
-                this.FindControl(this.objectTool);
-                this.FindControl(this.DocobjectTool);
-                this.FindControl(tabPage);
+                FindControl(this.objectTool);
+                FindControl(this.DocobjectTool);
+                FindControl(tabPage);
                 DoctheLowerToolbar.ChangeScreen.Bt2.Selected = true;
                 if (DocobjectTool.Bt0.Selected)
                 {

@@ -39,9 +39,9 @@ namespace Veltetec {
                             if (this.MarkingTools.Bt0.Selected) {
                                 // The same three calls come before the camera setup in every stamp
                                 // case and also in index 13.
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt0.Selected = true;
                                 // Parameter 32 is set before the image path goes in through string
                                 // parameter 33. Every stamp case keeps this order.
@@ -78,9 +78,9 @@ namespace Veltetec {
                         // cases.
                         case 1:
                             if (this.MarkingTools.Bt1.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt1.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder2 = new StringBuilder();
@@ -99,9 +99,9 @@ namespace Veltetec {
                             break;
                         case 2:
                             if (this.MarkingTools.Bt2.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt2.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder3 = new StringBuilder();
@@ -120,9 +120,9 @@ namespace Veltetec {
                             break;
                         case 3:
                             if (this.MarkingTools.Bt3.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt3.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder4 = new StringBuilder();
@@ -141,9 +141,9 @@ namespace Veltetec {
                             break;
                         case 4:
                             if (this.MarkingTools.Bt4.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt4.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder5 = new StringBuilder();
@@ -162,9 +162,9 @@ namespace Veltetec {
                             break;
                         case 5:
                             if (this.MarkingTools.Bt5.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt5.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder6 = new StringBuilder();
@@ -183,9 +183,9 @@ namespace Veltetec {
                             break;
                         case 6:
                             if (this.MarkingTools.Bt6.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt6.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder7 = new StringBuilder();
@@ -204,9 +204,9 @@ namespace Veltetec {
                             break;
                         case 7:
                             if (this.MarkingTools.Bt7.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt7.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder8 = new StringBuilder();
@@ -225,9 +225,9 @@ namespace Veltetec {
                             break;
                         case 8:
                             if (this.MarkingTools.Bt8.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt8.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder9 = new StringBuilder();
@@ -246,9 +246,9 @@ namespace Veltetec {
                             break;
                         case 9:
                             if (this.MarkingTools.Bt9.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt9.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder10 = new StringBuilder();
@@ -267,9 +267,9 @@ namespace Veltetec {
                             break;
                         case 10:
                             if (this.MarkingTools.Bt10.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt10.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder11 = new StringBuilder();
@@ -288,9 +288,9 @@ namespace Veltetec {
                             break;
                         case 11:
                             if (this.MarkingTools.Bt11.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt11.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder12 = new StringBuilder();
@@ -309,9 +309,9 @@ namespace Veltetec {
                             break;
                         case 12:
                             if (this.MarkingTools.Bt12.Selected) {
-                                this.FindControl(this.objectTool);
-                                this.FindControl(this.DocobjectTool);
-                                this.FindControl(this.tabPage);
+                                FindControl(this.objectTool);
+                                FindControl(this.DocobjectTool);
+                                FindControl(this.tabPage);
                                 this.MarkingTools.Bt12.Selected = true;
                                 camUi.KoWnd.KoSetParam(32, 0, 2);
                                 StringBuilder stringBuilder13 = new StringBuilder();
@@ -332,9 +332,9 @@ namespace Veltetec {
                             // Unlike cases 0 to 12, this runs whatever the button state is. It
                             // restores neither the Hand cursor nor the video window handle, so the
                             // view stays in the Arrow state set above the switch.
-                            this.FindControl(this.objectTool);
-                            this.FindControl(this.DocobjectTool);
-                            this.FindControl(this.tabPage);
+                            FindControl(this.objectTool);
+                            FindControl(this.DocobjectTool);
+                            FindControl(this.tabPage);
                             // The path is built from the fixed Windows folder and the product
                             // name, not from the startup folder. With product name "Cap" the path
                             // is C:\Windows\CapRegsvrDLL\size.dat.

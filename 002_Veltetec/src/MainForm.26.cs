@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.oTool.ImplenmentToolCtrl;
 using System;
 using System.Diagnostics;
 using System.Drawing;

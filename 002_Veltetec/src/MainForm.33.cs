@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO.Ports;
 using System.Media;
-using EagleImageAnnotationClass;
-using TranscoderSettings;
 using System.Security.Cryptography;
 using Veltetec.oComponent;
 using Veltetec.oTool;

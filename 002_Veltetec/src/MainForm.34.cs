@@ -16,12 +16,8 @@ using Microsoft.Win32;
 using AxKoDrawLib;
 using KoDrawLib;
 using Veltetec.oTool;
-using Veltetec.oTool.Tool_Whiteboard;
 
-using oDraw;
-using oDraw.oShape;
 using Veltetec.oComponent;
-using Veltetec.oDraw;
 
 
 using System.Net;

@@ -1,7 +1,5 @@
 using Veltetec.oComponent;
 using Veltetec.oTool.TheUpperToolbar;
-using Veltetec.Parameter;
-using Veltetec.Tools;
 using System;
 using System.Diagnostics;
 using System.Drawing;

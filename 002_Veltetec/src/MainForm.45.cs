@@ -1,7 +1,5 @@
 using AxKoDrawLib;
 using Veltetec.oTool;
-using Veltetec.Project;
-using Veltetec.Tools;
 using System;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

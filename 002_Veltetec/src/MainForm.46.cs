@@ -14,7 +14,6 @@ using System.ServiceProcess;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using oPhotoAlbum2;
-using KoAPI;
 using System.Security.Cryptography;
 using Microsoft.Win32;
 using Newtonsoft.Json;

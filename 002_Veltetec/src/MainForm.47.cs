@@ -13,7 +13,6 @@ using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using static Veltetec.oTool.comm;
 
 namespace Veltetec
 {

@@ -19,7 +19,6 @@ using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using Veltetec.oComponent;
 using System.Drawing.Imaging;
-using System.Windows.Media;
 
 namespace Veltetec
 {

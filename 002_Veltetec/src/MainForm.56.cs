@@ -14,21 +14,14 @@ using System.Timers;
 
 
 
-using NKD.Light;
-using VeltetecServer;
 using ZentatoType;
 
-using AutoControlCOM;
-using ProKo;
 
 
 
 
-using oFilterKind;
-using oPlay;
 using AxKoDrawLib;//2020.09.04新增加金相显微镜
 using Timer = System.Windows.Forms.Timer;
-using AntAPC;
 using Veltetec.oComponent;
 
 

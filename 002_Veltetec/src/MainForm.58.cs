@@ -11,13 +11,10 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using DiceEx41;
 using Newtonsoft.Json;
 using Veltetec.oComponent;
 using Veltetec.oComponent.FormEx;
-using Veltetec.oComponent.Preview;
 using Veltetec.oTool;
-using Veltetec.oTool.FileEx;
 using Action = System.Action;
 using Application = System.Windows.Forms.Application;
 using Font = System.Drawing.Font;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using Microsoft.Win32;
-using oTool4;
 
 namespace Veltetec
 {

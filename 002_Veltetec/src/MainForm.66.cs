@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
 
-using oTool4;
 using Veltetec.oComponent;
 
 namespace Veltetec

@@ -19,7 +19,6 @@ namespace Veltetec
 
     using System.Drawing.Drawing2D;
 
-    using System.Windows.Media.Media3D;
 
 
     using Newtonsoft.Json;
@@ -27,7 +26,6 @@ namespace Veltetec
 
     using Microsoft.Win32;
 
-    using System.Windows.Interop;
 
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {

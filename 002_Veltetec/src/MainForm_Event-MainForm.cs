@@ -7,12 +7,10 @@ using Veltetec.oTool;
 using Veltetec.oComponent.Utility.Enum;
 using Veltetec.oTool.DoclistView;
 using Veltetec.oTool.TheLowerToolbar;
-using Veltetec.Helper;
 using UvcCam;
 using Veltetec.oTool.TheUpperToolbar;
 using Veltetec.oTool.toolsBox;
 using Veltetec.oTool.DocUpperbarbox;
-using GXCapture;
 using AppSetZentatoId;
 
 namespace Veltetec

@@ -2,21 +2,14 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
-using FTU.oComponent;
 using AxKoDrawLib;
-using Veltetec.oLayoutControls;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.oTool.ToolStrips;
-using Veltetec.etc;
 
 
-using CYVONOR.KoCam.Win.Common;
 using Word = Microsoft.Office.Interop.Word;
 using Veltetec.oTool.TheUpperToolbar;
 using System.Drawing.Imaging;
-using CYVONOR.KoCam.Win.Common.RG;
-using CYVONOR.KoCam.Win.HB;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter

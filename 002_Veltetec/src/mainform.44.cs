@@ -5,7 +5,6 @@ using System.Timers;
 using AxKoDrawLib;
 using KoDrawLib;
 using Veltetec.oComponent;
-using Veltetec.Data;
 using Newtonsoft.Json;
 
 namespace Veltetec

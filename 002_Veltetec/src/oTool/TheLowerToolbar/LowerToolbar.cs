@@ -156,12 +156,18 @@ namespace Veltetec.oTool.TheLowerToolbar
     }
 
     /// <summary>视频尺寸: 显示相机的预览分辨率 (VideoSizeChang)</summary>
-    public partial class VideoAbout : Label
+    public class VideoAbout : Label
     {
         public VideoAbout()
         {
             AutoSize = true;
             TextAlign = ContentAlignment.MiddleLeft;
+        }
+
+        /// <summary>显示 cam 的预览分辨率 ("W×H"); cam 为 null 时清空</summary>
+        public void VideoSizeChang(oUvc cam)
+        {
+            Text = cam == null ? string.Empty : cam.PreviewRes;
         }
     }
 }
