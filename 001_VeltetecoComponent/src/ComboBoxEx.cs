@@ -547,9 +547,9 @@ namespace Veltetec.oComponent
 
                 using (Brush brush = new SolidBrush(ForeColor))
                 {
-                    // GetItemText returns an empty string when nothing is selected, so nothing is
-                    // drawn.
-                    string text = GetItemText(this.SelectedItem);
+                    // Nothing is selected: an empty string, so nothing is drawn (Mono's GetItemText
+                    // throws for null).
+                    string text = this.SelectedItem == null ? string.Empty : GetItemText(this.SelectedItem);
                     Font font = this.Font;
                     // The text is moved 4 px right of the edit area, and NoWrap keeps it on one
                     // line.

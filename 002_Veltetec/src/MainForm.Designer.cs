@@ -28,8 +28,12 @@ namespace Veltetec
         private System.Windows.Forms.ToolStripMenuItem mnRightOpen, mnRightOpenPath, mnRightCut, mnRightCopy, mnRightPaste, mnRightDel, mnRightRename, mnRightrefresh, mnRightEmail, mnRightToPdf, mnRightOCR;
         private System.Windows.Forms.ToolStripMenuItem mnRightPlay, mnRightPause, mnRightStop;
         private System.Windows.Forms.ToolStripMenuItem mnRightFullScreenActual, mnRightFullScreenFitWidthScale, mnRightFullScreenFitSizeScale, mnRightFullScreenQuit;
+        /// <summary>
+        /// 放 myToolStrip1..6 的面板: 每条在自己的 ToolStripPanel 里 (可拖出浮动), 一行放不下就换行.
+        /// (Mono 的 ToolStripPanel 把同一行的几条叠在一起, 所以不共用一个 ToolStripPanel.)
+        /// </summary>
+        private System.Windows.Forms.FlowLayoutPanel toolStripPanel1;
         // 工具条 (myToolStrip1..6) 的按钮
-        private System.Windows.Forms.ToolStripPanel toolStripPanel1;
         private System.Windows.Forms.ToolStripButton t_Open, t_Save, t_SaveExcel, t_SaveWord, t_DelectImage, t_Snapshot, t_timerSnapshot;
         private System.Windows.Forms.ToolStripButton t_zoomin, t_zoomout, t_widthscreen, t_ActualSize, t_AdaptSize, t_fullscreen;
         private System.Windows.Forms.ToolStripLabel t_zoomdisp;
@@ -215,7 +219,7 @@ namespace Veltetec
                 this.tsmnGerman = NewMenuItem("tsmnGerman"),
                 this.tsmnFrench = NewMenuItem("tsmnFrench"),
                 this.tsmnCzech = NewMenuItem("tsmnCzech"));
-            this.mnGlobaSet = NewMenuItem("mnGlobaSet", "Settings",
+            this.mnGlobaSet = NewMenuItem("mnGlobaSet", "Options",
                 this.SkinFormLangSetting,
                 this.tsmnHelp = NewMenuItem("tsmnHelp"),
                 this.tsmnAbout = NewMenuItem("tsmnAbout"));
@@ -305,15 +309,16 @@ namespace Veltetec
                 this.mm_lineWidth = new System.Windows.Forms.ToolStripDropDownButton("mm_lineWidth") { Name = "mm_lineWidth" },
                 this.mm_LinePirlt = new System.Windows.Forms.ToolStripDropDownButton("mm_LinePirlt") { Name = "mm_LinePirlt" },
                 this.mm_lineColor = new System.Windows.Forms.ToolStripDropDownButton("mm_lineColor") { Name = "mm_lineColor" });
-            this.toolStripPanel1 = new System.Windows.Forms.ToolStripPanel();
-            this.toolStripPanel1.Name = "toolStripPanel1";
+            this.toolStripPanel1 = NewFlow("toolStripPanel1", FlowDirection.LeftToRight);
             this.toolStripPanel1.Dock = DockStyle.Top;
-            this.toolStripPanel1.Join(this.myToolStrip2, 0);
-            this.toolStripPanel1.Join(this.myToolStrip1, 0);
-            this.toolStripPanel1.Join(this.myToolStrip3, 1);
-            this.toolStripPanel1.Join(this.myToolStrip6, 2);
-            this.toolStripPanel1.Join(this.myToolStrip5, 2);
-            this.toolStripPanel1.Join(this.myToolStrip4, 2);
+            foreach (FloatingToolStrip.MyToolStrip strip in new[] { this.myToolStrip1, this.myToolStrip2, this.myToolStrip3, this.myToolStrip4, this.myToolStrip5, this.myToolStrip6 })
+            {
+                System.Windows.Forms.ToolStripPanel row = new System.Windows.Forms.ToolStripPanel();
+                row.Name = "toolStripPanel" + strip.Name;
+                row.Margin = Padding.Empty;
+                row.Join(strip);
+                this.toolStripPanel1.Controls.Add(row);
+            }
             #endregion
 
             #region 工具面板
@@ -493,8 +498,8 @@ namespace Veltetec
             this.lbRecordTime = NewControl<System.Windows.Forms.Label>("lbRecordTime", false);
             this.IPCam_lbZoom = NewControl<System.Windows.Forms.Label>("IPCam_lbZoom", false);
             this.txtInsertText = new System.Windows.Forms.TextBox { Name = "txtInsertText", Multiline = true, Visible = false, Size = new Size(400, 60) };
-            this.btPrePictrue = new Veltetec.oTool.DoclistView.PrePicture { Name = "btPrePictrue", Visible = false, Location = new Point(0, 280), Anchor = AnchorStyles.Left };
-            this.btNextPicture = new Veltetec.oTool.DoclistView.NextPicture { Name = "btNextPicture", Visible = false, Location = new Point(806, 280), Anchor = AnchorStyles.Right };
+            this.btPrePictrue = new Veltetec.oTool.DoclistView.PrePicture { Name = "btPrePictrue", Visible = false, Dock = DockStyle.Left };
+            this.btNextPicture = new Veltetec.oTool.DoclistView.NextPicture { Name = "btNextPicture", Visible = false, Dock = DockStyle.Right };
 
             this.spEx3 = new Veltetec.oComponent.SplitContainerEx();
             this.spEx3.SuspendLayout();
@@ -599,6 +604,7 @@ namespace Veltetec
 
             #region 事件 (只有设计器接的那些)
             this.Shown += new EventHandler(this.MainForm_Shown);
+            this.Scroll += new ScrollEventHandler(this.MainForm_Scroll);
             this.spEx2.SplitterMoved += new SplitterEventHandler(this.spEx2_SplitterMoved);
             this.panelEx1.Paint += new PaintEventHandler(this.panelEx1_Paint);
             this.tbResult.KeyPress += new KeyPressEventHandler(this.tbResult_KeyPress);

@@ -42,6 +42,25 @@ namespace Veltetec
         private HHSDK.CallbackDelegateChannelStreamCB mChannelStreamback;
         private CallbackDelegateVideoSizeCB mVideoSizeCallback;
 
+        // 打开的对话框与工具窗口 (用到时才创建)
+        private CalibrationForm cf;
+        private ShowMessageForm showform;
+        private ContinueSnapForm csf;
+        private AdSetForm fmCamAdSet;
+        private SetScaleForm SetScaleform;
+        private GlassQMCalibrationForm glassQmCalibration;
+        private GlassQmPassWordForm glassQmPassWordform;
+        private imagefiltersForm Imagefiltersform;
+        private UI_MyWindow.fullScreenInstrFontForm instrfont;
+        private eraserForm eraserform;
+        private DrawToolForm drawToolform;
+        private annotationtoolsForm annotationtoolsform;
+        private CrossRulesForm CrossRulesform;
+        private OneMeasuringToolSettingsForm OneMeasuringToolSettingsform;
+        private VideoImageMoveForm VideoImageMoveform;
+        private ColorControl LineColor;
+        private DistortionDialog distortionDialog;
+
         /// <summary>文档画线设置 (即 Docdrawset)</summary>
         private drawsetting Docdrawsetting
         {
@@ -289,7 +308,7 @@ namespace Veltetec
             if (result != HHSDK.HHERR_CODE.HHERR_SUCCESS) return false;
             sensorPara.eValidSetting = HHSDK.VIDEO_IN_SENSOR_E.VCT_AUTOEXPOSUREEX | HHSDK.VIDEO_IN_SENSOR_E.VCT_MANUALEXP;
             sensorPara.byAutoExposureEx = isAEC;
-            sensorPara.wExpTimeMax = (ushort)(bExpTimeMax ? expValue : ExpTouint((int)expValue));
+            sensorPara.wExpTimeMax = (ushort)(bExpTimeMax ? expValue : ExpTouint(expValue));
             result = HHSDK.SetServerConfig(mServerHandle, HHSDK.HHCMD_NET.NETCMD_SET_VI_SENSOR, ref sensorPara, dwStructSize, byApiVer);
             return result == HHSDK.HHERR_CODE.HHERR_SUCCESS;
         }

@@ -609,7 +609,7 @@ namespace Veltetec
         /// Pairs with oDSEX_GetWBPoint to write a white-balance point.
         /// </summary>
         [DllImport("oDshowEx.dll", EntryPoint = "oDSEX_SetWBPoint")]
-        public static extern bool oDSEX_SetWBPoint(IntPtr ptrDev, int index, int x, int y);
+        public static extern int oDSEX_SetWBPoint(IntPtr ptrDev, int index, int x, int y);
 
         /// <summary>
         /// The clip reference point is given in the same coordinate space as the other points.

@@ -13,9 +13,9 @@ namespace Veltetec
         public string szUserName;
         public string szUserPsw;
         public string DisplayUserName;
-        public uint dwDeviceID;
-        public int DeviceType;
-        public byte bChannel;
+        public int dwDeviceID;
+        public HHSDK.DVS_MACHINE_TYPE DeviceType;
+        public bool bChannel;
         public bool bDecodeDevice;
         public int nSubChannel;
         public int ScreenNo;
