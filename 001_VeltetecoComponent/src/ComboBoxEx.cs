@@ -57,6 +57,19 @@ namespace Veltetec.oComponent
         }
 
         /// <summary>
+        /// A list bound again (DataSource = null, then the same list with other items, as
+        /// ListCams does) shows its first item, or none when empty: the binding's position is
+        /// brought in line with the list first. Mono keeps the position the list had when it was
+        /// bound before (none, or an item that is gone, which throws).
+        /// </summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            if (DataSource != null && BindingContext != null)
+                ((CurrencyManager)BindingContext[DataSource]).Refresh();
+            base.OnDataSourceChanged(e);
+        }
+
+        /// <summary>
         /// 重写BackColor属性
         /// </summary>
         public override Color BackColor

@@ -645,13 +645,17 @@ namespace Veltetec
             DocinsertFontPic.FontColorset.SelectedColorIndexChanged += this.DocFontColorSet_ColorChanged;
 
             // LineColor's handler is detached and reattached as DocmeasuresetccColor_ColorChanged.
-            LineColor.SelectedColorIndexChanged -= DocmeasuresetccColor_ColorChanged;
-            LineColor.SelectedColor = source.SelectedColor;
-            if (LineColor.SelectedColor != source.SelectedColor)
+            // LineColor (Pixit line toolbar) exists only for the Pixit products.
+            if (LineColor != null)
             {
-                LineColor.colorTable.AddCustomColor(source.SelectedColor);
+                LineColor.SelectedColorIndexChanged -= DocmeasuresetccColor_ColorChanged;
+                LineColor.SelectedColor = source.SelectedColor;
+                if (LineColor.SelectedColor != source.SelectedColor)
+                {
+                    LineColor.colorTable.AddCustomColor(source.SelectedColor);
+                }
+                LineColor.SelectedColorIndexChanged += DocmeasuresetccColor_ColorChanged;
             }
-            LineColor.SelectedColorIndexChanged += DocmeasuresetccColor_ColorChanged;
 
             EDrawArgument eDrawArg = KodarwParam;
             EDrawArgument eDrawArgB = EDrawArgument.argSetForeColor;

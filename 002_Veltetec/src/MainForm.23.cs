@@ -161,9 +161,14 @@ namespace Veltetec
             this.Docmeasureset.CblineType.SelectedIndexChanged -= DocmeasuresetCblineType_SelectedIndexChanged;
             this.Docmeasureset.CblineType.SelectedIndex = teLineWidth.SelectedIndex;
             this.Docmeasureset.CblineType.SelectedIndexChanged += DocmeasuresetCblineType_SelectedIndexChanged;
-            this.cmbLineType.SelectedIndexChanged -= DocmeasuresetCblineType_SelectedIndexChanged;
-            this.cmbLineType.SelectedIndex = teLineWidth.SelectedIndex;
-            this.cmbLineType.SelectedIndexChanged += DocmeasuresetCblineType_SelectedIndexChanged;
+            // The Pixit line toolbar (cmbLineType, TeLineWidth, TeLineParent, LineColor) exists
+            // only for the Pixit products (MainForm_Shown).
+            if (this.cmbLineType != null)
+            {
+                this.cmbLineType.SelectedIndexChanged -= DocmeasuresetCblineType_SelectedIndexChanged;
+                this.cmbLineType.SelectedIndex = teLineWidth.SelectedIndex;
+                this.cmbLineType.SelectedIndexChanged += DocmeasuresetCblineType_SelectedIndexChanged;
+            }
             int index = 0;
             EDrawArgument firsArg = KodarwParam;
             EDrawArgument lastArg = EDrawArgument.argSetLineType;
@@ -414,9 +419,12 @@ namespace Veltetec
             measureset.TeLineWidth.TrackValueChaned -= measureTeLineWidth_ValueChaned;
             measureset.TeLineWidth.Value = teLineWidth.Value;
             measureset.TeLineWidth.TrackValueChaned += measureTeLineWidth_ValueChaned ;
-            this.TeLineWidth.TrackValueChaned -= DocmeasuresetTeLineWidth_ValueChaned;
-            this.TeLineWidth.Value = teLineWidth.Value;
-            this.TeLineWidth.TrackValueChaned += DocmeasuresetTeLineWidth_ValueChaned;
+            if (this.TeLineWidth != null)
+            {
+                this.TeLineWidth.TrackValueChaned -= DocmeasuresetTeLineWidth_ValueChaned;
+                this.TeLineWidth.Value = teLineWidth.Value;
+                this.TeLineWidth.TrackValueChaned += DocmeasuresetTeLineWidth_ValueChaned;
+            }
             EDrawArgument firsArg = KodarwParam;
             EDrawArgument lastArg = EDrawArgument.argSetCalcLineWidth;
             if (KodarwParam == EDrawArgument.argSetBackColor)
@@ -620,9 +628,12 @@ namespace Veltetec
             this.Docmeasureset.TeLineParent.TrackValueChaned -= DocmeasuresetTeLineParent_ValueChaned;
             this.Docmeasureset.TeLineParent.Value = teLineWidth.Value;
             this.Docmeasureset.TeLineParent.TrackValueChaned += DocmeasuresetTeLineParent_ValueChaned;
-            this.TeLineParent.TrackValueChaned -= DocmeasuresetTeLineParent_ValueChaned;
-            this.TeLineParent.Value = teLineWidth.Value;
-            this.TeLineParent.TrackValueChaned += DocmeasuresetTeLineParent_ValueChaned;
+            if (this.TeLineParent != null)
+            {
+                this.TeLineParent.TrackValueChaned -= DocmeasuresetTeLineParent_ValueChaned;
+                this.TeLineParent.Value = teLineWidth.Value;
+                this.TeLineParent.TrackValueChaned += DocmeasuresetTeLineParent_ValueChaned;
+            }
             EDrawArgument firsArg = KodarwParam;
             EDrawArgument lastArg = EDrawArgument.argSetCalcLineWidth;
             if (KodarwParam == EDrawArgument.argSetBackColor)

@@ -184,6 +184,14 @@ namespace Veltetec
                     g.TeSharpeness.Value = c.Sharpness.DefalutVal;
                 }
 
+                // Gamma is on the same panel and goes back too, as in the G3 and 660 defaults.
+                if (c.Gamma.Support == 1)
+                {
+                    g.TeGamma.Max = c.Gamma.Max;
+                    g.TeGamma.Min = c.Gamma.Min;
+                    g.TeGamma.Value = c.Gamma.DefalutVal;
+                }
+
                 if (frame.SelectedCam.IsDevice("wireless", "cam"))
                     Thread.Sleep(200);
                 if (c.Gain.Support == 1)

@@ -24,7 +24,8 @@ namespace Veltetec
             string _sVIDPID = oLang.oReadStringFromIni("VideoParam", "VIDPID", saveFilePaht);
             // The file is applied only when its VIDPID matches G3_4K_Sn, ignoring case; otherwise
             // message 78 from the INI text table is shown and no control is touched.
-            if (_sVIDPID.ToLower() != G3_4K_Sn.ToLower())
+            // A camera without a serial (G3_4K_Sn null after the serial check) compares as "".
+            if (_sVIDPID.ToLower() != (G3_4K_Sn ?? "").ToLower())
             {
                 MsgFromIni2(78);
                 return;
@@ -151,7 +152,7 @@ namespace Veltetec
             CamUi cam = frame.SelectedCam;
             if (null == cam) return;
             //保存文件头.IsG3_FW
-            oLang.WritePrivateProfileString("VideoParam", "VIDPID", G3_4K_Sn.ToString(), saveFilePaht);
+            oLang.WritePrivateProfileString("VideoParam", "VIDPID", G3_4K_Sn ?? "", saveFilePaht);
             oLang.WritePrivateProfileString("VideoParam", "IsG3_FW", IsG3_FW.ToString(), saveFilePaht);
             // The key set depends on IsG3_FW and must stay in step with ReadParamFile. The G3
             // layout stores white balance as TeR/TeB and exposure as TeExposure, all taken from

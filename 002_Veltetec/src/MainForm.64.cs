@@ -116,8 +116,8 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                     SnapPicture_path = frame.CurFilePath[wnds.SelectedWindowIndex];
                 // Both cells of this row are merged and selected, so the picture's anchor is the
                 // whole table width below the results.
-                tb.Cell(arr2.Length + 3, 1).Merge(tb.Cell(arr2.Length + 3, 2));//将第3行合并成一个单元格，用于显示图像
-                tb.Cell(arr2.Length + 3, 1).Select();     //选中第三行第一列的单元
+                tb.Cell(arr2.Length + 2, 1).Merge(tb.Cell(arr2.Length + 2, 2));//将第3行合并成一个单元格，用于显示图像
+                tb.Cell(arr2.Length + 2, 1).Select();     //选中第三行第一列的单元
                 wd.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 wd.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
                 TrgPicture = SnapPicture_path;

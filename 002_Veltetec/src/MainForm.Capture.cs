@@ -631,7 +631,7 @@ namespace Veltetec
 
             OnLoginIn(mIPCamApc[IPCam_Select_Index].szIp, mIPCamApc[IPCam_Select_Index].port.ToString(),
                mIPCamApc[IPCam_Select_Index].szDeviceName, mIPCamApc[IPCam_Select_Index].szUserName,
-               mIPCamApc[IPCam_Select_Index].szUserPsw, mIPCamApc[IPCam_Select_Index].nSubChannel, 0,
+               mIPCamApc[IPCam_Select_Index].szUserPsw, mIPCamApc[IPCam_Select_Index].nSubChannel, 1, // screen 1 (hw_Players[ScreenNO - 1]); 0 indexed hw_Players[-1]
                ref hOpenChannel0, ref mServerHandle0, pb_SSKDK0, spEx3.Panel1);
 
             Select_hOpenChannel = mIPCamApc[IPCam_Select_Index].hOpenChannel = hOpenChannel0;
@@ -674,7 +674,7 @@ namespace Veltetec
 
             OnLoginIn(mIPCamApc[IPCam_Select_Index].szIp, mIPCamApc[IPCam_Select_Index].port.ToString(),
               mIPCamApc[IPCam_Select_Index].szDeviceName, mIPCamApc[IPCam_Select_Index].szUserName,
-              mIPCamApc[IPCam_Select_Index].szUserPsw, mIPCamApc[IPCam_Select_Index].nSubChannel, 0,
+              mIPCamApc[IPCam_Select_Index].szUserPsw, mIPCamApc[IPCam_Select_Index].nSubChannel, 1, // screen 1 (hw_Players[ScreenNO - 1]); 0 indexed hw_Players[-1]
               ref hOpenChannel0, ref mServerHandle0, pb_SSKDK0, spEx3.Panel1);
 
             Select_hOpenChannel = mIPCamApc[IPCam_Select_Index].hOpenChannel = hOpenChannel0;

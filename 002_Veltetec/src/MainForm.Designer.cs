@@ -201,6 +201,8 @@ namespace Veltetec
                 this.M_PicthurePath = NewMenuItem("M_PicthurePath"),
                 this.btDistortionSetting = NewMenuItem("btDistortionSetting"));
             this.btDistortionSetting.Visible = false;
+            // 出厂标定 (密码) 只给 GlassQM; 其它产品的 GlassQMword 未读, 密码为空
+            this.mnGlassQMSetting.Visible = Application.ProductName == "GlassQM";
             this.M_Language = NewMenuItem("M_Language", "Language",
                 this.M_China = NewMenuItem("M_China"),
                 this.M_Engish = NewMenuItem("M_Engish"),
@@ -674,7 +676,12 @@ namespace Veltetec
             this.t_fourScreen.CheckedChanged += new EventHandler(this.t_fourScreen_CheckedChanged);
             this.t_record.CheckedChanged += new EventHandler(this.t_record_CheckedChanged);
 
-            // 文档画布 (OnCreateDemarcate、OnAddCalcEntity 由代码接)
+            // 文档画布 (OnCreateDemarcate 由 CalibrationSetting 接; OnAddCalcEntity 在此接,
+            // CalibrationSetting 先 -= 再 +=, 仍只接一次)
+            this.pnDoc1.OnAddCalcEntity += this.pnDoc1_OnAddCalcEntity;
+            this.pnDoc2.OnAddCalcEntity += this.pnDoc2_OnAddCalcEntity;
+            this.pnDoc3.OnAddCalcEntity += this.pnDoc3_OnAddCalcEntity;
+            this.pnDoc4.OnAddCalcEntity += this.pnDoc4_OnAddCalcEntity;
             this.pnDoc1.OnZoomChanged += this.pnDoc1_OnZoomChanged;
             this.pnDoc2.OnZoomChanged += this.pnDoc2_OnZoomChanged;
             this.pnDoc3.OnZoomChanged += this.pnDoc3_OnZoomChanged;

@@ -72,6 +72,21 @@ namespace Veltetec
         #region 启动
 
         /// <summary>
+        /// 窗口存在期间, 相机库把相机与麦克风的插入/拔出告诉本窗口 (WM_DEVICECHANGE → OnDeviceHotPlug).
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            oDshowEx.InitHotPlug(Handle, 3);   // 1 视频 + 2 音频
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            oDshowEx.EndHotPlug();
+            base.OnHandleDestroyed(e);
+        }
+
+        /// <summary>
         /// 字体设置: 字体对话框与标注字体从界面字体开始.
         /// </summary>
         private void font_setup()
@@ -172,6 +187,12 @@ namespace Veltetec
             {
                 oLang.WritePrivateProfileString("VideoParam", "autoWhiteBalance", videoParam.CkWb.Checked.ToString(), ini);
                 oLang.WritePrivateProfileString("VideoParam", "WhiteBalance", cam.WhiteBalance.Val.ToString(), ini);
+            }
+            // StartPreview 读回曝光
+            if (cam.Exposure.Support == 1)
+            {
+                oLang.WritePrivateProfileString("VideoParam", "autoExposure", videoParam.CkExposure.Checked.ToString(), ini);
+                oLang.WritePrivateProfileString("VideoParam", "Exposure", cam.Exposure.Val.ToString(), ini);
             }
         }
 
@@ -279,7 +300,8 @@ namespace Veltetec
         }
 
         /// <summary>
-        /// 一键白平衡: 与 btOneExp_Click 相同, 清除自订模式, 白平衡改为自动.
+        /// 一键白平衡: 与 btOneExp_Click 对应. 清除自订模式, 相机自动平衡一次 (按钮按下三秒),
+        /// 然后改为手动保持测得的值; 自动框不勾, R/B 滑块显示测得的增益 (读法同 CkWb_CheckedChanged).
         /// </summary>
         private void btOneWB_Click(object sender, EventArgs e)
         {
@@ -291,8 +313,23 @@ namespace Veltetec
             cam.UserExp_WB_Draw_Refish_Mode = UserExp_WB_Draw_Refish_Mode.E_None_NoRefish;
             videoParam.btUserExp.Selected = false;
             videoParam.btUserWB.Selected = false;
-            if (cam.WhiteBalance.Flag != 1) cam.WhiteBalance.Flag = 1;
+            cam.BacklightCompensation.Val = 0;
+            cam.WhiteBalance.Flag = 1;
+            videoParam.CkWb.CheckedChanged -= CkWb_CheckedChanged;
+            videoParam.CkWb.Checked = false;
+            videoParam.CkWb.CheckedChanged += CkWb_CheckedChanged;
             videoParam.btOneWB.Selected = true;
+            DelaySeconds(3);
+            cam.WhiteBalance.Flag = 2;
+            videoParam.TeR.TrackValueChaned -= TeR_G3_ValueChaned;
+            videoParam.TeB.TrackValueChaned -= TeB_G3_ValueChaned;
+            cam.Aperture.Val = 327720;
+            videoParam.TeR.Value = cam.Pan.Val;
+            videoParam.TeB.Value = cam.Tilt.Val;
+            videoParam.TeR.TrackValueChaned += TeR_G3_ValueChaned;
+            videoParam.TeB.TrackValueChaned += TeB_G3_ValueChaned;
+            videoParam.TeR.Enabled = videoParam.TeB.Enabled = true;
+            videoParam.btOneWB.Selected = false;
         }
 
         /// <summary>
@@ -637,6 +674,8 @@ namespace Veltetec
             cam.szIp = szServerIP;
             cam.port = port;
             cam.szDeviceName = szDeviceName;
+            cam.szUserName = "admin";   // 与设备树 (treeDevices_Refresh) 相同的登录账号; OnLoginIn 失败时再试 "admin123"
+            cam.szUserPsw = "admin";
             lock (mFoundIPCam) mFoundIPCam.Add(cam);
         }
 
@@ -652,11 +691,13 @@ namespace Veltetec
         }
 
         /// <summary>
-        /// 网络相机热插拔线程: 每 3 秒枚举一次, 新相机加入列表并发 24579, 消失的相机移入
-        /// mLostIPCam 并发 24580 (WndProc 处理).
+        /// 网络相机热插拔线程: 每 3 秒枚举一次, 新相机加入列表并发 24579; 消失的相机留在
+        /// mIPCamApc (IPCam_Select_Index 仍指向它), 记入 mLostIPCam 并发 24580; 再出现时
+        /// 移出 mLostIPCam 并发 24579 (WndProc 处理).
         /// </summary>
         private void AutoApcConinte()
         {
+            System.Collections.Generic.List<IPCam> gone = new System.Collections.Generic.List<IPCam>();
             while (!IsDisposed)
             {
                 lock (mFoundIPCam) mFoundIPCam.Clear();
@@ -666,14 +707,22 @@ namespace Veltetec
                 bool added = false, removed = false;
                 foreach (IPCam cam in found)
                 {
-                    if (mIPCamApc.Exists(c => c.szIp == cam.szIp)) continue;
-                    mIPCamApc.Add(cam);
-                    added = true;
+                    IPCam known = mIPCamApc.Find(c => c.szIp == cam.szIp);
+                    if (known == null)
+                    {
+                        mIPCamApc.Add(cam);
+                        added = true;
+                    }
+                    else if (gone.Remove(known))
+                    {
+                        mLostIPCam.Remove(known);
+                        added = true;
+                    }
                 }
-                foreach (IPCam cam in mIPCamApc.FindAll(c => !found.Exists(f => f.szIp == c.szIp)))
+                foreach (IPCam cam in mIPCamApc.FindAll(c => !found.Exists(f => f.szIp == c.szIp) && !gone.Contains(c)))
                 {
-                    mIPCamApc.Remove(cam);
-                    mLostIPCam.Add(cam);
+                    gone.Add(cam);
+                    if (!mLostIPCam.Contains(cam)) mLostIPCam.Add(cam);
                     removed = true;
                 }
                 if (added) PostToWndProc(24579);

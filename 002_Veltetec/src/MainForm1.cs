@@ -887,9 +887,8 @@ namespace Veltetec
                 table.Cell(1, 3).Range.Text = oLang.oReadLangFromIni("ExportText", "text3");
 
                 // Table row i holds record i-2, because row 1 is the header. Records with an empty
-                // column 3 are skipped, but a row is still added for every record that is written.
-                // The table therefore always ends with spare rows, and the image goes into row
-                // Length+3.
+                // column 3 are skipped; a row is added for every record that is written, so the
+                // table ends with one spare row, Length+2, which takes the image.
                 for (int i = 2; i < strarrry.Length + 2; i++)
                 {
                     if (strarrry[i - 2][3] == "") continue;
@@ -915,8 +914,8 @@ namespace Veltetec
                 }
                 else imagepath = frame.CurFilePath[wnds.SelectedWindowIndex];
                 //图片单独成行，
-                table.Cell(strarrry.Length + 3, 1).Merge(table.Cell(strarrry.Length + 3, 3));
-                table.Cell(strarrry.Length + 3, 1).Select();
+                table.Cell(strarrry.Length + 2, 1).Merge(table.Cell(strarrry.Length + 2, 3));
+                table.Cell(strarrry.Length + 2, 1).Select();
                 a.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 a.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
 

@@ -19,7 +19,8 @@ namespace AxKoDrawLib
         PointF pan;
         Entity drawing;                  // entity being drawn with the mouse
         PointF[] demarcateLine;          // calibration line (entity type 55)
-        bool panning, moving, textEditOpen;
+        bool panning, moving, textEditOpen, erasing;
+        TextBox textBox;                 // own text box (no OnShowTextEdit handler)
         Point lastMouse;
         PointF lastDoc;
 
@@ -288,7 +289,8 @@ namespace AxKoDrawLib
 
         /// <summary>
         /// Function mode 0 with an entity type draws it (9/75 ask for a text, 11/32 place the stamp
-        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 6 selects and moves, 2 pans.
+        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 6 selects and moves, 2 pans,
+        /// 5 erases (KoSetEarseType).
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -301,6 +303,11 @@ namespace AxKoDrawLib
             if (functionMode == 2)
             {
                 panning = true;
+            }
+            else if (functionMode == 5)
+            {
+                erasing = true;
+                Erase(p);
             }
             else if (functionMode == 0 && (entityType == 9 || entityType == 75))
             {
@@ -346,6 +353,10 @@ namespace AxKoDrawLib
                 KoMoveCanvas(dx, dy);
                 OnCanvasMoving?.Invoke(this, new _DKoDrawEvents_OnCanvasMovingEvent(dx, dy));
             }
+            else if (erasing)
+            {
+                Erase(p);
+            }
             else if (moving)
             {
                 foreach (Entity s in selected) s.Offset(p.X - lastDoc.X, p.Y - lastDoc.Y);
@@ -375,7 +386,7 @@ namespace AxKoDrawLib
                 OnRButtonUP?.Invoke(this, new _DKoDrawEvents_OnRButtonUPEvent(hit != null ? hit.Id : 0, hit != null ? hit.Type : 0));
                 return;
             }
-            panning = moving = false;
+            panning = moving = erasing = false;
             if (drawing == null) return;
             Entity d = drawing;
             drawing = null;
@@ -401,11 +412,19 @@ namespace AxKoDrawLib
             KoCanvasZoom((int)Math.Round(ViewScale * 100 * (e.Delta > 0 ? 1.1 : 1 / 1.1)), -1);
         }
 
-        /// <summary>Text tool click: asks the program to show its text box (a click on a text edits it).</summary>
+        /// <summary>
+        /// Text tool click: asks the program to show its text box (a click on a text edits it).
+        /// With no OnShowTextEdit handler the canvas edits in place with its own box.
+        /// </summary>
         void ShowTextEdit(PointF p, Point view)
         {
             Entity hit = HitTest(p);
             if (hit != null && hit.Type != 9) hit = null;
+            if (OnShowTextEdit == null)
+            {
+                OwnTextEdit(hit, view);
+                return;
+            }
             Point screen = PointToScreen(view);
             Point at = hit != null ? ToView(hit.Pts[0]) : view;
             textEditOpen = true;
@@ -423,17 +442,76 @@ namespace AxKoDrawLib
             });
         }
 
+        /// <summary>
+        /// The canvas's own text box: a click commits what is typed (Enter too), a click on a text
+        /// edits it, an empty click opens a box there.
+        /// </summary>
+        void OwnTextEdit(Entity hit, Point view)
+        {
+            if (textBox != null)
+            {
+                CommitTextBox();
+                return;
+            }
+            textBox = new TextBox
+            {
+                Location = hit != null ? ToView(hit.Pts[0]) : view,
+                Width = 400,
+                Font = hit != null && hit.Font != null ? hit.Font : TextFont,
+                Text = hit != null ? hit.Text : "",
+                Tag = hit != null ? hit.Id : 0,
+            };
+            textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) CommitTextBox(); };
+            Controls.Add(textBox);
+            textBox.Focus();
+        }
+
+        void CommitTextBox()
+        {
+            TextBox box = textBox;
+            if (box == null) return;
+            textBox = null;
+            if (box.Text != "") KoAddText(box.Text, box.Left, box.Top, (int)box.Tag);
+            Controls.Remove(box);
+            box.Dispose();
+        }
+
         /// <summary>Leaving the text tool tells the program to close (and commit) its text box.</summary>
         void CloseTextEdit()
         {
+            CommitTextBox();
             if (!textEditOpen) return;
             textEditOpen = false;
             OnShowTextEdit?.Invoke(this, new _DKoDrawEvents_OnShowTextEditEvent { bShow = 0, x = lastMouse.X, y = lastMouse.Y, orgText = "" });
         }
 
-        Entity HitTest(PointF p)
+        /// <summary>
+        /// Eraser (function mode 5): removes the drawings under a round eraser of 4 + 4 × erase
+        /// type view pixels radius; with KoSetParam(44) on it also whitens the picture there.
+        /// </summary>
+        void Erase(PointF p)
         {
-            float tol = 5 / ViewScale;
+            float r = (4 + 4 * eraseType) / ViewScale;
+            var hit = new List<Entity>();
+            for (Entity e = HitTest(p, r); e != null; e = HitTest(p, r))
+            {
+                hit.Add(e);
+                e.Deleted = true;
+            }
+            hit.ForEach(e => e.Deleted = false);
+            Remove(hit);
+            if (Get(44, 0, 0) != 0 && image != null)
+            {
+                if (rotBase != null) SetPicture((Bitmap)image.Clone());
+                using (Graphics g = Graphics.FromImage(image)) g.FillEllipse(Brushes.White, p.X - r, p.Y - r, 2 * r, 2 * r);
+                modified = true;
+            }
+            Invalidate();
+        }
+
+        Entity HitTest(PointF p, float tol = 0)
+        {
+            if (tol <= 0) tol = 5 / ViewScale;
             for (int i = entities.Count - 1; i >= 0; i--)
             {
                 Entity e = entities[i];

@@ -1204,9 +1204,16 @@ void *oDSEX_GetCurVideoCompressor(void *dev) { device *d = video_of(dev); return
 
 /* ---- hot plug ---- */
 
-static pthread_t g_hp_thread;
-static int g_hp_running, g_hp_stop, g_hp_types, g_hp_plugged;
+/* The watcher of the window set by InitHotPlug; EndHotPlug retires it (it ends by itself, so
+   the window's thread never waits for it while a message to that window is on its way). */
+static int g_hp_running, g_hp_generation, g_hp_types, g_hp_plugged;
 static HWND g_hp_hwnd;
+/* Under Mono the watcher posts from the application domain of the thread that called
+   InitHotPlug (the program's, where its window lives), not from the root domain. */
+static void *g_hp_domain;
+static void *(*g_mono_domain_get)(void);
+static void *(*g_mono_thread_attach)(void *);
+static void (*g_mono_thread_detach)(void *);
 
 static void announce(int plugged)
 {
@@ -1220,33 +1227,43 @@ static void announce(int plugged)
 
 static void *hot_plug_watch(void *arg)
 {
-    while (!g_hp_stop) {
+    int generation = (int)(intptr_t)arg;
+    while (generation == g_hp_generation) {
         int plugged;
         usleep(300 * 1000);
         plugged = refresh_presence();
-        if (plugged != g_hp_plugged && !g_hp_stop) {
+        if (plugged != g_hp_plugged && generation == g_hp_generation) {
+            void *t = g_hp_domain && g_mono_thread_attach ? g_mono_thread_attach(g_hp_domain) : NULL;
             g_hp_plugged = plugged;
             announce(plugged);
+            if (t) g_mono_thread_detach(t);
         }
     }
-    return arg;
+    return NULL;
 }
 
 void oDSEX_InitHotPlug(HWND notify, int deviceType)
 {
+    pthread_t thread;
+    if (!g_mono_domain_get) {
+        *(void **)&g_mono_domain_get = dlsym(RTLD_DEFAULT, "mono_domain_get");
+        *(void **)&g_mono_thread_attach = dlsym(RTLD_DEFAULT, "mono_thread_attach");
+        *(void **)&g_mono_thread_detach = dlsym(RTLD_DEFAULT, "mono_thread_detach");
+    }
+    g_hp_domain = g_mono_domain_get && g_mono_thread_detach ? g_mono_domain_get() : NULL;
     g_hp_hwnd = notify;
     g_hp_types = deviceType;
+    g_hp_plugged = refresh_presence();   /* the window is told about changes from now on */
     if (g_hp_running) return;
-    g_hp_plugged = refresh_presence();
-    g_hp_stop = 0;
-    g_hp_running = pthread_create(&g_hp_thread, NULL, hot_plug_watch, NULL) == 0;
+    if (pthread_create(&thread, NULL, hot_plug_watch, (void *)(intptr_t)g_hp_generation) != 0) return;
+    pthread_detach(thread);
+    g_hp_running = 1;
 }
 
 void oDSEX_EndHotPlug(void)
 {
     if (!g_hp_running) return;
-    g_hp_stop = 1;
-    pthread_join(g_hp_thread, NULL);
+    g_hp_generation++;
     g_hp_running = 0;
     g_hp_hwnd = NULL;
 }

@@ -106,6 +106,11 @@ namespace Veltetec.Tests
                 report.Add("error: " + (ex.InnerException ?? ex));
             }
             AppDomain.CurrentDomain.SetData("report", report.ToArray());
+            // The camera library stays loaded for the next start in this process: close the
+            // cameras as the end of the program's process would.
+            FrameClass frame = Get<FrameClass>(main, "frame");
+            if (frame != null && frame.listCams != null)
+                foreach (CamUi cam in frame.listCams) cam.Dispose();
             main.Dispose();
             Application.ExitThread();
         }
