@@ -477,13 +477,20 @@ namespace Veltetec
             get { return wnds.KoWindows[wnds.SelectedWindowIndex]; }
         }
 
-        /// <summary>文档分屏: 1、2、4 个画布</summary>
+        /// <summary>
+        /// 文档分屏 (对比): 0 一屏, 1 二屏 (第二屏打开下一个文件), 2 四屏 (空屏依次打开后面的文件);
+        /// 上一张/下一张按钮与 OnRunDocPage 相同, 只在一屏时显示.
+        /// </summary>
         private void SplitDocScreen_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int[] screens = { 1, 2, 4 };
-            int index = DoctheLowerToolbar.SplitDocScreen.SelectedIndex;
-            if (index < 0 || index >= screens.Length) return;
-            wnds.ScreenNumber = screens[index];
+            switch (DoctheLowerToolbar.SplitDocScreen.SelectedIndex)
+            {
+                case 0: DocOnScreen(frame); break;
+                case 1: DocTwoScreen(frame); break;
+                case 2: DocFourScreen(frame); break;
+                default: return;
+            }
+            btNextPicture.Visible = btPrePictrue.Visible = wnds.ScreenNumber == 1;
         }
 
         private void DocZoomControl_SelectedIndexChanged(object sender, EventArgs e)

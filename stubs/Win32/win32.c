@@ -253,12 +253,66 @@ static int xplatui_call(const char *name, int nparams, void **args, intptr_t *re
 
 /* ---- user32: messages, focus, cursor ---- */
 
+/* A ClientMessage of X (Xlib's XClientMessageEvent in an XEvent). */
+typedef struct {
+    int type;
+    unsigned long serial;
+    int send_event;
+    void *display;
+    unsigned long window, message_type;
+    int format;
+    long l[5];
+} x_client_message;
+typedef union { int type; x_client_message xclient; long pad[24]; } x_event;
+
+/* From a thread Mono does not know (the camera stand-in's hot-plug watcher) the message goes
+   through the X server, as the ClientMessage "_SWF_PostMessageAtom" that Mono's XplatUIX11
+   makes of a posted message itself (hwnd, message, wParam, lParam); the window's thread turns
+   it back into the message. This thread has its own connection to the display. */
+static BOOL post_through_x(HWND hwnd, unsigned int msg, intptr_t wparam, intptr_t lparam)
+{
+    static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    static void *display;
+    static unsigned long atom;
+    static int (*send_event)(void *, unsigned long, int, long, x_event *);
+    static int (*flush)(void *);
+    x_event ev;
+    int ok = 0;
+    if (!hwnd) return 0;
+    pthread_mutex_lock(&lock);
+    if (!display) {
+        void *x11 = dlopen("libX11.so.6", RTLD_NOW);
+        void *(*open_display)(const char *) = x11 ? (void *(*)(const char *))dlsym(x11, "XOpenDisplay") : NULL;
+        unsigned long (*intern_atom)(void *, const char *, int) = x11 ? (unsigned long (*)(void *, const char *, int))dlsym(x11, "XInternAtom") : NULL;
+        *(void **)&send_event = x11 ? dlsym(x11, "XSendEvent") : NULL;
+        *(void **)&flush = x11 ? dlsym(x11, "XFlush") : NULL;
+        if (open_display && intern_atom && send_event && flush) display = open_display(NULL);
+        if (display) atom = intern_atom(display, "_SWF_PostMessageAtom", 0);
+    }
+    if (display) {
+        memset(&ev, 0, sizeof ev);
+        ev.xclient.type = 33;   /* ClientMessage */
+        ev.xclient.window = (unsigned long)(uintptr_t)hwnd;
+        ev.xclient.message_type = atom;
+        ev.xclient.format = 32;
+        ev.xclient.l[0] = (long)(intptr_t)hwnd;
+        ev.xclient.l[1] = (long)msg;
+        ev.xclient.l[2] = (long)wparam;
+        ev.xclient.l[3] = (long)lparam;
+        ok = send_event(display, ev.xclient.window, 0, 0, &ev) != 0;
+        flush(display);
+    }
+    pthread_mutex_unlock(&lock);
+    return ok;
+}
+
 /* Queues the message for the window's thread (also used by the camera stand-in). */
 BOOL PostMessage(HWND hwnd, unsigned int msg, intptr_t wparam, intptr_t lparam)
 {
     intptr_t h = (intptr_t)hwnd, ok = 0;
     int m = (int)msg;
     void *args[4] = {&h, &m, &wparam, &lparam};
+    if (mono_ready() && !mono.domain_get()) return post_through_x(hwnd, msg, wparam, lparam);
     return xplatui_call("PostMessage", 4, args, &ok, 1) && ok;
 }
 

@@ -26,7 +26,14 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/mman.h>
 #include <sys/stat.h>
+
+#ifdef MAP_32BIT
+#define LOW_MAP MAP_32BIT
+#else
+#define LOW_MAP 0
+#endif
 #include <time.h>
 #include <unistd.h>
 
@@ -139,7 +146,9 @@ typedef struct device {
 #define OTHER_PATH "\\\\?\\usb#vid_0bda&pid_58b0&mi_00#6&1c5e3a02&0&0000#{65e8773d-8f56-11d0-a3b9-00a0c9ba2b14}\\global"
 
 static device g_video, g_other, g_audio;
-static dev_broadcast g_bc_video, g_bc_audio;
+/* The records a WM_DEVICECHANGE points to. The hot-plug watcher's messages travel through the
+   X server (stubs/Win32), which carries 32-bit values, so the records lie below 2 GB. */
+static dev_broadcast *g_bc_video, *g_bc_audio;
 static int g_inited;
 static pthread_mutex_t g_lock = PTHREAD_MUTEX_INITIALIZER;
 static const char k_vcm_name[] = "MJPEG Compressor";
@@ -197,12 +206,15 @@ static void init_devices(void)
     reset_device(&g_video);
     reset_device(&g_other);
     reset_device(&g_audio);
-    g_bc_video.size = g_bc_audio.size = sizeof(dev_broadcast);
-    g_bc_video.devicetype = g_bc_audio.devicetype = DBT_DEVTYP_DEVICEINTERFACE;
-    g_bc_video.classguid = KSCATEGORY_VIDEO;
-    g_bc_audio.classguid = KSCATEGORY_AUDIO;
-    media_utf8_to_u16_out(VIDEO_PATH, g_bc_video.name);
-    media_utf8_to_u16_out(AUDIO_PATH, g_bc_audio.name);
+    g_bc_video = mmap(NULL, 2 * sizeof(dev_broadcast), PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | LOW_MAP, -1, 0);
+    if (g_bc_video == MAP_FAILED) g_bc_video = calloc(2, sizeof(dev_broadcast));
+    g_bc_audio = g_bc_video + 1;
+    g_bc_video->size = g_bc_audio->size = sizeof(dev_broadcast);
+    g_bc_video->devicetype = g_bc_audio->devicetype = DBT_DEVTYP_DEVICEINTERFACE;
+    g_bc_video->classguid = KSCATEGORY_VIDEO;
+    g_bc_audio->classguid = KSCATEGORY_AUDIO;
+    media_utf8_to_u16_out(VIDEO_PATH, g_bc_video->name);
+    media_utf8_to_u16_out(AUDIO_PATH, g_bc_audio->name);
 }
 
 /* The camera is plugged in unless VELTETEC_CAMERAS is "0"; "2" plugs in the second one too. */
@@ -1208,12 +1220,6 @@ void *oDSEX_GetCurVideoCompressor(void *dev) { device *d = video_of(dev); return
    the window's thread never waits for it while a message to that window is on its way). */
 static int g_hp_running, g_hp_generation, g_hp_types, g_hp_plugged;
 static HWND g_hp_hwnd;
-/* Under Mono the watcher posts from the application domain of the thread that called
-   InitHotPlug (the program's, where its window lives), not from the root domain. */
-static void *g_hp_domain;
-static void *(*g_mono_domain_get)(void);
-static void *(*g_mono_thread_attach)(void *);
-static void (*g_mono_thread_detach)(void *);
 
 static void announce(int plugged)
 {
@@ -1221,8 +1227,8 @@ static void announce(int plugged)
     int types = g_hp_types ? g_hp_types : 3;   /* 1 video, 2 audio */
     if (!plugged && g_video.open && g_video.handle_event)
         post_message(g_video.user_msg ? g_video.user_msg : g_video.sys_msg, WM_OPEN_DEVICE_LOST, (intptr_t)&g_video, 0);
-    if (types & 1) post_message(g_hp_hwnd, WM_DEVICECHANGE, what, (intptr_t)&g_bc_video);
-    if (types & 2) post_message(g_hp_hwnd, WM_DEVICECHANGE, what, (intptr_t)&g_bc_audio);
+    if (types & 1) post_message(g_hp_hwnd, WM_DEVICECHANGE, what, (intptr_t)g_bc_video);
+    if (types & 2) post_message(g_hp_hwnd, WM_DEVICECHANGE, what, (intptr_t)g_bc_audio);
 }
 
 static void *hot_plug_watch(void *arg)
@@ -1233,10 +1239,8 @@ static void *hot_plug_watch(void *arg)
         usleep(300 * 1000);
         plugged = refresh_presence();
         if (plugged != g_hp_plugged && generation == g_hp_generation) {
-            void *t = g_hp_domain && g_mono_thread_attach ? g_mono_thread_attach(g_hp_domain) : NULL;
             g_hp_plugged = plugged;
             announce(plugged);
-            if (t) g_mono_thread_detach(t);
         }
     }
     return NULL;
@@ -1245,12 +1249,6 @@ static void *hot_plug_watch(void *arg)
 void oDSEX_InitHotPlug(HWND notify, int deviceType)
 {
     pthread_t thread;
-    if (!g_mono_domain_get) {
-        *(void **)&g_mono_domain_get = dlsym(RTLD_DEFAULT, "mono_domain_get");
-        *(void **)&g_mono_thread_attach = dlsym(RTLD_DEFAULT, "mono_thread_attach");
-        *(void **)&g_mono_thread_detach = dlsym(RTLD_DEFAULT, "mono_thread_detach");
-    }
-    g_hp_domain = g_mono_domain_get && g_mono_thread_detach ? g_mono_domain_get() : NULL;
     g_hp_hwnd = notify;
     g_hp_types = deviceType;
     g_hp_plugged = refresh_presence();   /* the window is told about changes from now on */
