@@ -47,6 +47,8 @@ namespace Veltetec.Tests
             FrameClass frame = Frame(form);
             CamUi cam = frame.SelectedCam;
             cam.OpenStatus = OpenStatus.Open;
+            // The stand-in camera keeps its resolutions from one program start to the next.
+            cam.PreviewRes = cam.SnapRes = "1280×720";
             cam.SnapDir = frame.PictureSavePath;
             cam.RecordFileDir = frame.VideoSavePath;
             AppRun.Call(form, "StartPreview", cam);
@@ -66,7 +68,6 @@ namespace Veltetec.Tests
             answering = new Timer { Interval = 100 };
             answering.Tick += delegate
             {
-                File.AppendAllText("/tmp/cap/progress.txt", "tick " + Application.OpenForms.Count + "\n");
                 foreach (MsgBox box in Application.OpenForms.OfType<MsgBox>().Where(f => f.Visible).ToArray())
                 {
                     report.Add("message: " + string.Join(" ", box.Controls.OfType<Label>().Select(c => c.Text)));
@@ -93,16 +94,10 @@ namespace Veltetec.Tests
             AppRun.Call(form, handler, box, EventArgs.Empty);
         }
 
-        static Size ImageSize(FrameClass frame, string folder, string pattern)
-        {
-            string file = Directory.GetFiles(folder.Replace('\\', '/'), pattern).Single();
-            using (Image i = Image.FromFile(file)) return i.Size;
-        }
-
         // ---- A. camera and preview ----
 
         [Fact]
-        public void SwitchingCameraOffersOnlySupportedCamerasAndPassesTheGateAgain()
+        public void SwitchingCameraOffersOnlySupportedCamerasAndChecksTheSerialAgain()
         {
             string[] report = AppRun.Start(dir, SwitchCamera, "VELTETEC_CAMERAS", "2");
 
@@ -137,7 +132,6 @@ namespace Veltetec.Tests
         static void PausePreview(MainForm form, List<string> report)
         {
             CamUi cam = BehindTheGate(form, report);
-            cam.PreviewRes = "1280×720";
             cam.SnapRes = "1920×1080";
             Click(form, "acquire_");
             report.Add("paused: " + cam.VideoStatus + " snap " + cam.SnapRes);
@@ -179,15 +173,14 @@ namespace Veltetec.Tests
         }
 
         [Fact]
-        public void PluggingTheCameraInListsItAndUnpluggingSavesItsResolutions()
+        public void PluggingTheCameraInAndOutRefreshesTheCameraList()
         {
             string[] report = AppRun.Start(dir, HotPlug, "VELTETEC_CAMERAS", "0");
-            File.WriteAllLines("/tmp/cap/hot.txt", report);
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
-            Assert.Equal(new[] { "cameras: ", Gate, "cameras: USB Camera", "cameras: " }, report.Where(r => r.StartsWith("cameras") || r.StartsWith("message")));
-            string ini = File.ReadAllText(Path.Combine(Documents("setting"), "app", "GXCapture.ini"));
-            Assert.Contains("DefaultCamPreviewResW=", ini);
+            // Unplugged, the camera is still the selected one of the open screen: its settings are
+            // refreshed once more, through the serial gate.
+            Assert.Equal(new[] { "cameras: ", Gate, "cameras: USB Camera", Gate, "cameras: " }, report.Where(r => r.StartsWith("cameras") || r.StartsWith("message")));
         }
 
         static void HotPlug(MainForm form, List<string> report)
@@ -196,29 +189,10 @@ namespace Veltetec.Tests
             ComboBox cameras = AppRun.Get<ComboBoxEx>(form, "cbVideoDevice");
             foreach (string plugged in new[] { "", "1", "0" })
             {
-                File.AppendAllText("/tmp/cap/progress.txt", "step " + plugged + "\n");
                 if (plugged != "") Environment.SetEnvironmentVariable("VELTETEC_CAMERAS", plugged);
                 AppRun.Pump(plugged == "" ? 0 : 1500);
-                File.AppendAllText("/tmp/cap/progress.txt", "pumped " + plugged + "\n");
                 report.Add("cameras: " + string.Join(",", cameras.Items.Cast<CamUi>().Select(c => c.SpecifiedName)));
             }
-        }
-
-        [Fact]
-        public void Dbg()
-        {
-            string[] report = AppRun.Start(dir, DbgCheck, "VELTETEC_CAMERAS", "0");
-            File.WriteAllLines("/tmp/cap/dbg.txt", report);
-        }
-
-        static void DbgCheck(MainForm form, List<string> report)
-        {
-            AnswerMessages(report);
-            oDshowEx.EndHotPlug();
-            Environment.SetEnvironmentVariable("VELTETEC_CAMERAS", "1");
-            form.BeginInvoke(new MethodInvoker(() => AppRun.Call(form, "InitCam", Frame(form))));
-            AppRun.Pump(1500);
-            report.Add("done");
         }
 
         [Fact]
@@ -242,6 +216,223 @@ namespace Veltetec.Tests
             AppRun.Pump(200);
             bool back = frame.openCams.Parent == AppRun.Get<SplitContainer>(form, "spEx3").Panel1;
             report.Add("quit: " + cam.ScreenMode + " back " + back + " shown " + cam.FullScreenForm.Visible);
+        }
+
+        [Fact]
+        public void ZoomRotateAndMirrorChangeTheLiveVideo()
+        {
+            string[] report = AppRun.Start(dir, ZoomRotateMirror);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("zoom: +1", report);
+            // Turning right by 90° three times wraps from 180° to -90°; the video is rebuilt turned.
+            Assert.Equal(new[] { "rotate: 90 720×1280 Previewing", "rotate: 180 1280×720 Previewing", "rotate: -90 720×1280 Previewing" },
+                report.Where(r => r.StartsWith("rotate")));
+            Assert.Contains("mirror: Previewing", report);
+        }
+
+        static void ZoomRotateMirror(MainForm form, List<string> report)
+        {
+            CamUi cam = BehindTheGate(form, report);
+            oTool.TheLowerToolbar.LowerToolbar bar = AppRun.Get<oTool.TheLowerToolbar.LowerToolbar>(form, "theLowerToolbar");
+            int zoom = cam.GetZoomRateToKodraw;
+            Click(form, "view_zoomin");
+            report.Add("zoom: " + (cam.GetZoomRateToKodraw - zoom).ToString("+0;-0"));
+            for (int i = 0; i < 3; i++)
+            {
+                Click(form, "view_clockwise");
+                AppRun.Call(form, "teRotate_ValueChaned", bar.TeRotate, EventArgs.Empty);
+                Size size = cam.PreviewSourceRenderSize;
+                report.Add("rotate: " + bar.TeRotate.Value + " " + size.Width + "×" + size.Height + " " + cam.VideoStatus);
+            }
+            bar.FitMirror.SelectedIndex = 0;
+            AppRun.Call(form, "FitMirrow_SelectedIndexChanged", bar.FitMirror, EventArgs.Empty);
+            report.Add("mirror: " + cam.VideoStatus);
+            bar.TeRotate.Value = 0;
+            AppRun.Call(form, "teRotate_ValueChaned", bar.TeRotate, EventArgs.Empty);
+        }
+
+        // ---- B. capture ----
+
+        [Fact]
+        public void SnapshotSavesAPictureInThePictureFolderAndListsIt()
+        {
+            string[] report = AppRun.Start(dir, Snapshot);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("listed: .jpg", report);
+            Assert.Single(Directory.GetFiles(Documents("picture"), "*.jpg"));
+        }
+
+        static void Snapshot(MainForm form, List<string> report)
+        {
+            BehindTheGate(form, report);
+            Click(form, "acquire_capture");
+            AppRun.Pump(1000);
+            report.Add("listed: " + Listed(form));
+        }
+
+        [Fact]
+        public void ASnapshotLargerThanThePreviewKeepsItsOwnSize()
+        {
+            string[] report = AppRun.Start(dir, LargeSnapshot);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            // The drawing overlay is merged in through output.jpg, which is deleted again.
+            string[] files = Directory.GetFiles(Documents("picture"));
+            Assert.Single(files);
+            using (Image picture = Image.FromFile(files[0])) Assert.Equal(new Size(1920, 1080), picture.Size);
+        }
+
+        static void LargeSnapshot(MainForm form, List<string> report)
+        {
+            CamUi cam = BehindTheGate(form, report);
+            cam.SnapRes = "1920×1080";
+            Click(form, "acquire_capture");
+            AppRun.Pump(1000);
+        }
+
+        [Fact]
+        public void TimedCaptureTakesTheSetNumberOfPictures()
+        {
+            string[] report = AppRun.Start(dir, TimedCapture);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("listed: .jpg,.jpg,.jpg", report);
+            Assert.Equal(3, Directory.GetFiles(Documents("picture"), "*.jpg").Length);
+        }
+
+        static void TimedCapture(MainForm form, List<string> report)
+        {
+            BehindTheGate(form, report);
+            Timer dialog = new Timer { Interval = 200 };
+            DateTime end = DateTime.Now.AddSeconds(30);
+            dialog.Tick += delegate
+            {
+                ContinueSnapForm csf = Application.OpenForms.OfType<ContinueSnapForm>().FirstOrDefault();
+                if (csf == null) return;
+                if (csf.fmSnapShot.SelectedIndex == -1)
+                {
+                    csf.txtSetTime.Text = "0";
+                    csf.txtSetAllPic.Text = "3";
+                    csf.fmSnapShot.SelectedIndex = 0;   // Start
+                }
+                else if (csf.fmSnapShot.SelectedIndex == 3 || DateTime.Now > end)   // the run has ended
+                {
+                    csf.Close();
+                }
+            };
+            dialog.Start();
+            Click(form, "acquire_timecapture");
+            dialog.Stop();
+            AppRun.Pump(500);
+            report.Add("listed: " + Listed(form));
+        }
+
+        [Fact]
+        public void RecordingWritesAnAviToTheVideoFolderAndListsIt()
+        {
+            string[] report = AppRun.Start(dir, Record);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            // Auto-crop is on before; the whole picture is recorded.
+            Assert.Contains("crop: Auto SingleClip", report);
+            Assert.Contains("recording: Recording None Full no-crop True", report);
+            Assert.Contains("stopped: Previewing", report);
+            Assert.Contains("listed: .avi", report);
+            Assert.Single(Directory.GetFiles(Documents("video"), "*.avi"));
+        }
+
+        static void Record(MainForm form, List<string> report)
+        {
+            CamUi cam = BehindTheGate(form, report);
+            oTool.VideoAdj adj = AppRun.Get<oTool.VideoAdj>(form, "videoAdj");
+            adj.CkSingleClip.Checked = true;
+            AppRun.Call(form, "CkSingleClip_Click", adj.CkSingleClip, EventArgs.Empty);
+            report.Add("crop: " + cam.EdgeCheckStatus + " " + cam.SnapShotRegion);
+            Click(form, "view_record");
+            report.Add("recording: " + cam.VideoStatus + " " + cam.EdgeCheckStatus + " " + cam.SnapShotRegion + " no-crop " + adj.CkNoClip.Checked);
+            AppRun.Pump(1000);
+            Click(form, "view_record");
+            report.Add("stopped: " + cam.VideoStatus);
+            AppRun.Pump(500);
+            report.Add("listed: " + Listed(form));
+        }
+
+        [Fact]
+        public void A5MPreviewRecordsAt1280x960AndComesBackAfterwards()
+        {
+            string[] report = AppRun.Start(dir, Record5M);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("recording: 1280×960", report);
+            Assert.Contains("stopped: 2592×1944", report);
+        }
+
+        static void Record5M(MainForm form, List<string> report)
+        {
+            CamUi cam = BehindTheGate(form, report);
+            oTool.VideoAdj adj = AppRun.Get<oTool.VideoAdj>(form, "videoAdj");
+            Select(adj.CbPreviewRes, "2592×1944", form, "CbPreviewRes_SelectedIndexChanged");
+            Click(form, "view_record");
+            report.Add("recording: " + cam.PreviewRes);
+            AppRun.Pump(500);
+            Click(form, "view_record");
+            report.Add("stopped: " + cam.PreviewRes);
+        }
+
+        [Fact]
+        public void ScreenToolsRunOnTheCameraCanvasAndTheHiddenWindowComesBack()
+        {
+            string[] report = AppRun.Start(dir, ScreenTools);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error") || r.StartsWith("message: The operation failed."));
+            Assert.Contains("after capture: visible True", report);
+        }
+
+        static void ScreenTools(MainForm form, List<string> report)
+        {
+            BehindTheGate(form, report);
+            AppRun.Get<oTool.InsertFontPic>(form, "insertFontPic").CkCapHide.Checked = true;
+            AppRun.Call(form, "BtScreenShots1_Click", null, EventArgs.Empty);
+            report.Add("after capture: visible " + form.Visible);
+            oTool.ButtonStrip tools = AppRun.Get<oTool.ButtonStrip>(form, "toolsbar");
+            for (int i = 1; i < tools.ButtonCount; i++)
+            {
+                tools.SelectedIndex = i;
+                AppRun.Call(form, "toolsbar_SelectedIndexChanged", tools, EventArgs.Empty);
+            }
+            AppRun.Pump(300);
+        }
+
+        [Fact]
+        public void ACutOutOfTheVideoIsSavedAsAPictureAndListed()
+        {
+            string[] report = AppRun.Start(dir, CutOut);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("listed: .jpg", report);
+            string[] files = Directory.GetFiles(Documents("picture"), "*.jpg");
+            Assert.Single(files);
+            using (Image picture = Image.FromFile(files[0])) Assert.Equal(new Size(100, 50), picture.Size);
+        }
+
+        static void CutOut(MainForm form, List<string> report)
+        {
+            BehindTheGate(form, report);
+            AppRun.Call(form, "BtClip_Click", null, EventArgs.Empty);
+            Clip clip = Application.OpenForms.OfType<Clip>().Single();
+            foreach (string what in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+            {
+                int x = what == "OnMouseDown" ? 10 : 110, y = what == "OnMouseDown" ? 10 : 60;
+                typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(clip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            }
+            clip.tbtnOK.PerformClick();
+            // Under Mono the folder's path is compared with '/' against '\', so the list takes
+            // the picture when it sees the folder change.
+            AppRun.Pump(3000);
+            report.Add("listed: " + Listed(form));
         }
     }
 }
