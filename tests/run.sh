@@ -1,31 +1,35 @@
 #!/bin/bash
-# Builds everything and runs the tests under Mono and Xvfb. The runner's summary decides the
-# result: under Mono the runner process sometimes hangs or crashes while it shuts down after the
-# last test (threads and native libraries of the program it ran), so it is ended once its summary
-# has been printed.
+# Builds everything and runs the tests under Mono and Xvfb, one runner process per test class
+# (each job test starts the program, and libgdiplus and the camera stand-in do not stand many
+# program starts in one process). The runner's summary decides the result: under Mono the runner
+# process sometimes hangs or crashes while it shuts down after the last test (threads and native
+# libraries of the program it ran), so it is ended once its summary has been printed.
 set -u
 cd "$(dirname "$0")/.."
 dotnet build tests/Veltetec.Tests || exit 1
 OUT=$PWD/tests/Veltetec.Tests/bin/Debug/net48
-LOG=$(mktemp)
-MONO_IOMAP=all LD_PRELOAD=$OUT/libVeltetecWinPath.so PATH=$OUT:$PATH \
-    xvfb-run -a mono $OUT/xunit.console.exe $OUT/Veltetec.Tests.dll -noshadow -noappdomain "$@" > "$LOG" 2>&1 &
-pid=$!
-tail -f "$LOG" --pid=$pid &
-start=$SECONDS
-while kill -0 $pid 2>/dev/null; do
-    if grep -q "Total: .*Time:" "$LOG"; then sleep 5; pkill -P $pid; kill $pid 2>/dev/null; break; fi
-    if [ $((SECONDS - start)) -gt 2400 ]; then echo "the tests did not finish in 40 minutes"; pkill -P $pid; kill $pid; break; fi
-    sleep 2
+passed=0; failed=0; status=0
+for file in tests/Veltetec.Tests/*Tests.cs; do
+    class=Veltetec.Tests.$(basename "$file" .cs)
+    LOG=$(mktemp)
+    MONO_IOMAP=all LD_PRELOAD=$OUT/libVeltetecWinPath.so PATH=$OUT:$PATH \
+        xvfb-run -a mono $OUT/xunit.console.exe $OUT/Veltetec.Tests.dll -noshadow -noappdomain -class "$class" > "$LOG" 2>&1 &
+    pid=$!
+    tail -f "$LOG" --pid=$pid &
+    start=$SECONDS
+    while kill -0 $pid 2>/dev/null; do
+        if grep -q "Total: .*Time:" "$LOG"; then sleep 5; pkill -P $pid; kill $pid 2>/dev/null; break; fi
+        if [ $((SECONDS - start)) -gt 900 ]; then echo "$class did not finish in 15 minutes"; pkill -P $pid; kill $pid; break; fi
+        sleep 2
+    done
+    wait $pid 2>/dev/null
+    sleep 1
+    line=$(grep -o "Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*" "$LOG" | tail -1)
+    rm -f "$LOG"
+    if [ -z "$line" ]; then echo "$class: no test summary"; status=1; continue; fi
+    set -- $(echo "$line" | tr -dc '0-9 ')
+    passed=$((passed + $1 - $2 - $3 - $4)); failed=$((failed + $2 + $3))
+    [ "$1" -gt 0 ] && [ "$2" -eq 0 ] && [ "$3" -eq 0 ] || status=1
 done
-wait $pid 2>/dev/null
-sleep 1
-line=$(grep -o "Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*" "$LOG" | tail -1)
-rm -f "$LOG"
-[ -n "$line" ] || { echo "no test summary"; exit 1; }
-total=$(echo "$line" | sed 's/Total: \([0-9]*\).*/\1/')
-errors=$(echo "$line" | sed 's/.*Errors: \([0-9]*\).*/\1/')
-failed=$(echo "$line" | sed 's/.*Failed: \([0-9]*\).*/\1/')
-skipped=$(echo "$line" | sed 's/.*Skipped: \([0-9]*\).*/\1/')
-echo "$((total - failed - errors - skipped)) passed, $((failed + errors)) failed"
-[ "$total" -gt 0 ] && [ "$failed" -eq 0 ] && [ "$errors" -eq 0 ]
+echo "$passed passed, $failed failed"
+exit $status

@@ -27,6 +27,8 @@ namespace Veltetec.oComponent
         {
             pagePreview = new TabPage("Preview");
             pageDocument = new TabPage("Document");
+            pagePreview.Name = "pagePreview";
+            pageDocument.Name = "pageDocument";
             tabBar = new TabControl();
             tabBar.Name = "tabBar";
             tabBar.TabPages.Add(pagePreview);
