@@ -69,7 +69,7 @@ namespace Veltetec{
 			saveFileDialog1.RestoreDirectory = true; //保持Windows记住以前使用的文件夹位置。 
 
 			if (saveFileDialog1.ShowDialog() == DialogResult.OK){
-				saveFileName = Path.Combine(frame.PDFSavePath, saveFileDialog1.FileName);
+				saveFileName = Path.Combine(frame.PDFSavePath, Path.GetFullPath(saveFileDialog1.FileName));
 				if (frame.PDFSavePath == Path.GetDirectoryName(saveFileDialog1.FileName)){
 					if (File.Exists(saveFileName)){
 						wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(saveFileName, 0);

@@ -407,9 +407,7 @@ namespace Veltetec.Tests
         {
             Enter(form, report);
             DoubleClick(Select(form, "a.jpg"));
-            // typed with the folder's full path: under Mono a bare name is joined twice to the
-            // relative "C:\...\pdf" and the PDF lands in a copy of that path inside the PDF folder
-            answers.Enqueue(Path.GetFullPath("C:/Users/Public/Documents/pdf/p.pdf"));
+            answers.Enqueue("p.pdf");
             Tool(form, 8);
             AppRun.Pump(800);
             report.Add("listed: " + Listed(form));
