@@ -258,6 +258,7 @@ namespace Veltetec.Tests
             Assert.Contains("Language=0x0407.ini", settings);
             Assert.Contains("exit item: " + LangText("0x0407.ini", "toolStrip1", "Text_btExit"), report);
             Assert.Contains("settings item: " + LangText("0x0407.ini", "MainForm", "Text_mnSetting"), report);
+            Assert.Contains("tool: " + LangText("0x0407.ini", "videoTool", "Text_Bt2"), report);
         }
 
         static void German(MainForm form, List<string> report)
@@ -266,6 +267,7 @@ namespace Veltetec.Tests
             AppRun.Pump(500);
             report.Add("exit item: " + AppRun.Get<ToolStripMenuItem>(form, "btExit").Text);
             report.Add("settings item: " + AppRun.Get<ToolStripMenuItem>(form, "mnSetting").Text);
+            report.Add("tool: " + AppRun.Get<VideoTool>(form, "videoTool").Bt2.Text);
         }
 
         [Fact]

@@ -67,7 +67,8 @@ namespace Veltetec
 
         /// <summary>
         /// Makes dir + fileName the current language file (0x0409.ini when that file is missing),
-        /// gives form the font and the texts of its section ([form.Name] Text_&lt;control name&gt;)
+        /// gives form the font and the texts of its section ([form.Name] Text_&lt;control name&gt;;
+        /// a tool strip's buttons those of [strip name] where the file has that section)
         /// and returns the name of the file now in use.
         /// </summary>
         public static string oInitUILang(string dir, string fileName, Control form, Font font)
@@ -103,7 +104,8 @@ namespace Veltetec
                 SetText(child.Name, section, text => child.Text = text);
                 ToolStrip strip = child as ToolStrip;
                 if (strip != null) RelabelItems(strip.Items, section);
-                Relabel(child, section);
+                // a tool strip's buttons (Bt0...) have their texts under the strip's name, where the file has them
+                Relabel(child, child is oTool.ButtonStrip && Read(child.Name, "Text_Bt0", langFile) != null ? child.Name : section);
             }
         }
 

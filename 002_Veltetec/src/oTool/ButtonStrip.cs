@@ -6,7 +6,7 @@ using Veltetec.oComponent;
 namespace Veltetec.oTool
 {
     /// <summary>
-    /// 按钮条: 按钮 Bt0..BtN (oButton) 排成一行或几行, 可在每个按钮下面放一个标签.
+    /// 按钮条: 按钮 Bt0..BtN (oButton) 排成一行或几行, 可在每个按钮下面放一个标签 (显示按钮的文字).
     /// 单击按钮: 按钮自己切换 Selected (TipButton), 选中时其余按钮取消选中; SelectedIndex 设为它的序号,
     /// 每次单击都发生 SelectedIndexChanged (同一个序号也发生; 处理程序读 BtN.Selected 分辨选中还是取消).
     /// 代码给 SelectedIndex 赋值: 只选中该按钮 (超出范围则全不选), 序号变了才发生 SelectedIndexChanged.
@@ -57,6 +57,7 @@ namespace Veltetec.oTool
                     Label lb = new Label();
                     lb.Name = "lb" + i;
                     lb.Text = bt.Text;
+                    bt.TextChanged += delegate { lb.Text = bt.Text; };
                     lb.AutoSize = false;
                     lb.TextAlign = ContentAlignment.TopCenter;
                     lb.Size = new Size(cellW, LabelHeight);
