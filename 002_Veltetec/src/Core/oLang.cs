@@ -68,7 +68,7 @@ namespace Veltetec
         /// <summary>
         /// Makes dir + fileName the current language file (0x0409.ini when that file is missing),
         /// gives form the font and the texts of its section ([form.Name] Text_&lt;control name&gt;;
-        /// a tool strip's buttons those of [strip name] where the file has that section)
+        /// the parts of a UserControl look first under [its name])
         /// and returns the name of the file now in use.
         /// </summary>
         public static string oInitUILang(string dir, string fileName, Control form, Font font)
@@ -97,33 +97,49 @@ namespace Veltetec
             return Read(section, key, langFile) ?? "";
         }
 
-        private static void Relabel(Control control, string section)
+        /// <param name="sections">where a control's text is looked for, the innermost first</param>
+        private static void Relabel(Control control, params string[] sections)
         {
             foreach (Control child in control.Controls)
             {
-                SetText(child.Name, section, text => child.Text = text);
+                SetText(child.Name, sections, text => child.Text = text);
                 ToolStrip strip = child as ToolStrip;
-                if (strip != null) RelabelItems(strip.Items, section);
-                // a tool strip's buttons (Bt0...) have their texts under the strip's name, where the file has them
-                Relabel(child, child is oTool.ButtonStrip && Read(child.Name, "Text_Bt0", langFile) != null ? child.Name : section);
+                if (strip != null) RelabelItems(strip.Items, sections);
+                // the parts of a panel of the program's own (a UserControl) have their texts under the
+                // panel's name, else under the sections around it
+                string[] inner = sections;
+                if (child is UserControl)
+                {
+                    inner = new string[sections.Length + 1];
+                    inner[0] = child.Name;
+                    sections.CopyTo(inner, 1);
+                }
+                Relabel(child, inner);
             }
         }
 
-        private static void RelabelItems(ToolStripItemCollection items, string section)
+        private static void RelabelItems(ToolStripItemCollection items, string[] sections)
         {
             foreach (ToolStripItem item in items)
             {
-                SetText(item.Name, section, text => item.Text = text);
+                SetText(item.Name, sections, text => item.Text = text);
                 ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
-                if (dropDown != null && dropDown.HasDropDownItems) RelabelItems(dropDown.DropDownItems, section);
+                if (dropDown != null && dropDown.HasDropDownItems) RelabelItems(dropDown.DropDownItems, sections);
             }
         }
 
-        private static void SetText(string name, string section, Action<string> set)
+        private static void SetText(string name, string[] sections, Action<string> set)
         {
             if (string.IsNullOrEmpty(name)) return;
-            string text = Read(section, "Text_" + name, langFile);
-            if (text != null) set(text);
+            foreach (string section in sections)
+            {
+                string text = Read(section, "Text_" + name, langFile);
+                if (text != null)
+                {
+                    set(text);
+                    return;
+                }
+            }
         }
 
         /// <summary>The value, or null when the file, section or key is missing.</summary>
