@@ -51,6 +51,7 @@ namespace Veltetec.oTool.TheLowerToolbar
             BtTraf = Add<TipButton>("BtTraf");
             btVideoImageMove = Add<TipButton>("btVideoImageMove");
             theVideoAbout = Add<VideoAbout>("theVideoAbout");
+            theVideoAbout.Text = string.Empty;
             Tezoom.Min = 1;
             Tezoom.Max = 200;
             TeRotate.Min = -360;
