@@ -12,19 +12,24 @@ passed=0; failed=0; status=0
 for file in tests/Veltetec.Tests/*Tests.cs; do
     class=Veltetec.Tests.$(basename "$file" .cs)
     LOG=$(mktemp)
-    MONO_IOMAP=all LD_PRELOAD=$OUT/libVeltetecWinPath.so PATH=$OUT:$PATH \
-        xvfb-run -a mono $OUT/xunit.console.exe $OUT/Veltetec.Tests.dll -noshadow -noappdomain -class "$class" > "$LOG" 2>&1 &
-    pid=$!
-    tail -f "$LOG" --pid=$pid &
-    start=$SECONDS
-    while kill -0 $pid 2>/dev/null; do
-        if grep -q "Total: .*Time:" "$LOG"; then sleep 5; pkill -P $pid; kill $pid 2>/dev/null; break; fi
-        if [ $((SECONDS - start)) -gt 900 ]; then echo "$class did not finish in 15 minutes"; pkill -P $pid; kill $pid; break; fi
-        sleep 2
+    # a runner that dies before its summary (a crash in Mono or libgdiplus) gets one more try
+    for attempt in 1 2; do
+        MONO_IOMAP=all LD_PRELOAD=$OUT/libVeltetecWinPath.so PATH=$OUT:$PATH \
+            xvfb-run -a mono $OUT/xunit.console.exe $OUT/Veltetec.Tests.dll -noshadow -noappdomain -class "$class" > "$LOG" 2>&1 &
+        pid=$!
+        tail -f "$LOG" --pid=$pid &
+        start=$SECONDS
+        while kill -0 $pid 2>/dev/null; do
+            if grep -q "Total: .*Time:" "$LOG"; then sleep 5; pkill -P $pid; kill $pid 2>/dev/null; break; fi
+            if [ $((SECONDS - start)) -gt 900 ]; then echo "$class did not finish in 15 minutes"; pkill -P $pid; kill $pid; break; fi
+            sleep 2
+        done
+        wait $pid 2>/dev/null
+        sleep 1
+        line=$(grep -o "Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*" "$LOG" | tail -1)
+        [ -n "$line" ] && break
+        echo "$class: the runner ended without a summary"
     done
-    wait $pid 2>/dev/null
-    sleep 1
-    line=$(grep -o "Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*" "$LOG" | tail -1)
     rm -f "$LOG"
     if [ -z "$line" ]; then echo "$class: no test summary"; status=1; continue; fi
     set -- $(echo "$line" | tr -dc '0-9 ')
