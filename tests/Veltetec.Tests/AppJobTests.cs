@@ -19,23 +19,8 @@ namespace Veltetec.Tests
     /// The export, print, mail and OCR jobs of the document page and the application menus
     /// (language, settings, about, help, exit), each run from the handler a user's click runs.
     /// </summary>
-    public class AppJobTests : IDisposable
+    public class AppJobTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecApp" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
-        /// <summary>A folder of the program's C:\Users\Public\Documents under the working folder.</summary>
-        string Documents(string folder)
-        {
-            string path = Path.Combine(dir, "C:", "Users", "Public", "Documents", folder);
-            Directory.CreateDirectory(path);
-            return path;
-        }
-
         /// <summary>A landscape picture a.jpg with a word on it in the picture folder.</summary>
         void Picture()
         {
@@ -46,7 +31,7 @@ namespace Veltetec.Tests
                 g.Clear(Color.Gainsboro);
                 g.FillRectangle(Brushes.SteelBlue, 0, 0, 480, 40);
                 g.DrawString("HELLO", font, Brushes.Black, 40, 80);
-                b.Save(Path.Combine(Documents("picture"), "a.jpg"), ImageFormat.Jpeg);
+                b.Save(Path.Combine(MadeDocuments("picture"), "a.jpg"), ImageFormat.Jpeg);
             }
         }
 
@@ -254,7 +239,7 @@ namespace Veltetec.Tests
             string[] report = Run(German);
 
             NoErrors(report);
-            string settings = File.ReadAllText(Path.Combine(Documents(Path.Combine("setting", "app")), "GXCapture.ini"));
+            string settings = File.ReadAllText(Path.Combine(MadeDocuments(Path.Combine("setting", "app")), "GXCapture.ini"));
             Assert.Contains("Language=0x0407.ini", settings);
             Assert.Contains("exit item: " + LangText("0x0407.ini", "toolStrip1", "Text_btExit"), report);
             Assert.Contains("settings item: " + LangText("0x0407.ini", "MainForm", "Text_mnSetting"), report);
@@ -290,13 +275,13 @@ namespace Veltetec.Tests
         [Fact]
         public void SettingsSaveThePictureFolderPointTheCameraThereAndListIt()
         {
-            string folder = Documents("pictures2");
+            string folder = MadeDocuments("pictures2");
             using (Bitmap b = new Bitmap(40, 30)) b.Save(Path.Combine(folder, "b.png"), ImageFormat.Png);
             // With the stand-in camera (closed by the serial gate, still the selected camera).
             string[] report = AppRun.Start(dir, Settings);
 
             NoErrors(report);
-            string settings = File.ReadAllText(Path.Combine(Documents(Path.Combine("setting", "app")), "GXCapture.ini"));
+            string settings = File.ReadAllText(Path.Combine(MadeDocuments(Path.Combine("setting", "app")), "GXCapture.ini"));
             Assert.Contains(@"PictureSavePath=C:\Users\Public\Documents\pictures2", settings);
             Assert.Contains(@"camera snapshots: C:\Users\Public\Documents\pictures2", report);
             Assert.Contains("files: b.png", report);

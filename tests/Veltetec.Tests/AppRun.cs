@@ -147,4 +147,32 @@ namespace Veltetec.Tests
             }
         }
     }
+
+    /// <summary>
+    /// A test class whose checks run in a fresh working folder of their own (the program's C:\
+    /// paths land there); the folder goes when the test ends.
+    /// </summary>
+    public abstract class WorkFolder : IDisposable
+    {
+        protected readonly string dir = Path.Combine(Path.GetTempPath(), "Veltetec" + Guid.NewGuid().ToString("N"));
+
+        public virtual void Dispose()
+        {
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+
+        /// <summary>A file or folder of the program's C:\Users\Public\Documents under the working folder.</summary>
+        protected string Documents(string path)
+        {
+            return Path.Combine(dir, "C:", "Users", "Public", "Documents", path);
+        }
+
+        /// <summary><see cref="Documents"/> of a folder, made if it is not there yet.</summary>
+        protected string MadeDocuments(string folder)
+        {
+            string path = Documents(folder);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
 }

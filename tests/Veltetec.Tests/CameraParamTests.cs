@@ -17,15 +17,8 @@ namespace Veltetec.Tests
     /// its serial), sets the panel up as RefreshPropSetting does past the gate, and then works the
     /// panel's controls or calls the handlers the program wires to them.
     /// </summary>
-    public class CameraParamTests : IDisposable
+    public class CameraParamTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecParam" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
         // One state of every control; the tests set it in full, as the camera keeps its settings
         // from one start of the program to the next.
         const string StateA = "brightness 20 contrast 80 saturation 30 sharpness 70 gamma 250 backlight 2 powerline 2 wb 3000/2 exposure -9/2";

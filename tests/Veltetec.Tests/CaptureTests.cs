@@ -15,20 +15,9 @@ namespace Veltetec.Tests
     /// handlers. The stand-in camera has no vendor serial, so the start's serial gate closes it
     /// (message 79) and leaves the video panels unwired; the tests begin behind that gate.
     /// </summary>
-    public class CaptureTests : IDisposable
+    public class CaptureTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecCapture" + Guid.NewGuid().ToString("N"));
         const string Gate = "message: This camera is not supported by this software.";
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
-        string Documents(string folder)
-        {
-            return Path.Combine(dir, "C:", "Users", "Public", "Documents", folder);
-        }
 
         // ---- inside the program's domain ----
 

@@ -13,15 +13,8 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>The program's core classes (002 src/Core) as the start uses them.</summary>
-    public class CoreTests : IDisposable
+    public class CoreTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecCore" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
         /// <summary>A Windows-style path under the test folder, as the program builds them.</summary>
         string WinPath(string relative) { return dir + "\\" + relative; }
 

@@ -20,15 +20,8 @@ namespace Veltetec.Tests
     /// camera on a.jpg (40x30) and b.png (50x20) in its picture folder, pictures red on the left and
     /// blue on the right; each check enters the page by its tab and works it as a user does.
     /// </summary>
-    public class DocumentTests : IDisposable
+    public class DocumentTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecDoc" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
         /// <summary>Runs the program on a.jpg, b.png and the extra files ("folder/name").</summary>
         string[] Run(AppRun.Check check, params string[] extra)
         {
@@ -40,18 +33,12 @@ namespace Veltetec.Tests
             return report;
         }
 
-        /// <summary>A file of the public documents folder (the program's C:\Users\Public\Documents).</summary>
-        string Doc(string file)
-        {
-            return Path.Combine(dir, "C:", "Users", "Public", "Documents", file);
-        }
-
         void Picture(string file, int w, int h)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(Doc(file)));
+            Directory.CreateDirectory(Path.GetDirectoryName(Documents(file)));
             if (!file.EndsWith(".jpg") && !file.EndsWith(".png"))
             {
-                File.WriteAllText(Doc(file), file);
+                File.WriteAllText(Documents(file), file);
                 return;
             }
             using (Bitmap b = new Bitmap(w, h))
@@ -61,19 +48,19 @@ namespace Veltetec.Tests
                     g.Clear(Color.Blue);
                     g.FillRectangle(Brushes.Red, 0, 0, w / 2, h);
                 }
-                b.Save(Doc(file), file.EndsWith(".png") ? ImageFormat.Png : ImageFormat.Jpeg);
+                b.Save(Documents(file), file.EndsWith(".png") ? ImageFormat.Png : ImageFormat.Jpeg);
             }
         }
 
         string Size(string file)
         {
-            using (Image img = Image.FromFile(Doc(file))) return img.Width + "x" + img.Height;
+            using (Image img = Image.FromFile(Documents(file))) return img.Width + "x" + img.Height;
         }
 
         /// <summary>Blue on the left: the picture was saved mirrored.</summary>
         bool Mirrored(string file)
         {
-            using (Bitmap b = new Bitmap(Doc(file)))
+            using (Bitmap b = new Bitmap(Documents(file)))
                 return b.GetPixel(1, b.Height / 2).B > b.GetPixel(1, b.Height / 2).R;
         }
 
@@ -227,7 +214,7 @@ namespace Veltetec.Tests
         public void CopyAndPasteAddACopyAndCutAndPasteMovesAFileToTheFolderOfItsType()
         {
             Assert.Equal(new[] { "copied: a (2).jpg,a.jpg,b.png,x.jpg", "moved: a (2).jpg,a.jpg,b.png,x.jpg" }, Run(CopyPaste, "pdf/x.jpg"));
-            Assert.True(File.Exists(Doc("picture/a (2).jpg")) && File.Exists(Doc("picture/x.jpg")) && !File.Exists(Doc("pdf/x.jpg")));
+            Assert.True(File.Exists(Documents("picture/a (2).jpg")) && File.Exists(Documents("picture/x.jpg")) && !File.Exists(Documents("pdf/x.jpg")));
         }
 
         static void CopyPaste(MainForm form, List<string> report)
@@ -248,7 +235,7 @@ namespace Veltetec.Tests
         public void DeleteFromTheMenuRemovesTheFileAndTheCanvasShowsTheOneBefore()
         {
             Assert.Equal(new[] { "listed: a.jpg", "canvas: a.jpg 40x30" }, Run(MenuDelete));
-            Assert.False(File.Exists(Doc("picture/b.png")));
+            Assert.False(File.Exists(Documents("picture/b.png")));
         }
 
         static void MenuDelete(MainForm form, List<string> report)
@@ -264,7 +251,7 @@ namespace Veltetec.Tests
         public void RenameFromTheMenuRenamesTheFileWithTheNameTyped()
         {
             Assert.Equal(new[] { "listed: c.jpg,b.png" }, Run(Rename));
-            Assert.True(File.Exists(Doc("picture/c.jpg")) && !File.Exists(Doc("picture/a.jpg")));
+            Assert.True(File.Exists(Documents("picture/c.jpg")) && !File.Exists(Documents("picture/a.jpg")));
         }
 
         static void Rename(MainForm form, List<string> report)
@@ -284,7 +271,7 @@ namespace Veltetec.Tests
         public void MergeMakesAPdfOfTheSelectedPicturesAndIsOfferedOnlyForSeveral()
         {
             string[] report = Run(Merge);
-            string pdf = Assert.Single(Directory.GetFiles(Doc("pdf"), "*.pdf"));
+            string pdf = Assert.Single(Directory.GetFiles(Documents("pdf"), "*.pdf"));
             Assert.Matches(@"^\d{14}\.pdf$", Path.GetFileName(pdf));
             Assert.Equal(2, Regex.Matches(File.ReadAllText(pdf), @"/Type /Page\b").Count);
             Assert.Equal(new[] { "one: merge False mail True", "two: merge True mail False", "listed: " + Path.GetFileName(pdf) + ",a.jpg,b.png" }, report);
@@ -308,7 +295,7 @@ namespace Veltetec.Tests
         public void EmailStagesTheFileAndWithoutAMailProgramSaysSo()
         {
             Assert.Equal(new[] { "message: No e-mail program was found, or it could not be started." }, Run(Mail));
-            Assert.True(File.Exists(Doc("a.jpg")));   // no c:\ here: staged in the public documents
+            Assert.True(File.Exists(Documents("a.jpg")));   // no c:\ here: staged in the public documents
         }
 
         static void Mail(MainForm form, List<string> report)
@@ -400,7 +387,7 @@ namespace Veltetec.Tests
         public void PdfWritesTheOpenPictureAsAPdfAndNeedsAnOpenFile()
         {
             Assert.Equal(new[] { "dialog: p.pdf", "listed: a.jpg,b.png,p.pdf", "message: No file is open. Open or capture a picture first." }, Run(Pdf));
-            Assert.Contains("/Subtype /Image /Width 40 /Height 30", File.ReadAllText(Doc("pdf/p.pdf")));
+            Assert.Contains("/Subtype /Image /Width 40 /Height 30", File.ReadAllText(Documents("pdf/p.pdf")));
         }
 
         static void Pdf(MainForm form, List<string> report)
@@ -419,7 +406,7 @@ namespace Veltetec.Tests
         public void DeleteAsksThenRemovesTheOpenFileAndShowsTheNextOne()
         {
             Assert.Equal(new[] { "message: Delete the selected file?", "listed: b.png", "canvas: b.png 50x20" }, Run(Delete));
-            Assert.False(File.Exists(Doc("picture/a.jpg")));
+            Assert.False(File.Exists(Documents("picture/a.jpg")));
         }
 
         static void Delete(MainForm form, List<string> report)

@@ -19,17 +19,15 @@ namespace Veltetec.Tests
     /// Drawing, annotation, measuring and calibration (JOBS.md 2 D and E) on a picture opened on
     /// the document page, and on the camera canvas of the preview page.
     /// </summary>
-    public class DrawMeasureTests : IDisposable
+    public class DrawMeasureTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecDraw" + Guid.NewGuid().ToString("N"));
-
         /// <summary>The canvas keeps its calibrations in Kolong.txt beside the program.</summary>
         static readonly string calibrations = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Kolong.txt");
 
         public DrawMeasureTests()
         {
             File.Delete(calibrations);
-            string pictures = Documents("picture");
+            string pictures = MadeDocuments("picture");
             using (Bitmap b = new Bitmap(400, 300))
             {
                 using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.White);
@@ -37,20 +35,13 @@ namespace Veltetec.Tests
             }
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             File.Delete(calibrations);
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            base.Dispose();
         }
 
-        string Documents(string folder)
-        {
-            string path = Path.Combine(dir, "C:", "Users", "Public", "Documents", folder);
-            Directory.CreateDirectory(path);
-            return path;
-        }
-
-        string PicturePath { get { return Path.Combine(Documents("picture"), "a.png"); } }
+        string PicturePath { get { return Path.Combine(MadeDocuments("picture"), "a.png"); } }
 
         /// <summary>Runs the program (no camera, or the stand-in camera that the serial gate closes) and check.</summary>
         string[] Run(AppRun.Check check, bool camera = false)
@@ -523,7 +514,7 @@ namespace Veltetec.Tests
                 "message: Enter the length.", "message: The line width must be from 1 to 20.",
                 "bar: 400", "reopened: 100 4",
             }, report);
-            Assert.Contains("ScaleWidht=4", File.ReadAllLines(Path.Combine(Documents("setting"), "app", "GXCapture.ini")));
+            Assert.Contains("ScaleWidht=4", File.ReadAllLines(Path.Combine(MadeDocuments("setting"), "app", "GXCapture.ini")));
         }
 
         static void ScaleBar(MainForm form, List<string> report)

@@ -20,21 +20,9 @@ namespace Veltetec.Tests
     /// calling the handlers. Only 127.0.0.1 is ever contacted. The WiFi camera (job 51) has no test:
     /// the stand-in camera library offers no wireless device, and its parameters go to 10.10.1.1.
     /// </summary>
-    public class IPCamTests : IDisposable
+    public class IPCamTests : WorkFolder
     {
         const string NotSupported = "message: This camera is not supported by this software.";
-
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecIPCam" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
-        string Documents(string folder)
-        {
-            return Path.Combine(dir, "C:", "Users", "Public", "Documents", folder);
-        }
 
         string[] Run(AppRun.Check check, string cameras = "127.0.0.1")
         {

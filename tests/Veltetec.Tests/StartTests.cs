@@ -11,27 +11,12 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>The program's start (Program.Main) and its two pages.</summary>
-    public class StartTests : IDisposable
+    public class StartTests : WorkFolder
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "VeltetecStart" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        }
-
-        /// <summary>A folder of the program's C:\Users\Public\Documents under the working folder.</summary>
-        string Documents(string folder)
-        {
-            string path = Path.Combine(dir, "C:", "Users", "Public", "Documents", folder);
-            Directory.CreateDirectory(path);
-            return path;
-        }
-
         [Fact]
         public void WithoutCameraTheDocumentPageListsThePictureFolder()
         {
-            string pictures = Documents("picture");
+            string pictures = MadeDocuments("picture");
             using (Bitmap b = new Bitmap(40, 30))
             {
                 b.Save(Path.Combine(pictures, "a.jpg"), ImageFormat.Jpeg);
