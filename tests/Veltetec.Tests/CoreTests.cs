@@ -159,9 +159,10 @@ namespace Veltetec.Tests
 
             FrameClass frame = new FrameClass(ini);
 
-            Assert.Equal(@"D:\pictures", frame.PictureSavePath);
-            Assert.Equal(@"C:\Users\Public\Documents\video", frame.VideoSavePath);   // never set
-            Assert.Equal(@"C:\Users\Public\Documents\pdf", frame.PDFSavePath);
+            // off Windows as full paths of this machine
+            Assert.Equal(Path.GetFullPath("D:/pictures"), frame.PictureSavePath);
+            Assert.Equal(Path.GetFullPath("C:/Users/Public/Documents/video"), frame.VideoSavePath);   // never set
+            Assert.Equal(Path.GetFullPath("C:/Users/Public/Documents/pdf"), frame.PDFSavePath);
             Assert.Equal("", frame.OCRSavePath);                                      // set empty
             Assert.True(frame.IsRecordAudio);
             Assert.False(frame.IsWiFi);

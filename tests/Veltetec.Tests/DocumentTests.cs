@@ -615,5 +615,28 @@ namespace Veltetec.Tests
         {
             return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
+
+        // ---- the save folders as full paths of this machine (issue 19) ----
+
+        [Fact]
+        public void APdfOfTheListAndAPictureOfThePictureFolderOpenInPlace()
+        {
+            Assert.Equal(new[] { "canvas: a.jpg 40x30", "canvas: c.pdf 50x20", "dialog: a.jpg", "canvas: a.jpg 40x30" }, Run(OpenInPlace));
+        }
+
+        static void OpenInPlace(MainForm form, List<string> report)
+        {
+            Enter(form, report);
+            Windows(form).KoWindows[0].KoSaveFile("C:/Users/Public/Documents/pdf/c.pdf", 0);   // b.png as a PDF
+            AppRun.Pump(1500);   // the folder watch lists it
+            DoubleClick(Select(form, "a.jpg"));
+            Canvas(form, report);
+            DoubleClick(Select(form, "c.pdf"));
+            Canvas(form, report);
+            // File > Open of a picture already in the picture folder: no replace prompt
+            answers.Enqueue(Path.GetFullPath("C:/Users/Public/Documents/picture/a.jpg"));
+            Item(form, "Menu1OpenFile");
+            Canvas(form, report);
+        }
     }
 }

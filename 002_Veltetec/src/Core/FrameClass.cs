@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 
@@ -15,7 +16,9 @@ namespace Veltetec
         /// <summary>
         /// Reads the save folders and recording/Wi-Fi choices from section [AdsetForm] of iniFile
         /// (where the settings dialog writes them). A folder that was never set is the program's
-        /// default under the public documents; one set to "" stays empty.
+        /// default under the public documents; one set to "" stays empty. Off Windows a folder is
+        /// made a full path of this machine ("C:\Users\..." is not rooted there), so that
+        /// Path.Combine, the file dialogs' answers and the folder comparisons meet as on Windows.
         /// </summary>
         public FrameClass(string iniFile)
         {
@@ -34,7 +37,8 @@ namespace Veltetec
         private static string ReadFolder(string iniFile, string key, string fallback)
         {
             string value = oLang.oReadStringFromIni("AdsetForm", key, iniFile);
-            return value == "99999" ? fallback : value;
+            if (value == "99999") value = fallback;
+            return Path.DirectorySeparatorChar == '\\' || value == "" ? value : Path.GetFullPath(oLang.ToLocalPath(value));
         }
 
         #region product (MainForm.InitAsemblyInformation)
