@@ -304,6 +304,7 @@ namespace Veltetec
 
                     if (cam1.FullScreenForm == null) cam1.FullScreenForm = new UvcCam.FullScreenForm();
                     frame.openCams.Parent = cam1.FullScreenForm;
+                    frame.openCams.ContextMenuStrip = mnFullScreenRight;
                     cam1.FullScreenForm.Show();
                     SetFocus(cam1.HwndVideo);
                     cam1.HwndSystemMsg = cam1.HwndVideo;
