@@ -402,11 +402,15 @@ namespace Veltetec
 
         /// <summary>测量工具 (预览页): 与 DocMeasure_SelectedIndexChanged 同表, 作用于相机画布</summary>
         private static readonly int[] MeasureEntityTypes = { 55, 48, 59, 90, 54, 49, 53, 52, 83, 91, 56, 57, 50, 86, 51, 85, 58, 89, 88, 87 };
+        /// <summary>按钮 20-24 (三角板, 直尺, 圆规, 量角器) 的 KoUseTool 工具号, 同文档页</summary>
+        private static readonly int[] MeasureTools = { 6, 8, 5, 4, 7 };
 
         private void measure_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = measure.SelectedIndex;
-            if (index < 0 || index >= MeasureEntityTypes.Length) return;
+            if (index < 0 || index >= MeasureEntityTypes.Length + MeasureTools.Length) return;
+            // As on the document page, an open ruler (21) or compasses (24) program is left alone.
+            if ((index == 21 && Process.GetProcessesByName("wbRuler").Length > 0) || (index == 24 && Process.GetProcessesByName("Compasses").Length > 0)) return;
             if (index == 0 && (cf == null || cf.IsDisposed))
             {
                 cf = new CalibrationForm();
@@ -414,9 +418,15 @@ namespace Veltetec
                 cf.Show(this);
                 cf.Location = new Point(base.Width - cf.Width, base.Height - cf.Height);
             }
-            if (index > 0) TabPicMes.SelectedIndex = 1;
+            if (index > 0 && index < MeasureEntityTypes.Length) TabPicMes.SelectedIndex = 1;
             CamUi cam = frame.SelectedCam;
             if (cam == null || cam.KoWnd == null) return;
+            if (index >= MeasureEntityTypes.Length)
+            {
+                cam.KoWnd.KoUseTool(MeasureTools[index - MeasureEntityTypes.Length]);
+                cam.KoWnd.KoSetFunctionMode(6);
+                return;
+            }
             cam.KoWnd.KoSetFunctionMode(0);
             cam.KoWnd.KoSetEntityType(MeasureEntityTypes[index]);
         }
