@@ -524,6 +524,8 @@ namespace Veltetec
                             frame.LastRemovedCam = ui;
                             frame.RemovedCamDevicePath = ui.DevicePath;
                             ui.RemoveDevice();
+                            // Out of the open list, so that plugging it in again opens it as the start does.
+                            frame.openCams.Remove(ui);
                             // The camera list must be refreshed after the device is removed and
                             // before the selected-camera UI is rebuilt from it.
                             frame.listCams.Refresh();

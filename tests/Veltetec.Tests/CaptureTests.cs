@@ -167,9 +167,7 @@ namespace Veltetec.Tests
             string[] report = AppRun.Start(dir, HotPlug, "VELTETEC_CAMERAS", "0");
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
-            // Unplugged, the camera is still the selected one of the open screen: its settings are
-            // refreshed once more, through the serial gate.
-            Assert.Equal(new[] { "cameras: ", Gate, "cameras: USB Camera", Gate, "cameras: " }, report.Where(r => r.StartsWith("cameras") || r.StartsWith("message")));
+            Assert.Equal(new[] { "cameras: ", Gate, "cameras: USB Camera", "cameras: " }, report.Where(r => r.StartsWith("cameras") || r.StartsWith("message")));
         }
 
         static void HotPlug(MainForm form, List<string> report)
@@ -182,6 +180,27 @@ namespace Veltetec.Tests
                 AppRun.Pump(plugged == "" ? 0 : 1500);
                 report.Add("cameras: " + string.Join(",", cameras.Items.Cast<CamUi>().Select(c => c.SpecifiedName)));
             }
+        }
+
+        [Fact]
+        public void UnpluggingSavesTheCameraSettingsAndPluggingInChecksTheSerialAgain()
+        {
+            string[] report = AppRun.Start(dir, Replug, "VELTETEC_CAMERAS", "1");
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            // The start's gate, then the same gate again when the camera comes back.
+            Assert.Equal(new[] { Gate, "unplugged: saved True", Gate }, report.Where(r => r.StartsWith("unplugged") || r.StartsWith("message")));
+        }
+
+        static void Replug(MainForm form, List<string> report)
+        {
+            AnswerMessages(report);
+            string ini = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Frame(form).AppProductName + ".ini";
+            Environment.SetEnvironmentVariable("VELTETEC_CAMERAS", "0");
+            AppRun.Pump(1500);
+            report.Add("unplugged: saved " + File.ReadAllText(ini).Contains("[DefaultCam]"));
+            Environment.SetEnvironmentVariable("VELTETEC_CAMERAS", "1");
+            AppRun.Pump(1500);
         }
 
         [Fact]
