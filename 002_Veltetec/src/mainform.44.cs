@@ -467,6 +467,12 @@ namespace Veltetec
 
         private void m_scale_Click(object sender, EventArgs e)
         {
+            if (SetScaleform == null || SetScaleform.IsDisposed)
+            {
+                SetScaleform = new SetScaleForm();
+                SetScaleFormInit();
+                SetScaleform.Show(this);
+            }
         }
 
         private void m_corss_Click(object sender, EventArgs e)
