@@ -639,7 +639,7 @@ namespace Veltetec
                 // Swapping these two steps would read released memory.
                 Marshal.PtrToStructure(p, lf);
                 Marshal.FreeHGlobal(p);
-                Font g_fixedFont = Font.FromLogFont(lf);
+                Font g_fixedFont = lf.ToFont();
                 instrfont.txtInsertText.Font = g_fixedFont;
                 #endregion
                 instrfont.Location = new Point(pos2.X, pos2.Y);
@@ -768,7 +768,7 @@ namespace Veltetec
             #region
             Marshal.PtrToStructure(p, lf);
             Marshal.FreeHGlobal(p);
-            Font g_fixedFont = Font.FromLogFont(lf);
+            Font g_fixedFont = lf.ToFont();
             this.fontDialog1.Font = g_fixedFont;
             this.fontDialog1.Font = new System.Drawing.Font("黑体", 36);
             #endregion

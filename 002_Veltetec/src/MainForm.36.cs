@@ -459,7 +459,7 @@ namespace Veltetec
                     frame.SelectedCam.KoWnd.KoGetFont((int)KoFontStyle.KO_TEXT_FONTATTR, (int)structPtr);
                     Marshal.PtrToStructure(structPtr, logFont);
                     Marshal.FreeHGlobal(structPtr);
-                    System.Drawing.Font newFont = System.Drawing.Font.FromLogFont(logFont);
+                    System.Drawing.Font newFont = logFont.ToFont();
                     txtInsertText.Font = newFont;
                     txtInsertText.Visible = true;
                     txtInsertText.Focus();

@@ -508,7 +508,7 @@ namespace Veltetec
 			wnds.KoWindows[wnds.SelectedWindowIndex].KoGetFont(6, localLogFont.ToInt32());
 			Marshal.PtrToStructure(localLogFont, LogFont);
 			Marshal.FreeHGlobal(localLogFont);
-			System.Drawing.Font LocalFont = System.Drawing.Font.FromLogFont(LogFont);
+			System.Drawing.Font LocalFont = LogFont.ToFont();
 			fontDialog1.Font = LocalFont;
 			if (fontDialog1.ShowDialog() == DialogResult.OK)
 			{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Runtime.InteropServices;
 
 namespace Veltetec
@@ -305,6 +306,16 @@ namespace Veltetec
         public byte lfPitchAndFamily;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
         public string lfFaceName;
+
+        /// <summary>
+        /// The Font it names (face, height in pixels, weight, italic, underline, strike-out), as
+        /// Font.FromLogFont builds it; under Mono that takes only System.Drawing's own LOGFONT.
+        /// </summary>
+        public Font ToFont()
+        {
+            FontStyle style = (lfWeight >= 600 ? FontStyle.Bold : 0) | (lfItalic != 0 ? FontStyle.Italic : 0) | (lfUnderline != 0 ? FontStyle.Underline : 0) | (lfStrikeOut != 0 ? FontStyle.Strikeout : 0);
+            return new Font(lfFaceName, Math.Abs(lfHeight), style, GraphicsUnit.Pixel);
+        }
     }
 
     /// <summary>
