@@ -244,6 +244,8 @@ namespace Veltetec.Tests
             Assert.Contains("exit item: " + LangText("0x0407.ini", "toolStrip1", "Text_btExit"), report);
             Assert.Contains("settings item: " + LangText("0x0407.ini", "MainForm", "Text_mnSetting"), report);
             Assert.Contains("tool: " + LangText("0x0407.ini", "videoTool", "Text_Bt2"), report);
+            Assert.Contains("image panel: " + LangText("0x0407.ini", "VideoAdj", "Text_CkNoClip"), report);
+            Assert.Contains("file list menu: " + LangText("0x0407.ini", "MainForm", "Text_mnRightOpen"), report);
         }
 
         static void German(MainForm form, List<string> report)
@@ -253,6 +255,8 @@ namespace Veltetec.Tests
             report.Add("exit item: " + AppRun.Get<ToolStripMenuItem>(form, "btExit").Text);
             report.Add("settings item: " + AppRun.Get<ToolStripMenuItem>(form, "mnSetting").Text);
             report.Add("tool: " + AppRun.Get<VideoTool>(form, "videoTool").Bt2.Text);
+            report.Add("image panel: " + AppRun.Get<VideoAdj>(form, "videoAdj").CkNoClip.Text);
+            report.Add("file list menu: " + AppRun.Get<ContextMenuStrip>(form, "mnListViewRight").Items["mnRightOpen"].Text);
         }
 
         [Fact]

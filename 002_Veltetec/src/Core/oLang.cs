@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -68,7 +69,8 @@ namespace Veltetec
         /// <summary>
         /// Makes dir + fileName the current language file (0x0409.ini when that file is missing),
         /// gives form the font and the texts of its section ([form.Name] Text_&lt;control name&gt;;
-        /// the parts of a UserControl look first under [its name])
+        /// the parts of a UserControl look first under [its name]; the items of the context menus
+        /// the form keeps in its fields are read under the form's section too)
         /// and returns the name of the file now in use.
         /// </summary>
         public static string oInitUILang(string dir, string fileName, Control form, Font font)
@@ -84,6 +86,13 @@ namespace Veltetec
             {
                 if (font != null) form.Font = font;
                 Relabel(form, form.Name);
+                // the context menus the window keeps in its fields are not among its Controls
+                foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!typeof(ContextMenuStrip).IsAssignableFrom(field.FieldType)) continue;
+                    ContextMenuStrip menu = (ContextMenuStrip)field.GetValue(form);
+                    if (menu != null) RelabelItems(menu.Items, new string[] { form.Name });
+                }
             }
             return name;
         }
