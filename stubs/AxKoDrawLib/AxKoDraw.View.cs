@@ -78,6 +78,7 @@ namespace AxKoDrawLib
         /// <summary>zoom: percent, -1 fits the window, -2 fits the width; max (if > 0) is the new upper limit. Returns the zoom in percent.</summary>
         public int KoCanvasZoom(int zoomPercent, int max)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCanvasZoom(zoomPercent, max));
             if (max > 0) maxZoom = max;
             if (zoomPercent == -1)
             {
@@ -103,6 +104,7 @@ namespace AxKoDrawLib
 
         public int KoExitAnyScreenDraw()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoExitAnyScreenDraw());
             KoResetStatus();
             KoCanvasZoom(-1, -1);
             return 0;
@@ -110,6 +112,7 @@ namespace AxKoDrawLib
 
         public int KoCenterCanvas(int flag)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCenterCanvas(flag));
             pan = PointF.Empty;
             Invalidate();
             return 0;
@@ -117,6 +120,7 @@ namespace AxKoDrawLib
 
         public int KoMoveCanvas(int dx, int dy)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoMoveCanvas(dx, dy));
             pan = new PointF(pan.X + dx, pan.Y + dy);
             Invalidate();
             return 0;
@@ -289,7 +293,7 @@ namespace AxKoDrawLib
 
         /// <summary>
         /// Function mode 0 with an entity type draws it (9/75 ask for a text, 11/32 place the stamp
-        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 6 selects and moves, 2 pans,
+        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 1 (no tool) and 6 select and move, 2 pans,
         /// 5 erases (KoSetEarseType).
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
@@ -334,7 +338,7 @@ namespace AxKoDrawLib
                 drawing.Pts.Add(p);
                 drawing.Pts.Add(p);
             }
-            else if (functionMode == (int)enumFunctionMode.MOVESHAPE || functionMode == 0)
+            else if (functionMode == (int)enumFunctionMode.MOVESHAPE || functionMode == 0 || functionMode == (int)KoFuncMode.KD_F_NOTHING)
             {
                 Entity hit = HitTest(p);
                 selected = hit != null ? new List<Entity> { hit } : new List<Entity>();

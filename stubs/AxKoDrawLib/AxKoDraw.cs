@@ -82,6 +82,12 @@ namespace AxKoDrawLib
             return param.TryGetValue((id, sub), out v) ? v : def;
         }
 
+        /// <summary>
+        /// The control lives in its window's apartment: a public call from another thread runs on
+        /// the window's thread, the caller waiting, as Windows hands such calls over.
+        /// </summary>
+        T OnOwnThread<T>(Func<T> call) { return (T)Invoke(call); }
+
         static int Ref(Color c) { return c.R | (c.G << 8) | (c.B << 16); }
         static Color FromRef(int c, int alpha = 255) { return Color.FromArgb(Math.Max(0, Math.Min(255, alpha)), c & 255, (c >> 8) & 255, (c >> 16) & 255); }
 
@@ -115,6 +121,7 @@ namespace AxKoDrawLib
 
         public int KoInit()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoInit());
             ClearDocument();
             fit = true;
             pan = PointF.Empty;
@@ -125,6 +132,7 @@ namespace AxKoDrawLib
         /// <summary>Opens a picture (or a PDF written by this canvas); "" gives a blank canvas. zoom: percent, -1 fits the window.</summary>
         public int KoNewDocument(string path, int zoom)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoNewDocument(path, zoom));
             Bitmap b = null;
             if (!string.IsNullOrEmpty(path))
             {
@@ -145,6 +153,7 @@ namespace AxKoDrawLib
         /// <summary>Writes the picture with everything drawn on it, by extension (jpg/bmp/png/tif/gif, pdf); quality 0 = default.</summary>
         public int KoSaveFile(string path, int quality)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSaveFile(path, quality));
             if (string.IsNullOrEmpty(path)) return -1;
             using (Bitmap b = RenderDocument())
             {
@@ -165,11 +174,12 @@ namespace AxKoDrawLib
         }
 
         /// <summary>1 if anything changed since the last load or save.</summary>
-        public int KoCheckModify() { return modified ? 1 : 0; }
+        public int KoCheckModify() { if (InvokeRequired) return OnOwnThread(() => KoCheckModify()); return modified ? 1 : 0; }
 
         /// <summary>Saves what the control shows (view with zoom and overlays).</summary>
         public int KoSaveAnyScreenDrawImage(string path, int flag)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSaveAnyScreenDrawImage(path, flag));
             using (Bitmap b = ClientSize.Width > 0 && ClientSize.Height > 0 ? RenderView() : RenderDocument())
             {
                 KoImage.Save(b, path, 0);
@@ -180,6 +190,7 @@ namespace AxKoDrawLib
         /// <summary>Writes the pictures of files ("a;b;c") as a PDF with one page each, margin points around.</summary>
         public int KoMergeImageEx(string files, string output, int mode, int margin)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoMergeImageEx(files, output, mode, margin));
             var pages = (files ?? "").Split(';').Where(f => f.Trim() != "").Select(f => KoImage.Load(f.Trim())).Where(b => b != null).ToList();
             if (pages.Count == 0 || Path.GetExtension(output).ToLowerInvariant() != ".pdf") return -1;
             File.WriteAllBytes(output, KoImage.Pdf(pages, Math.Max(0, margin), 0));
@@ -194,6 +205,7 @@ namespace AxKoDrawLib
         /// </summary>
         public int KoMergeCalcImage(string snapFile, string sourceFile, string output, int mode, object cut)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoMergeCalcImage(snapFile, sourceFile, output, mode, cut));
             Bitmap b = KoImage.Load(snapFile) ?? KoImage.Load(sourceFile);
             if (b == null) return -1;
             int c = Convert.ToInt32(cut);
@@ -216,6 +228,7 @@ namespace AxKoDrawLib
         /// <summary>Crops to a rectangle given in view pixels relative to the shown picture (see KoGetParam 46).</summary>
         public int KoCrop(int x, int y, int w, int h)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCrop(x, y, w, h));
             Rectangle r = ViewToDocRect(x, y, w, h);
             if (r.Width < 1 || r.Height < 1) return -1;
             using (Bitmap whole = image == null ? RenderDocument() : null)
@@ -232,6 +245,7 @@ namespace AxKoDrawLib
         /// <summary>Writes the same cut-out (picture with drawings) to path without changing the canvas.</summary>
         public int KoCrop2(int x, int y, int w, int h, string path)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCrop2(x, y, w, h, path));
             Rectangle r = ViewToDocRect(x, y, w, h);
             if (r.Width < 1 || r.Height < 1) return -1;
             using (Bitmap whole = RenderDocument())
@@ -253,6 +267,7 @@ namespace AxKoDrawLib
         /// <summary>Turns the canvas to an absolute angle (degrees, clockwise) from its unturned state.</summary>
         public int KoCanvasRotate(double angle)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCanvasRotate(angle));
             if (image != null)
             {
                 if (rotBase == null) rotBase = image;
@@ -269,6 +284,7 @@ namespace AxKoDrawLib
         /// <summary>"width,height" of the unturned canvas turned by angle.</summary>
         public string KoGetRotateSize(double angle)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetRotateSize(angle));
             Size b = image != null ? (rotBase ?? image).Size : (baseSize.IsEmpty ? DocSize : baseSize);
             Size s = KoImage.RotatedSize(b, angle);
             return s.Width + "," + s.Height;
@@ -277,6 +293,7 @@ namespace AxKoDrawLib
         /// <summary>Sets the canvas size; a picture is put centred on a white canvas of that size.</summary>
         public int KoSetCanvasSize(int w, int h)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetCanvasSize(w, h));
             if (w <= 0 || h <= 0) return -1;
             if (rotation == 0) baseSize = new Size(w, h);
             canvas = new Size(w, h);
@@ -299,6 +316,7 @@ namespace AxKoDrawLib
         /// <summary>0 mirrors left-right, 1 upside down; the drawings follow.</summary>
         public int KoFlip(int direction)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoFlip(direction));
             Size d = DocSize;
             if (image != null)
             {
@@ -321,6 +339,7 @@ namespace AxKoDrawLib
         /// <summary>Adds a picture file as an entity in the middle (w/h 0: its own size, kept inside the canvas).</summary>
         public int KoInsertImage(string path, int w, int h, int flags)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoInsertImage(path, w, h, flags));
             Bitmap b = KoImage.Load(path);
             if (b == null) return -1;
             Size d = DocSize;
@@ -336,6 +355,7 @@ namespace AxKoDrawLib
         /// <summary>Adds a text at view position x,y, or replaces the text of entity entityId. Returns the entity id.</summary>
         public int KoAddText(string text, int x, int y, int entityId)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoAddText(text, x, y, entityId));
             PointF p = ToDoc(new Point(x, y));
             Entity e = entityId != 0 ? Find(entityId) : null;
             if (e != null && e.Type == 9)
@@ -355,6 +375,7 @@ namespace AxKoDrawLib
         /// <summary>Effects by id (see KoImage.Effect); EM_COLOR_CURVES_VALUE reads/fills the Effect_ColorCurvesArgInfo at argA and raises OnCalcResult.</summary>
         public int KoApplyEffect(int effect, int argA, int argB, int applyType)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoApplyEffect(effect, argA, argB, applyType));
             if (effect == (int)EMEffect.EM_COLOR_CURVES_VALUE)
             {
                 if (argA == 0) return -1;
@@ -392,6 +413,7 @@ namespace AxKoDrawLib
         /// <summary>Keeps value under (id, sub); for the font ids 6/43/54/66 value is the address of a LOGFONT.</summary>
         public int KoSetParam(int id, int sub, int value)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetParam(id, sub, value));
             param[(id, sub)] = value;
             if (IsFontParam(id, sub) && value != 0) fonts[id] = KoImage.ReadFont(value);
             Invalidate();
@@ -401,6 +423,7 @@ namespace AxKoDrawLib
         /// <summary>What KoSetParam kept; id 46 writes the shown picture rectangle (left, top, right, bottom) to the address sub.</summary>
         public int KoGetParam(int id, int sub)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetParam(id, sub));
             if (id == ParamCanvasRect && sub != 0)
             {
                 RectangleF r = DocToViewRect();
@@ -411,13 +434,15 @@ namespace AxKoDrawLib
             return Get(id, sub, 0);
         }
 
-        public int KoSetFloatParam(int id, float value) { floatParam[id] = value; Invalidate(); return 0; }
+        public int KoSetFloatParam(int id, float value) { if (InvokeRequired) return OnOwnThread(() => KoSetFloatParam(id, value)); floatParam[id] = value; Invalidate(); return 0; }
 
-        public int KoSetStringParam(int id, int sub, string value) { stringParam[(id, sub)] = value; return 0; }
+        public int KoSetStringParam(int id, int sub, string value) { if (InvokeRequired) return OnOwnThread(() => KoSetStringParam(id, sub, value)); stringParam[(id, sub)] = value; return 0; }
 
         /// <summary>Argument 3 with role 1 sets the text colour from textColor (0xRRGGBB).</summary>
         public int KoSetArgument(int which, ref EDrawArgument arg)
         {
+            EDrawArgument a = arg;
+            if (InvokeRequired) return OnOwnThread(() => KoSetArgument(which, ref a));
             arguments[which] = arg;
             if (which == 3 && arg.role == 1) param[(28, 1)] = Ref(Color.FromArgb(arg.textColor | unchecked((int)0xFF000000)));
             return 0;
@@ -426,6 +451,7 @@ namespace AxKoDrawLib
         /// <summary>Writes font 'which' (6: text font) as a LOGFONT to address.</summary>
         public int KoGetFont(int which, int address)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetFont(which, address));
             Font f;
             KoImage.WriteFont(address, fonts.TryGetValue(which, out f) ? f : TextFont);
             return 0;
@@ -434,6 +460,7 @@ namespace AxKoDrawLib
         /// <summary>Entity style: 1 colour, 2 opacity, 3 width, 4 line type, 6 LOGFONT address, 48.. measurement style.</summary>
         public int KoSetEntityParam(int id, int which, int value, int reserved)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetEntityParam(id, which, value, reserved));
             Entity e = Find(id);
             if (e == null) return -1;
             SetEntityParam(e, which, value);
@@ -442,6 +469,7 @@ namespace AxKoDrawLib
 
         public int KoGetEntityParam(int id, int which, int address)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetEntityParam(id, which, address));
             Entity e = Find(id);
             if (e == null) return -1;
             if (which == 6)
@@ -459,6 +487,7 @@ namespace AxKoDrawLib
 
         public int KoSetSelectedEntityParam(int which, int value, int reserved)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetSelectedEntityParam(which, value, reserved));
             foreach (Entity e in selected) SetEntityParam(e, which, value);
             return selected.Count;
         }
@@ -471,12 +500,13 @@ namespace AxKoDrawLib
             Invalidate();
         }
 
-        public int KoSetWorkingMode(int mode) { workingMode = mode; return 0; }
+        public int KoSetWorkingMode(int mode) { if (InvokeRequired) return OnOwnThread(() => KoSetWorkingMode(mode)); workingMode = mode; return 0; }
 
-        public int KoGetWorkingMode() { return workingMode; }
+        public int KoGetWorkingMode() { if (InvokeRequired) return OnOwnThread(() => KoGetWorkingMode()); return workingMode; }
 
         public int KoSetFunctionMode(int mode)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetFunctionMode(mode));
             if (mode != functionMode) CloseTextEdit();
             functionMode = mode;
             return 0;
@@ -484,6 +514,7 @@ namespace AxKoDrawLib
 
         public int KoSetEntityType(int type)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetEntityType(type));
             if (type != 9 && type != 75) CloseTextEdit();
             entityType = type;
             return 0;
@@ -492,6 +523,7 @@ namespace AxKoDrawLib
         /// <summary>Tools 9..12 capture the screen into the canvas (OnBeginCapture/OnFinishedCapture); others are kept.</summary>
         public int KoUseTool(int t)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoUseTool(t));
             tool = t;
             if (t < 9 || t > 12) return 0;
             OnBeginCapture?.Invoke(this, new _DKoDrawEvents_OnBeginCaptureEvent());
@@ -515,12 +547,13 @@ namespace AxKoDrawLib
             return 0;
         }
 
-        public int KoShowCalcTool(int show) { showCalcTool = show != 0; return 0; }
+        public int KoShowCalcTool(int show) { if (InvokeRequired) return OnOwnThread(() => KoShowCalcTool(show)); showCalcTool = show != 0; return 0; }
 
-        public int KoSetMouseState(int state) { mouseState = state; return 0; }
+        public int KoSetMouseState(int state) { if (InvokeRequired) return OnOwnThread(() => KoSetMouseState(state)); mouseState = state; return 0; }
 
         public int KoCloseAllTools()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoCloseAllTools());
             CloseTextEdit();
             entityType = 0;
             functionMode = (int)KoFuncMode.KD_F_NOTHING;
@@ -531,6 +564,7 @@ namespace AxKoDrawLib
 
         public int KoResetStatus()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoResetStatus());
             CloseTextEdit();
             drawing = null;
             demarcateLine = null;
@@ -542,33 +576,35 @@ namespace AxKoDrawLib
 
         public int KoSetCrossRuleParam(int transparency, int color, int color2, int fontSize)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetCrossRuleParam(transparency, color, color2, fontSize));
             crossAlpha = transparency; crossColor = color; crossColor2 = color2; crossFontSize = fontSize;
             Invalidate();
             return 0;
         }
 
-        public int KoSetCrossRuleFont(int address) { crossFont = KoImage.ReadFont(address); Invalidate(); return 0; }
+        public int KoSetCrossRuleFont(int address) { if (InvokeRequired) return OnOwnThread(() => KoSetCrossRuleFont(address)); crossFont = KoImage.ReadFont(address); Invalidate(); return 0; }
 
-        public int KoShowCrossRule(int show) { showCross = show != 0; param[(ParamCrossVisible, 0)] = show; Invalidate(); return 0; }
+        public int KoShowCrossRule(int show) { if (InvokeRequired) return OnOwnThread(() => KoShowCrossRule(show)); showCross = show != 0; param[(ParamCrossVisible, 0)] = show; Invalidate(); return 0; }
 
         /// <summary>ViewScale bar: length KoSetFloatParam(59), unit KoSetParam(63) (mm, cm, inch, μm, mil, thou), thickness 62, colour 60.</summary>
-        public int KoShowScale(int show) { showScale = show != 0; Invalidate(); return 0; }
+        public int KoShowScale(int show) { if (InvokeRequired) return OnOwnThread(() => KoShowScale(show)); showScale = show != 0; Invalidate(); return 0; }
 
-        public int KoSetEarseType(int type) { eraseType = type; return 0; }
-        public int KoSetId(int id) { koId = id; return 0; }
-        public int KoSetLanguageFile(string path) { languageFile = path ?? ""; return 0; }
-        public int KoShowMenuIcon(int show) { showMenuIcon = show != 0; return 0; }
-        public int KoEnableMouseKey(int flags) { mouseKeys = flags; return 0; }
-        public int KoSetMaxZoom(int zoom) { maxZoom = zoom; return 0; }
-        public int KoAllowRecvCompasses(int allow) { recvCompasses = allow != 0; return 0; }
-        public int KoSetRotateCameraOnly(int only) { rotateCameraOnly = only != 0; return 0; }
-        public int KoSetScaleType(int type) { scaleType = type; return 0; }
+        public int KoSetEarseType(int type) { if (InvokeRequired) return OnOwnThread(() => KoSetEarseType(type)); eraseType = type; return 0; }
+        public int KoSetId(int id) { if (InvokeRequired) return OnOwnThread(() => KoSetId(id)); koId = id; return 0; }
+        public int KoSetLanguageFile(string path) { if (InvokeRequired) return OnOwnThread(() => KoSetLanguageFile(path)); languageFile = path ?? ""; return 0; }
+        public int KoShowMenuIcon(int show) { if (InvokeRequired) return OnOwnThread(() => KoShowMenuIcon(show)); showMenuIcon = show != 0; return 0; }
+        public int KoEnableMouseKey(int flags) { if (InvokeRequired) return OnOwnThread(() => KoEnableMouseKey(flags)); mouseKeys = flags; return 0; }
+        public int KoSetMaxZoom(int zoom) { if (InvokeRequired) return OnOwnThread(() => KoSetMaxZoom(zoom)); maxZoom = zoom; return 0; }
+        public int KoAllowRecvCompasses(int allow) { if (InvokeRequired) return OnOwnThread(() => KoAllowRecvCompasses(allow)); recvCompasses = allow != 0; return 0; }
+        public int KoSetRotateCameraOnly(int only) { if (InvokeRequired) return OnOwnThread(() => KoSetRotateCameraOnly(only)); rotateCameraOnly = only != 0; return 0; }
+        public int KoSetScaleType(int type) { if (InvokeRequired) return OnOwnThread(() => KoSetScaleType(type)); scaleType = type; return 0; }
 
-        public int KoGetViewHWnd() { return unchecked((int)Handle.ToInt64()); }
+        public int KoGetViewHWnd() { if (InvokeRequired) return OnOwnThread(() => KoGetViewHWnd()); return unchecked((int)Handle.ToInt64()); }
 
         /// <summary>Fills the parent with the canvas (1) or puts it back (0).</summary>
         public int KoSetFullScreen(int on)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetFullScreen(on));
             if (on != 0 && !fullScreen && Parent != null)
             {
                 boundsBeforeFull = Bounds;
@@ -593,6 +629,7 @@ namespace AxKoDrawLib
         /// </summary>
         public int KoEntityOperate(int op, int arg)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoEntityOperate(op, arg));
             List<Entity> live = entities.Where(e => !e.Deleted).ToList();
             switch (op)
             {
@@ -734,6 +771,7 @@ namespace AxKoDrawLib
         /// <summary>Recomputes every measurement with the current calibration.</summary>
         public int KoUpdateAllCalc()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoUpdateAllCalc());
             Cal c = Calibration();
             foreach (Entity e in entities.Where(x => x.CalcIndex > 0)) e.Values = Measure(e, c);
             Invalidate();
@@ -745,6 +783,7 @@ namespace AxKoDrawLib
         /// <summary>Gives every text the current text font.</summary>
         public int KoUpdateAllText()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoUpdateAllText());
             foreach (Entity e in entities.Where(x => x.Type == 9)) e.Font = (Font)TextFont.Clone();
             Invalidate();
             return 0;
@@ -754,6 +793,7 @@ namespace AxKoDrawLib
 
         public int KoGetCalcTextPageCount(int perPage)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetCalcTextPageCount(perPage));
             int n = LiveCalcs().Count;
             return perPage <= 0 ? (n > 0 ? 1 : 0) : (n + perPage - 1) / perPage;
         }
@@ -761,6 +801,7 @@ namespace AxKoDrawLib
         /// <summary>Page 'page' of the measurements, perPage entities each, as "[entity]\r\nid=..\r\ntype=..\r\nindex=..\r\nvalues..".</summary>
         public string KoGetCalcText(int page, int perPage)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetCalcText(page, perPage));
             List<Entity> all = LiveCalcs();
             IEnumerable<Entity> part = perPage <= 0 ? all : all.Skip(page * perPage).Take(perPage);
             return string.Concat(part.Select(Block));
@@ -776,6 +817,7 @@ namespace AxKoDrawLib
         /// <summary>Adds (or replaces, same id) a calibration: pixLength pixels are realLength in unit (0 mm, 1 cm, 2 inch, 3 μm, 4 mil, 5 thou).</summary>
         public int KoAddDemarcate(int id, int pixLength, double realLength, int decimals, int unit, string name, int width, int height, string text)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoAddDemarcate(id, pixLength, realLength, decimals, unit, name, width, height, text));
             int current;
             List<Cal> list = LoadCals(out current);
             var c = new Cal { Id = id, Pix = pixLength, Len = realLength, Dec = decimals, Unit = unit, Name = name ?? "", W = width, H = height, Text = text ?? "" };
@@ -789,6 +831,7 @@ namespace AxKoDrawLib
         /// <summary>"currentId,pixelsPerUnit\n" then one line per calibration "id,pix,length,decimals,unit,name,width,height,text\n"; "" when there is none.</summary>
         public string KoGetDemarcate()
         {
+            if (InvokeRequired) return OnOwnThread(() => KoGetDemarcate());
             int current;
             List<Cal> list = LoadCals(out current);
             return list.Count == 0 ? "" : FormatCals(current, list);
@@ -796,6 +839,7 @@ namespace AxKoDrawLib
 
         public int KoRemoveDemarcate(int id)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoRemoveDemarcate(id));
             int current;
             List<Cal> list = LoadCals(out current);
             if (list.RemoveAll(c => c.Id == id) == 0) return -1;
@@ -807,6 +851,7 @@ namespace AxKoDrawLib
         /// <summary>Makes calibration id the current one (used by the measurements).</summary>
         public int KoSetDemarcate(int id)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoSetDemarcate(id));
             int current;
             List<Cal> list = LoadCals(out current);
             if (!list.Any(c => c.Id == id)) return -1;
@@ -818,6 +863,7 @@ namespace AxKoDrawLib
         /// <summary>Converts calibration id to another unit.</summary>
         public int KoChangeDemarcateUnit(int id, int unit)
         {
+            if (InvokeRequired) return OnOwnThread(() => KoChangeDemarcateUnit(id, unit));
             int current;
             List<Cal> list = LoadCals(out current);
             Cal c = list.FirstOrDefault(x => x.Id == id);

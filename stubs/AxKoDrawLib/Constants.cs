@@ -73,7 +73,7 @@ namespace AxKoDrawLib
         ENT_DIMENSION_CIRCLE = 119,
     }
 
-    /// <summary>KoSetFunctionMode: 0 draws the current entity type, 6 selects and moves shapes.</summary>
+    /// <summary>KoSetFunctionMode: 0 draws the current entity type, 1 (no tool) and 6 select and move shapes.</summary>
     public enum enumFunctionMode
     {
         NEW_LINE_TOOL = 0,
@@ -108,7 +108,7 @@ public enum KoParam
     KP_SET_SINGLE_PAGE_MODE = 72,
 }
 
-/// <summary>KoSetFunctionMode value: the mouse does nothing.</summary>
+/// <summary>KoSetFunctionMode value: no tool, the mouse selects and moves shapes.</summary>
 public enum KoFuncMode
 {
     KD_F_NOTHING = 1,

@@ -52,9 +52,10 @@ namespace oPhotoAlbum2
             if (lv.Columns.Count == 0)
             {
                 lv.Columns.Add("Name", 220);
-                lv.Columns.Add("Size", 90, HorizontalAlignment.Right);
+                lv.Columns.Add("Type", 60);
                 lv.Columns.Add("Modified", 140);
-                lv.Columns.Add("Folder", 260);
+                lv.Columns.Add("Size", 90, HorizontalAlignment.Right);
+                lv.Columns.Add("Resolution", 90);
             }
             lv.AfterLabelEdit += lv_AfterLabelEdit;
         }
@@ -667,20 +668,30 @@ namespace oPhotoAlbum2
             item.Name = path;
             item.Tag = path;
             item.ImageKey = path;
+            item.SubItems.Add(Path.GetExtension(NameOf(path)).TrimStart('.').ToUpperInvariant());
             item.SubItems.Add(string.Empty);
             item.SubItems.Add(string.Empty);
-            item.SubItems.Add(DirOf(path));
+            item.SubItems.Add(string.Empty);
             UpdateDetails(item);
             return item;
         }
 
+        /// <summary>The program's columns: name, type, date modified, size, resolution (pictures).</summary>
         private static void UpdateDetails(ListViewItem item)
         {
             try
             {
                 FileInfo fi = new FileInfo(IoPath((string)item.Tag));
-                item.SubItems[1].Text = Math.Max(1, (fi.Length + 1023) / 1024).ToString("N0") + " KB";
                 item.SubItems[2].Text = fi.LastWriteTime.ToString("yyyy-MM-dd HH:mm");
+                item.SubItems[3].Text = Math.Max(1, (fi.Length + 1023) / 1024).ToString("N0") + " KB";
+                if (HasExt((string)item.Tag, PhotoExts))
+                {
+                    using (FileStream fs = new FileStream(fi.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                    using (Image img = Image.FromStream(fs, false, false))
+                    {
+                        item.SubItems[4].Text = img.Width + "×" + img.Height;
+                    }
+                }
             }
             catch (Exception)
             {

@@ -167,6 +167,27 @@ namespace Veltetec.Tests
             Canvas(form, report);
         }
 
+        [Fact]
+        public void TheSlideshowTimerReachesTheCanvasOnTheWindowsThread()
+        {
+            // The timer ticks on a pool thread; the canvas, like the control in its window's
+            // apartment, takes the call on the window's thread (its zoom event tells where).
+            Assert.Equal(new[] { "canvas: b.png 40x30", "on the window's thread: True" }, Run(SlideshowThread));
+        }
+
+        static void SlideshowThread(MainForm form, List<string> report)
+        {
+            Enter(form, report);
+            Click(AppRun.Get<ButtonStrip>(form, "DoclistThumbnail").Bt2);
+            System.Threading.Thread window = System.Threading.Thread.CurrentThread;
+            var threads = new List<bool>();
+            Windows(form).KoWindows[Windows(form).SelectedWindowIndex].OnZoomChanged += (s, e) => { lock (threads) threads.Add(System.Threading.Thread.CurrentThread == window); };
+            AppRun.Pump(3500);
+            Canvas(form, report);
+            Item(form, "mnRightStop");
+            report.Add("on the window's thread: " + string.Join(",", threads.Distinct()));
+        }
+
         // ---- 33. open: double-click, next/previous ----
 
         [Fact]

@@ -319,6 +319,27 @@ namespace Veltetec.Tests
         }
 
         [Fact]
+        public void TheSelectToolPicksTheClickedShapeForTheDeleteTool()
+        {
+            Assert.Equal(new[] { "drawn: True", "after delete: 0" }, Run(SelectShape));
+        }
+
+        static void SelectShape(MainForm form, List<string> report)
+        {
+            AxKoDraw canvas = OpenPicture(form);
+            ObjectTool objects = Get<ObjectTool>(form, "DocobjectTool");
+            Click(Get<DrawTool>(form, "DocdrawTool").Bt7);
+            Drag(canvas, new Point(100, 300), new Point(700, 300));
+            Save(form);
+            report.Add("drawn: " + (Marks(Picture(form)) > 0));
+            Click(objects.Bt0);
+            Tap(canvas, new Point(200, 300));
+            Click(objects.Bt4);
+            Save(form);
+            report.Add("after delete: " + Marks(Picture(form)));
+        }
+
+        [Fact]
         public void TheEraserRemovesDrawingsAndWithRemoveBackgroundWhitensThePicture()
         {
             using (Bitmap b = new Bitmap(400, 300))
