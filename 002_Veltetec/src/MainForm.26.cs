@@ -951,6 +951,7 @@ namespace Veltetec
                 HttpWebResponse rsp = (HttpWebResponse)req.GetResponse();
                 StreamReader sr = new StreamReader(rsp.GetResponseStream(), result);
                 string content = sr.ReadToEnd();
+                rsp.Close();
                 flag = true;
                 return flag;
 

@@ -36,6 +36,7 @@ namespace Veltetec
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream(), isStream);
                 string lineStr = reader.ReadToEnd();//字符串用于接受每次处理的结果
+                response.Close();
                 var strss = lineStr;
                 var arr = strss.Split('\n');
                 var strs = arr[6];

@@ -785,6 +785,7 @@ namespace Veltetec
                 StreamReader streamReader = new StreamReader(webresponse.GetResponseStream(), true);
                 //读取返回结果
                 string result = streamReader.ReadToEnd();
+                webresponse.Close();
 
                 if (mode == 0)
                 {

@@ -413,6 +413,7 @@ namespace Veltetec
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream(), xBians);
                 string xResult = reader.ReadToEnd();
+                response.Close();
 
                 String xRstring = xResult;
                 string[] xStrArr = xRstring.Split('\n');
@@ -462,6 +463,7 @@ namespace Veltetec
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream(), xBians);
                 string xResult = reader.ReadToEnd();
+                response.Close();
             }
             catch (Exception ex1)
             {

@@ -363,9 +363,9 @@ namespace Veltetec
             if (result != HHSDK.HHERR_CODE.HHERR_SUCCESS) return false;
             sensorPara.eValidSetting = HHSDK.VIDEO_IN_SENSOR_E.VCT_AWB;
             sensorPara.byAutoAwb = (byte)isAwb;
-            if (wbR != 7777) sensorPara.byAwbRed = (byte)wbR;
-            if (wbG != 7777) sensorPara.byAwbGreen = (byte)wbG;
-            if (wbB != 7777) sensorPara.byAwBblue = (byte)wbB;
+            if (wbR != 7777) sensorPara.byAwbRed = mAWBIntToUshort(wbR);
+            if (wbG != 7777) sensorPara.byAwbGreen = mAWBIntToUshort(wbG);
+            if (wbB != 7777) sensorPara.byAwBblue = mAWBIntToUshort(wbB);
             result = HHSDK.SetServerConfig(Select_mServerHandle, HHSDK.HHCMD_NET.NETCMD_SET_VI_SENSOR, ref sensorPara, dwStructSize, byApiVer);
             return result == HHSDK.HHERR_CODE.HHERR_SUCCESS;
         }

@@ -134,34 +134,35 @@ namespace AxKoDrawLib
             base.OnPaint(e);
         }
 
-        void PaintView(Graphics g)
+        /// <summary>The view; as a layer (KoSaveAnyScreenDrawImage) only what is drawn, on transparency.</summary>
+        void PaintView(Graphics g, bool layer = false)
         {
-            g.Clear(BackColor);
+            g.Clear(layer ? Color.Transparent : BackColor);
             PointF o = Origin;
             float s = ViewScale;
             GraphicsState st = g.Save();
             g.TranslateTransform(o.X, o.Y);
             g.ScaleTransform(s, s);
-            if (image == null) g.FillRectangle(Brushes.White, new Rectangle(Point.Empty, DocSize));
+            if (image == null && !layer) g.FillRectangle(Brushes.White, new Rectangle(Point.Empty, DocSize));
             DrawOverlay(g, true);
             g.Restore(st);
         }
 
-        Bitmap RenderView()
+        Bitmap RenderView(bool layer = false)
         {
             var b = new Bitmap(Math.Max(1, ClientSize.Width), Math.Max(1, ClientSize.Height));
-            using (Graphics g = Graphics.FromImage(b)) PaintView(g);
+            using (Graphics g = Graphics.FromImage(b)) PaintView(g, layer);
             return b;
         }
 
-        /// <summary>The picture (white when blank) with everything drawn on it, at picture size.</summary>
-        Bitmap RenderDocument()
+        /// <summary>The picture (white when blank, transparent as a layer) with everything drawn on it, at picture size.</summary>
+        Bitmap RenderDocument(bool layer = false)
         {
             Size d = DocSize;
             var b = new Bitmap(d.Width, d.Height);
             using (Graphics g = Graphics.FromImage(b))
             {
-                g.Clear(Color.White);
+                g.Clear(layer ? Color.Transparent : Color.White);
                 DrawOverlay(g, false);
             }
             return b;

@@ -176,13 +176,17 @@ namespace AxKoDrawLib
         /// <summary>1 if anything changed since the last load or save.</summary>
         public int KoCheckModify() { if (InvokeRequired) return OnOwnThread(() => KoCheckModify()); return modified ? 1 : 0; }
 
-        /// <summary>Saves what the control shows (view with zoom and overlays).</summary>
+        /// <summary>
+        /// Saves what is drawn on the control as it shows it (view with zoom and overlays) as a layer,
+        /// transparent where nothing is drawn, for the caller to lay over the video (a .png keeps it).
+        /// </summary>
         public int KoSaveAnyScreenDrawImage(string path, int flag)
         {
             if (InvokeRequired) return OnOwnThread(() => KoSaveAnyScreenDrawImage(path, flag));
-            using (Bitmap b = ClientSize.Width > 0 && ClientSize.Height > 0 ? RenderView() : RenderDocument())
+            using (Bitmap b = ClientSize.Width > 0 && ClientSize.Height > 0 ? RenderView(true) : RenderDocument(true))
             {
-                KoImage.Save(b, path, 0);
+                if (Path.GetExtension(path).ToLowerInvariant() == ".png") b.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                else KoImage.Save(b, path, 0);
             }
             return 0;
         }

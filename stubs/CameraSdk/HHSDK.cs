@@ -3,7 +3,8 @@
 // cameras are those listed in the environment setting VELTETEC_IPCAMS (none when unset), entries
 // "ip[:port[:user:password]]" split by ';' (port 80 when left out; a camera listed without user
 // and password takes any). Each listed camera keeps the sensor settings SetServerConfig stores
-// for as long as the program runs, and GetServerConfig returns them.
+// for as long as the program runs, and GetServerConfig returns them. A listed camera's web
+// interface (native/web.c) comes up with it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -52,7 +53,8 @@ public class HHSDK
 
     /// <summary>
     /// Sensor settings of a camera. byAutoExposureEx and byAutoAwb: 0 automatic, 1 manual;
-    /// wExpTimeMax is the exposure time; the *Default fields are the camera's own defaults.
+    /// wExpTimeMax is the exposure time; the white balance gains are in the camera's scale (16 times
+    /// the panel's); the *Default fields are the camera's own defaults.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct VIDEO_IN_SENSOR_S
@@ -67,9 +69,9 @@ public class HHSDK
         public byte byGamma;
         public byte byGammaDefault;
         public byte byAutoAwb;
-        public byte byAwbRed;
-        public byte byAwbGreen;
-        public byte byAwBblue;
+        public ushort byAwbRed;
+        public ushort byAwbGreen;
+        public ushort byAwBblue;
         public byte byAutoExposureEx;
         public byte byAgcLevel;
         public ushort wExpTimeMax;
@@ -145,9 +147,14 @@ public class HHSDK
             camera.User = parts.Length > 2 ? parts[2] : null;
             camera.Password = parts.Length > 3 ? parts[3] : null;
             list.Add(camera);
+            IPCamWeb_Start(camera.Ip);
         }
         return list;
     }
+
+    /// <summary>Brings up the camera's web interface (port 80 of ip), once a process; 0 when it serves.</summary>
+    [DllImport("libVeltetecCameraSdk.so")]
+    private static extern int IPCamWeb_Start(string ip);
 
     private static VIDEO_IN_SENSOR_S DefaultSensor()
     {
@@ -155,7 +162,7 @@ public class HHSDK
         s.byBrightness = s.byContrast = s.byHue = s.bySaturation = 128;
         s.bySharpness = s.bySharpnessDefault = 128;
         s.byGamma = s.byGammaDefault = 128;
-        s.byAwbRed = s.byAwbGreen = s.byAwBblue = 128;
+        s.byAwbRed = s.byAwbGreen = s.byAwBblue = 2048;
         s.byAgcLevel = 64;
         s.wExpTimeMax = 1000;
         s.byBlcLevel = s.byBlcLevelDefault = 0;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using Xunit;
@@ -182,7 +179,7 @@ namespace Veltetec.Tests
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
             Assert.Contains("set: brightness 200 contrast 90 saturation 70 sharpness 60 gamma 50 backlight 40 antifog 1", report);
-            Assert.Contains("manual white balance: 1 R30 G128 B20", report);
+            Assert.Contains("manual white balance: 1 R480 G2048 B320", report);
             Assert.Contains("manual exposure: 1 time 100", report);
             Assert.Contains("automatic exposure: 0", report);
             Assert.Contains("default: brightness 128 contrast 128 saturation 128 sharpness 128 gamma 128 backlight 0 antifog 0 awb 0", report);
@@ -220,6 +217,32 @@ namespace Veltetec.Tests
                 + " gamma " + s.byGamma + " backlight " + s.byBlcLevel + " antifog " + s.byAntiFog + " awb " + s.byAutoAwb);
         }
 
+        [Fact]
+        public void AWhiteBalanceValueTypedInThePanelReadsBackTheSameAfterARefresh()
+        {
+            string[] report = Run(WhiteBalance);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("red after a refresh: 30", report);
+        }
+
+        static void WhiteBalance(MainForm form, List<string> report)
+        {
+            Tick(form, "IPCam_ckAwb", false);
+            Slide(form, "IPCam_teR", 30);
+            // The panel is filled again from the camera as when it is plugged in (the product
+            // check's message answered).
+            EventHandler answer = (s, e) =>
+            {
+                MsgBox box = Application.OpenForms.OfType<MsgBox>().FirstOrDefault(f => f.Visible);
+                if (box != null) box.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+            };
+            Application.Idle += answer;
+            AppRun.Call(form, "IPCamAutoOpen");
+            Application.Idle -= answer;
+            report.Add("red after a refresh: " + AppRun.Get<TrackEditBarEx>(form, "IPCam_teR").Value);
+        }
+
         // ---- recording ----
 
         [Fact]
@@ -252,63 +275,19 @@ namespace Veltetec.Tests
         [Fact]
         public void SnapshotSavesTheCamerasPictureToThePictureFolder()
         {
-            List<string> requests = new List<string>();
-            byte[] jpeg;
-            using (Bitmap b = new Bitmap(320, 240))
-            using (MemoryStream m = new MemoryStream())
-            {
-                using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.Blue);
-                b.Save(m, ImageFormat.Jpeg);
-                jpeg = m.ToArray();
-            }
-            // The camera's web server (images_cgi), on this machine only, for this test only.
-            using (HttpListener camera = new HttpListener())
-            {
-                camera.Prefixes.Add("http://127.0.0.1:80/cgi-bin/");
-                camera.Start();
-                Thread server = new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            HttpListenerContext c = camera.GetContext();
-                            lock (requests) requests.Add(c.Request.Url.PathAndQuery);
-                            if (c.Request.Url.AbsolutePath == "/cgi-bin/images_cgi")
-                            {
-                                c.Response.ContentType = "image/jpeg";
-                                c.Response.OutputStream.Write(jpeg, 0, jpeg.Length);
-                            }
-                            else
-                            {
-                                c.Response.StatusCode = 404;
-                            }
-                            c.Response.Close();
-                        }
-                    }
-                    catch (Exception)
-                    {
-                        // the listener stopped
-                    }
-                });
-                server.IsBackground = true;
-                server.Start();
-                try
-                {
-                    string[] report = Run(Snapshot);
-                    Assert.DoesNotContain(report, r => r.StartsWith("error"));
-                }
-                finally
-                {
-                    camera.Stop();
-                }
-            }
+            // The camera's web interface (the stand-in's, on 127.0.0.1:80) gives its picture: the
+            // test frame, yellow the second of its colour bars.
+            string[] report = Run(Snapshot);
 
-            Assert.Contains("/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin123", requests);
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
             string[] pictures = Directory.GetFiles(Documents("picture"));
             Assert.Single(pictures);   // the download (a1) and the overlay (a2) are gone
             using (Bitmap saved = new Bitmap(pictures[0]))
-                Assert.Equal(new Size(320, 240), saved.Size);
+            {
+                Assert.Equal(new Size(1920, 1080), saved.Size);
+                Color bar = saved.GetPixel(360, 100);
+                Assert.True(bar.R > 150 && bar.G > 150 && bar.B < 60, "not the camera's picture: " + bar);
+            }
         }
 
         static void Snapshot(MainForm form, List<string> report)
