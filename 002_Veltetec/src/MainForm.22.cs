@@ -507,9 +507,7 @@ namespace Veltetec
             FindControl(objectTool);
             FindControl(DocobjectTool);
             FindControl(tabPage);
-            // This sends the same entity operation code as the delete-selected tool, then function
-            // mode 6.
-            openCam.KoWnd.KoEntityOperate(2, 0);
+            openCam.KoWnd.KoEntityOperate(16, 0);
             openCam.KoWnd.KoSetFunctionMode(6);
         }
         private void Btdownlayer_Click(object sender, EventArgs e)
@@ -519,9 +517,7 @@ namespace Veltetec
             FindControl(objectTool);
             FindControl(DocobjectTool);
             FindControl(tabPage);
-            // This sends the same entity operation code as the delete-all tool, then function mode
-            // 6.
-            openCam.KoWnd.KoEntityOperate(3, 0);
+            openCam.KoWnd.KoEntityOperate(17, 0);
             openCam.KoWnd.KoSetFunctionMode(6);
         }
 

@@ -567,14 +567,14 @@ namespace Veltetec
 		}
 		private void DocBtuplayer_Click(object sender, System.EventArgs e)
 		{
-			// Each window raises the selected entity with operation 2, or lowers it with operation
-			// 3. Function mode 6 is then restored.
+			// Each window raises the selected entity with operation 16, or lowers it with operation
+			// 17. Function mode 6 is then restored.
 			FindControl(objectTool);
 			FindControl(DocobjectTool);
 			FindControl(tabPage);
 			foreach (AxKoDrawLib.AxKoDraw KoWnd in wnds.KoWindows)
 			{
-				KoWnd.KoEntityOperate(2, 0);
+				KoWnd.KoEntityOperate(16, 0);
 				KoWnd.KoSetFunctionMode(6);
 			}
 		}
@@ -585,7 +585,7 @@ namespace Veltetec
 			FindControl(tabPage);
 			foreach (AxKoDrawLib.AxKoDraw KoWnd in wnds.KoWindows)
 			{
-				KoWnd.KoEntityOperate(3, 0);
+				KoWnd.KoEntityOperate(17, 0);
 				KoWnd.KoSetFunctionMode(6);
 			}
 		}
