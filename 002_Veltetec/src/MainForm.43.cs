@@ -212,17 +212,18 @@ namespace Veltetec
         private void btExit_Click(object sender, EventArgs e) { Close(); }
         #region 编辑菜单
         /// <summary>
-        /// Each edit and view menu item repeats a toolbar command. It sets the toolbar's index and
-        /// then calls the handler directly, because that handler is not guaranteed to fire when the
-        /// index is already at that value. Tab 0 targets the live-video toolbars; any other tab
-        /// targets the Doc toolbars.
+        /// Each edit and view menu item repeats a toolbar command. It sets the toolbar's index,
+        /// whose change raises the handler. The select and drag items, and the view items below,
+        /// then call the handler directly, because it is not raised when the index is already at
+        /// that value; the one-shot edit commands call it first only in that case, so they run
+        /// once. Tab 0 targets the live-video toolbars; any other tab targets the Doc toolbars.
         /// </summary>
         private void _edit_select_Click(object sender, EventArgs e)
         {
             if (tabBar.SelectedIndex == 0)
             {
-                // Index meanings on objectTool and DocobjectTool, as used by these menu handlers:
-                // 0 select, 1 undo, 2 redo, 3 drag, 4 bring forward, 5 send backward.
+                // Index meanings on objectTool and DocobjectTool: 0 select, 1 layer up, 2 layer
+                // down, 3 drag, 4 delete the selected object, 5 delete all.
                 objectTool.SelectedIndex = 0;
 
                 objectTool_SelectedIndexChanged(objectTool, null);
@@ -257,29 +258,27 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                objectTool.SelectedIndex = 1;
-
-                objectTool_SelectedIndexChanged(objectTool, null);
+                // ToolEdit: 4 undo, 6 redo.
+                if (ToolEdit.SelectedIndex == 4) toolEdit_SelectedIndexChanged(ToolEdit, null);
+                ToolEdit.SelectedIndex = 4;
             }
             else
             {
-                DocobjectTool.SelectedIndex = 1;
-                DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
-
+                // The document page's panels have no undo or redo: the selected window's canvas
+                // does it, as ToolEdit's undo does on the preview page.
+                wnds.KoWindows[wnds.SelectedWindowIndex].KoEntityOperate(AxKoDrawLib._Ko_ENTITY_OPERATE.ENTITY_OP_UNDO, 0);
             }
         }
         private void _edit_redo_Click(object sender, EventArgs e)
         {
             if (tabBar.SelectedIndex == 0)
             {
-                objectTool.SelectedIndex = 2;
-
-                objectTool_SelectedIndexChanged(objectTool, null);
+                if (ToolEdit.SelectedIndex == 6) toolEdit_SelectedIndexChanged(ToolEdit, null);
+                ToolEdit.SelectedIndex = 6;
             }
             else
             {
-                DocobjectTool.SelectedIndex = 2;
-                DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                wnds.KoWindows[wnds.SelectedWindowIndex].KoEntityOperate(AxKoDrawLib._Ko_ENTITY_OPERATE.ENTITY_OP_REDO, 0);
             }
 
         }
@@ -287,14 +286,13 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                objectTool.SelectedIndex = 4;
-
-                objectTool_SelectedIndexChanged(objectTool, null);
+                if (objectTool.SelectedIndex == 1) objectTool_SelectedIndexChanged(objectTool, null);
+                objectTool.SelectedIndex = 1;
             }
             else
             {
-                DocobjectTool.SelectedIndex = 4;
-                DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                if (DocobjectTool.SelectedIndex == 1) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                DocobjectTool.SelectedIndex = 1;
             }
         }
 
@@ -302,44 +300,40 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                objectTool.SelectedIndex = 5;
-
-                objectTool_SelectedIndexChanged(objectTool, null);
+                if (objectTool.SelectedIndex == 2) objectTool_SelectedIndexChanged(objectTool, null);
+                objectTool.SelectedIndex = 2;
 
             }
             else
             {
-                DocobjectTool.SelectedIndex = 5;
-                DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                if (DocobjectTool.SelectedIndex == 2) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                DocobjectTool.SelectedIndex = 2;
             }
         }
         private void _edit_copy_Click(object sender, EventArgs e)
         {
             if (tabBar.SelectedIndex == 0)
             {
-                // Index meanings on ToolEdit and DoctoolEdit, as used here: 4 copy, 5 crop, 6
-                // paste, 14 delete.
-                ToolEdit.SelectedIndex = 4;
-
-                toolEdit_SelectedIndexChanged(DoctoolEdit, null);
+                // The preview page's panels have no copy, cut or paste: the canvas's own
+                // operation (4 copy, 5 cut, 6 paste), as DoctoolEdit's 4, 5 and 6 send it.
+                PreviewEntityOperate(4);
             }
             else
             {
+                if (DoctoolEdit.SelectedIndex == 4) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
                 DoctoolEdit.SelectedIndex = 4;
-                DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
             }
         }
         private void _edit_crop_Click(object sender, EventArgs e)
         {
             if (tabBar.SelectedIndex == 0)
             {
-                ToolEdit.SelectedIndex = 5;
-                toolEdit_SelectedIndexChanged(DoctoolEdit, null);
+                PreviewEntityOperate(5);
             }
             else
             {
+                if (DoctoolEdit.SelectedIndex == 5) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
                 DoctoolEdit.SelectedIndex = 5;
-                DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
             }
 
         }
@@ -347,14 +341,12 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                ToolEdit.SelectedIndex = 6;
-
-                toolEdit_SelectedIndexChanged(DoctoolEdit, null);
+                PreviewEntityOperate(6);
             }
             else
             {
+                if (DoctoolEdit.SelectedIndex == 6) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
                 DoctoolEdit.SelectedIndex = 6;
-                DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
             }
 
         }
@@ -362,15 +354,20 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                ToolEdit.SelectedIndex = 14;
-
-                toolEdit_SelectedIndexChanged(DoctoolEdit, null);
+                if (objectTool.SelectedIndex == 4) objectTool_SelectedIndexChanged(objectTool, null);
+                objectTool.SelectedIndex = 4;
             }
             else
             {
-                DoctoolEdit.SelectedIndex = 14;
-                DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
+                if (DocobjectTool.SelectedIndex == 4) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
+                DocobjectTool.SelectedIndex = 4;
             }
+        }
+        /// <summary>The preview page's canvas: MultipleScreen in IP camera mode 0, else the selected camera's.</summary>
+        private void PreviewEntityOperate(int op)
+        {
+            if (IsIPCAM_mode == 0) MultipleScreen.KoEntityOperate(op, 0);
+            else if (frame.SelectedCam != null) frame.SelectedCam.KoWnd.KoEntityOperate(op, 0);
         }
         #endregion      
         #endregion 
