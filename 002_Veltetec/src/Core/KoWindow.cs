@@ -36,6 +36,8 @@ namespace Veltetec
                 if (window.Parent != parent) parent.Controls.Add(window);
                 window.Enter += (s, e) => selectedWindowIndex = index;
                 window.MouseDown += (s, e) => selectedWindowIndex = index;
+                window.OnZoomChanged += (s, e) => Follow(index, w => w.KoCanvasZoom(e.nZoom, -1));
+                window.OnCanvasMoving += (s, e) => Follow(index, w => w.KoMoveCanvas(e.offset_x, e.offset_y));
             }
             parent.Resize += (s, e) => Layout();
         }
@@ -85,7 +87,15 @@ namespace Veltetec
             }
         }
 
+        /// <summary>While not None, a zoom or move of the selected window is applied to the other visible ones.</summary>
         public LockedStyle Locked_Style { get; set; }
+
+        private void Follow(int index, Action<AxKoDraw> change)
+        {
+            if (Locked_Style == LockedStyle.None || index != selectedWindowIndex) return;
+            foreach (int i in visibleWindowIndex)
+                if (i != index) change(koWindows[i]);
+        }
 
         private void Layout()
         {
