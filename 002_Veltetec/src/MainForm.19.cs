@@ -721,8 +721,9 @@ namespace Veltetec
                 MsgFromIni2(30);
                 return;
             }
-            // Removing the handler before adding it keeps one subscription, so repeated prints do
-            // not draw each page twice.
+            // Removing the handlers before adding this one keeps one subscription (the document
+            // page's too), so repeated prints do not draw each page twice.
+            this.printDt1.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.printDt1_PrintPage);
             this.printDt1.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.VideoprintDt1_PrintPage);
             this.printDt1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.VideoprintDt1_PrintPage);
             try

@@ -944,7 +944,9 @@ namespace Veltetec
                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(frame.CurFilePath[wnds.SelectedWindowIndex], 0);
 
                 // Removing before adding keeps exactly one PrintPage handler, however many times
-                // printing is started. With two handlers each page would be drawn twice.
+                // printing is started; the camera page's handler is removed too. With two handlers
+                // each page would be drawn twice.
+                printDt1.PrintPage -= VideoprintDt1_PrintPage;
                 printDt1.PrintPage -= printDt1_PrintPage;
                 printDt1.PrintPage += printDt1_PrintPage;
 
