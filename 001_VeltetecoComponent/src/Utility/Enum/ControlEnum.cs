@@ -69,7 +69,7 @@ namespace Veltetec.oComponent.Utility.Enum
 	{
 		Collapsed,     // 收缩，面板不可见
 		Expanded,      // 展开，面板可见  
-		Open,          // 展开，同 Expanded
+		Open = Expanded, // 展开，同 Expanded
 		PanelA,        // 收缩 Panel1，不论 CollapsePanel
 
 	}
