@@ -651,5 +651,132 @@ namespace Veltetec.Tests
             AppRun.Call(form, "BtCrossRule_Click", null, EventArgs.Empty);
             report.Add("cross again: " + canvas.KoGetParam(80, 0));
         }
+
+        // ---- issue 21: layer buttons, Edit menu, compare sync, print ----
+
+        [Fact]
+        public void TheLayerUpButtonRaisesTheSelectedShapeAndKeepsBoth()
+        {
+            string[] report = Run(LayerUp);
+
+            Assert.Equal(new[] { "crossing: " + Color.Lime.ToArgb() }, report);
+            Assert.True(Marks(PicturePath, c => c.ToArgb() == Color.Blue.ToArgb()) > 100);
+        }
+
+        static void LayerUp(MainForm form, List<string> report)
+        {
+            AxKoDraw canvas = OpenPicture(form);
+            drawsetting set = Get<drawsetting>(form, "Docdrawset");
+            set.TeLineWidth.Value = 6;
+            set.ccColor.SelectedColor = Color.Lime;
+            Click(Get<DrawTool>(form, "DocdrawTool").Bt7);
+            Drag(canvas, new Point(100, 300), new Point(700, 300));
+            set.ccColor.SelectedColor = Color.Blue;
+            Drag(canvas, new Point(400, 100), new Point(400, 500));
+            Click(Get<ObjectTool>(form, "DocobjectTool").Bt3);
+            Tap(canvas, new Point(200, 300));
+            Click(set.Btuplayer);
+            Save(form);
+            using (Bitmap b = new Bitmap(Picture(form))) report.Add("crossing: " + b.GetPixel(190, 144).ToArgb());
+        }
+
+        [Fact]
+        public void EditUndoRemovesTheLastShapeOnEachPage()
+        {
+            string[] report = Run(EditUndo, true);
+
+            Assert.Equal(new[] { "preview: 1", "document: 1" }, report);
+        }
+
+        static void EditUndo(MainForm form, List<string> report)
+        {
+            AxKoDraw canvas = CameraCanvas(form);
+            // Past the serial gate RefreshPropSetting joins the preview page's edit tools.
+            Get<ToolEdit>(form, "ToolEdit").SelectedIndexChanged += (s, e) => AppRun.Call(form, "toolEdit_SelectedIndexChanged", s, e);
+            report.Add("preview: " + UndoOneOfTwo(form, canvas, "measure"));
+            report.Add("document: " + UndoOneOfTwo(form, OpenPicture(form), "Docmeasure"));
+        }
+
+        /// <summary>Two measured lines, then Edit > Undo: the measurements left in the result box.</summary>
+        static int UndoOneOfTwo(MainForm form, AxKoDraw canvas, string tools)
+        {
+            Click(Get<measure>(form, tools).Bt5);
+            Drag(canvas, new Point(100, 100), new Point(400, 100));
+            Drag(canvas, new Point(100, 200), new Point(400, 200));
+            Get<ToolStripMenuItem>(form, "_edit_undo").PerformClick();
+            return Get<TextBox>(form, "tbResult").Lines.Count(l => l.Contains("Line distance"));
+        }
+
+        [Fact]
+        public void WhileSyncedZoomingOnePaneZoomsTheOther()
+        {
+            string[] report = Run(SyncZoom);
+
+            Assert.Equal(new[] { "unsynced: False", "synced: True" }, report);
+        }
+
+        static void SyncZoom(MainForm form, List<string> report)
+        {
+            AxKoDraw pane = OpenPicture(form);
+            Get<ToolStripButton>(form, "t_twoScreen").PerformClick();
+            int[] zoom = Get<FrameClass>(form, "frame").DocZoomValue;
+            MethodInfo wheel = typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic);
+            wheel.Invoke(pane, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120) });
+            report.Add("unsynced: " + (zoom[1] == zoom[0]));
+            Click(Get<Veltetec.oTool.TheLowerToolbar.DocLowerToolbar>(form, "DoctheLowerToolbar").BtScreenSyn);
+            wheel.Invoke(pane, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120) });
+            report.Add("synced: " + (zoom[1] == zoom[0]));
+        }
+
+        [Fact]
+        public void ADocumentPrintAfterACameraPrintDrawsOnlyTheDocumentPicture()
+        {
+            using (Bitmap b = new Bitmap(400, 300))
+            {
+                using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.Red);
+                b.Save(PicturePath, ImageFormat.Png);
+            }
+            string[] report = Run(PrintBoth, true);
+
+            // Marks that are neither the red picture nor the white page: the camera's colour bars.
+            Assert.Equal(2, report.Length);
+            Assert.NotEqual("page: 0", report[0]);
+            Assert.Equal("page: 0", report[1]);
+        }
+
+        static void PrintBoth(MainForm form, List<string> report)
+        {
+            Get<FrameClass>(form, "frame").SelectedCam.OpenStatus = OpenStatus.Open;
+            CameraCanvas(form);
+            // The camera print opens its dialogs from the snapshot message, where no Idle comes: a timer answers.
+            using (Timer answer = new Timer { Interval = 200 })
+            {
+                answer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray()) PrintPage(f, report); };
+                answer.Start();
+                ToolEdit edit = Get<ToolEdit>(form, "ToolEdit");
+                edit.SelectedIndex = 7;
+                AppRun.Call(form, "toolEdit_SelectedIndexChanged", edit, null);
+                AppRun.Pump(1500);
+                OpenPicture(form);
+                Click(Get<ToolEdit>(form, "DoctoolEdit").Bt7);
+            }
+        }
+
+        /// <summary>The print dialog is answered with Print; the preview's page is read ("page: marks") and the preview closed.</summary>
+        static void PrintPage(Form f, List<string> report)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+            FieldInfo owner = f.GetType().GetField("owner", any);
+            PrintDialog print = owner == null ? null : owner.GetValue(f) as PrintDialog;
+            if (print != null) ((Button)typeof(PrintDialog).GetField("accept_button", any).GetValue(print)).PerformClick();
+            PrintPreviewDialog preview = f as PrintPreviewDialog;
+            if (preview == null) return;
+            var pages = new System.Drawing.Printing.PreviewPrintController();
+            preview.Document.PrintController = pages;
+            preview.Document.Print();
+            using (Bitmap page = new Bitmap(pages.GetPreviewPageInfo()[0].Image))
+                report.Add("page: " + (from y in Enumerable.Range(0, page.Height / 4) from x in Enumerable.Range(0, page.Width / 4) where page.GetPixel(x * 4, y * 4).R < 200 select x).Count());
+            preview.Close();
+        }
     }
 }
