@@ -539,7 +539,7 @@ namespace Veltetec
         private void DocTeRotate_ValueChaned(object sender, EventArgs e)
         {
             int degree = DoctheLowerToolbar.TeRotate.Value;
-            SelectedDocWindow.KoCanvasRotate(degree);
+            wnds.Rotate(degree);
             frame.rotateDegree[wnds.SelectedWindowIndex] = degree;
         }
 

@@ -729,11 +729,11 @@ namespace Veltetec.Tests
         }
 
         [Fact]
-        public void WhileSyncedZoomingOnePaneZoomsTheOther()
+        public void WhileSyncedZoomingOrTurningOnePaneDoesTheSameToTheOther()
         {
             string[] report = Run(SyncZoom);
 
-            Assert.Equal(new[] { "unsynced: False", "synced: True" }, report);
+            Assert.Equal(new[] { "unsynced: False", "synced: True", "synced turn: 90" }, report);
         }
 
         static void SyncZoom(MainForm form, List<string> report)
@@ -747,6 +747,9 @@ namespace Veltetec.Tests
             Click(Get<Veltetec.oTool.TheLowerToolbar.DocLowerToolbar>(form, "DoctheLowerToolbar").BtScreenSyn);
             wheel.Invoke(pane, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120) });
             report.Add("synced: " + (zoom[1] == zoom[0]));
+            Get<Veltetec.oTool.TheLowerToolbar.DocLowerToolbar>(form, "DoctheLowerToolbar").TeRotate.Value = 90;
+            FieldInfo rotation = typeof(AxKoDraw).GetField("rotation", BindingFlags.Instance | BindingFlags.NonPublic);
+            report.Add("synced turn: " + rotation.GetValue(AppRun.Get<KoWindow>(form, "wnds").KoWindows[1]));
         }
 
         [Fact]

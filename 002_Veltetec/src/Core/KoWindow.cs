@@ -87,8 +87,15 @@ namespace Veltetec
             }
         }
 
-        /// <summary>While not None, a zoom or move of the selected window is applied to the other visible ones.</summary>
+        /// <summary>While not None, a zoom, rotation or move of the selected window is applied to the other visible ones.</summary>
         public LockedStyle Locked_Style { get; set; }
+
+        /// <summary>Turns the selected window to angle (the canvas raises no event for it); the others follow while locked.</summary>
+        public void Rotate(double angle)
+        {
+            koWindows[selectedWindowIndex].KoCanvasRotate(angle);
+            Follow(selectedWindowIndex, w => w.KoCanvasRotate(angle));
+        }
 
         private void Follow(int index, Action<AxKoDraw> change)
         {
