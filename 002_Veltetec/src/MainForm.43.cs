@@ -213,10 +213,11 @@ namespace Veltetec
         #region 编辑菜单
         /// <summary>
         /// Each edit and view menu item repeats a toolbar command. It sets the toolbar's index,
-        /// whose change raises the handler. The select and drag items, and the view items below,
-        /// then call the handler directly, because it is not raised when the index is already at
-        /// that value; the one-shot edit commands call it first only in that case, so they run
-        /// once. Tab 0 targets the live-video toolbars; any other tab targets the Doc toolbars.
+        /// whose change raises the handler. The select and drag items and the view sizes (100%,
+        /// fit, screen) then call the handler directly, because it is not raised when the index is
+        /// already at that value; the one-shot commands (edit, zoom in/out, turn, mirror, flip)
+        /// call it first only in that case, so they run once. Tab 0 targets the live-video
+        /// toolbars; any other tab targets the Doc toolbars.
         /// </summary>
         private void _edit_select_Click(object sender, EventArgs e)
         {
@@ -377,13 +378,13 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // ZoomControl index 1 zooms in and index 0 zooms out.
+                if (theLowerToolbar.ZoomControl.SelectedIndex == 1) ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
                 theLowerToolbar.ZoomControl.SelectedIndex = 1;
-                ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
             }
             else
             {
+                if (DoctheLowerToolbar.ZoomControl.SelectedIndex == 1) DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
                 DoctheLowerToolbar.ZoomControl.SelectedIndex = 1;
-                DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
             }
 
         }
@@ -392,13 +393,13 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
+                if (theLowerToolbar.ZoomControl.SelectedIndex == 0) ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
                 theLowerToolbar.ZoomControl.SelectedIndex = 0;
-                ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
             }
             else
             {
+                if (DoctheLowerToolbar.ZoomControl.SelectedIndex == 0) DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
                 DoctheLowerToolbar.ZoomControl.SelectedIndex = 0;
-                DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
             }
 
         }
@@ -467,13 +468,13 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // Flip index 0 rotates counter-clockwise and index 1 rotates clockwise.
+                if (theLowerToolbar.Flip.SelectedIndex == 0) Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
                 theLowerToolbar.Flip.SelectedIndex = 0;
-                Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
             }
             else
             {
+                if (DoctheLowerToolbar.Flip.SelectedIndex == 0) DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
                 DoctheLowerToolbar.Flip.SelectedIndex = 0;
-                DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
             }
 
         }
@@ -482,13 +483,13 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
+                if (theLowerToolbar.Flip.SelectedIndex == 1) Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
                 theLowerToolbar.Flip.SelectedIndex = 1;
-                Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
             }
             else
             {
+                if (DoctheLowerToolbar.Flip.SelectedIndex == 1) DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
                 DoctheLowerToolbar.Flip.SelectedIndex = 1;
-                DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
             }
 
         }
@@ -498,13 +499,13 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // FitMirror index 0 mirrors and index 1 flips.
+                if (theLowerToolbar.FitMirror.SelectedIndex == 0) FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
                 theLowerToolbar.FitMirror.SelectedIndex = 0;
-                FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
             }
             else
             {
+                if (DoctheLowerToolbar.FitMirror.SelectedIndex == 0) DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
                 DoctheLowerToolbar.FitMirror.SelectedIndex = 0;
-                DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
             }
 
         }
@@ -512,13 +513,13 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
+                if (theLowerToolbar.FitMirror.SelectedIndex == 1) FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
                 theLowerToolbar.FitMirror.SelectedIndex = 1;
-                FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
             }
             else
             {
+                if (DoctheLowerToolbar.FitMirror.SelectedIndex == 1) DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
                 DoctheLowerToolbar.FitMirror.SelectedIndex = 1;
-                DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
             }
 
         }

@@ -243,6 +243,9 @@ namespace Veltetec.Tests
         {
             CamUi cam = BehindTheGate(form, report);
             oTool.TheLowerToolbar.LowerToolbar bar = AppRun.Get<oTool.TheLowerToolbar.LowerToolbar>(form, "theLowerToolbar");
+            // Past the serial gate RefreshPropSetting joins the zoom and turn strips: each menu click runs its step once.
+            bar.ZoomControl.SelectedIndexChanged += (s, e) => AppRun.Call(form, "ZoomControl_SelectedIndexChanged", s, e);
+            bar.Flip.SelectedIndexChanged += (s, e) => AppRun.Call(form, "Flit_SelectedIndexChanged", s, e);
             int zoom = cam.GetZoomRateToKodraw;
             Click(form, "view_zoomin");
             report.Add("zoom: " + (cam.GetZoomRateToKodraw - zoom).ToString("+0;-0"));
