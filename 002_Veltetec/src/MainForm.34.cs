@@ -250,8 +250,8 @@ namespace Veltetec
             {
                 //增加WIFI補光調整
                 UdpClient myUdpClient = new UdpClient();
-                IPAddress tagdevice = IPAddress.Parse("10.10.1.1");
-                IPEndPoint target = new IPEndPoint(tagdevice, 8196);
+                IPAddress tagdevice = frame.WiFiCam.Address;
+                IPEndPoint target = new IPEndPoint(tagdevice, frame.WiFiCam.Port);
                 String cmd;
                 Byte[] senddatagram;
                 // On the wireless camera a slider value of 0 sends "led,9", which the other paths
@@ -358,8 +358,8 @@ namespace Veltetec
                     videoParam.CkLed.CheckedChanged += CkLed_CheckedChanged;
 
                     UdpClient myUdpClient = new UdpClient();
-                    IPAddress tagdevice = IPAddress.Parse("10.10.1.1");
-                    IPEndPoint target = new IPEndPoint(tagdevice, 8196);
+                    IPAddress tagdevice = frame.WiFiCam.Address;
+                    IPEndPoint target = new IPEndPoint(tagdevice, frame.WiFiCam.Port);
                     String cmd = "led,9";
                     Byte[] senddatagram = Encoding.ASCII.GetBytes(cmd);
                     myUdpClient.Send(senddatagram, senddatagram.Length, target);

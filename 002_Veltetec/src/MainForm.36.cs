@@ -638,8 +638,8 @@ namespace Veltetec
                     //读wifi灯亮度
                     System.Threading.Thread.Sleep(1000);
                     UdpClient udpc = new UdpClient();
-                    IPAddress ipA = IPAddress.Parse("10.10.1.1");
-                    IPEndPoint ipe = new IPEndPoint(ipA, 8196);
+                    IPAddress ipA = frame.WiFiCam.Address;
+                    IPEndPoint ipe = new IPEndPoint(ipA, frame.WiFiCam.Port);
                     Byte[] bip = new Byte[200];
                     bip = System.Text.Encoding.ASCII.GetBytes("led");
                     udpc.Send(bip, bip.Length, ipe);
@@ -692,8 +692,8 @@ namespace Veltetec
             {  
                 //读wifi灯亮度
                 UdpClient udpc = new UdpClient();
-                IPAddress ipA = IPAddress.Parse("10.10.1.1");
-                IPEndPoint ipe = new IPEndPoint(ipA, 8196);
+                IPAddress ipA = frame.WiFiCam.Address;
+                IPEndPoint ipe = new IPEndPoint(ipA, frame.WiFiCam.Port);
                 Byte[] bip = new Byte[200];
                 bip = System.Text.Encoding.ASCII.GetBytes("led");
                 udpc.Send(bip, bip.Length, ipe);

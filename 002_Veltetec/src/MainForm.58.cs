@@ -576,7 +576,7 @@ namespace Veltetec
 
         private void WifiCamreaGetVideoPaam()
         {
-            string url = "http://10.10.1.1:8196/input.json";
+            string url = "http://" + frame.WiFiCam + "/input.json";
             string input = GetInfo(url);
             if (input == "")
                 return;
@@ -679,7 +679,7 @@ namespace Veltetec
         /// </summary>
         private void WifiCameraSetVideoParam(int id, int value)
         {
-            string url = "http://10.10.1.1:8196/?action=command_ng&dest=0&plugin=0&id=" + id + "&group=1&value=" + value;
+            string url = "http://" + frame.WiFiCam + "/?action=command_ng&dest=0&plugin=0&id=" + id + "&group=1&value=" + value;
             GetInfo(url);
 
         }

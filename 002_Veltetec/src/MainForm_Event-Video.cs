@@ -747,15 +747,16 @@ namespace Veltetec
 
         #region wifiMSG
         /// <summary>
-        /// Sends "led" by UDP to port 8196 and blocks until a reply arrives; the success flag is
-        /// set only after a reply, so with no reply the flag stays false and the thread waits.
+        /// Sends "led" by UDP to the WiFi camera (frame.WiFiCam) and blocks until a reply arrives;
+        /// the success flag is set only after a reply, so with no reply the flag stays false and
+        /// the thread waits.
         /// </summary>
         public void Tread_WifiMsgChcek()
         {
             IsWifiMsgChcekOK = false;
             UdpClient udpClientSend = new UdpClient();
-            IPAddress broadcast = IPAddress.Parse("10.10.1.1");
-            IPEndPoint ep = new IPEndPoint(broadcast, 8196);
+            IPAddress broadcast = frame.WiFiCam.Address;
+            IPEndPoint ep = new IPEndPoint(broadcast, frame.WiFiCam.Port);
             string ComStatus = "led";
             Byte[] sendBytes = Encoding.ASCII.GetBytes(ComStatus);
             int Status = udpClientSend.Send(sendBytes, sendBytes.Length, ep);

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 
@@ -15,7 +16,8 @@ namespace Veltetec
         /// <summary>
         /// Reads the save folders and recording/Wi-Fi choices from section [AdsetForm] of iniFile
         /// (where the settings dialog writes them). A folder that was never set is the program's
-        /// default under the public documents; one set to "" stays empty.
+        /// default under the public documents; one set to "" stays empty. WiFiCamAddress is the
+        /// WiFi camera's "address:port" (10.10.1.1:8196 when not set).
         /// </summary>
         public FrameClass(string iniFile)
         {
@@ -25,6 +27,9 @@ namespace Veltetec
             OCRSavePath = ReadFolder(iniFile, "OCRSavePath", @"C:\Users\Public\Documents\ocr");
             IsRecordAudio = string.Equals(oLang.oReadStringFromIni("AdsetForm", "IsRecordAudio", iniFile), "true", StringComparison.OrdinalIgnoreCase);
             IsWiFi = string.Equals(oLang.oReadStringFromIni("AdsetForm", "IsWiFi", iniFile), "true", StringComparison.OrdinalIgnoreCase);
+            string wifiCam = oLang.oReadStringFromIni("AdsetForm", "WiFiCamAddress", iniFile);
+            string[] address = (wifiCam == "99999" ? "10.10.1.1:8196" : wifiCam).Split(':');
+            WiFiCam = new IPEndPoint(IPAddress.Parse(address[0]), int.Parse(address[1]));
 
             camUiCtl = new CamUiCtl();
             listCams = new ListCams(this);
@@ -65,6 +70,8 @@ namespace Veltetec
         public string OCRSavePath;
         public bool IsRecordAudio;
         public bool IsWiFi;
+        /// <summary>The WiFi camera's address: its LED (UDP) and parameter (HTTP) service.</summary>
+        public IPEndPoint WiFiCam;
         public bool IsSaveVideoParam;
         public bool IsSameVIDPID;
 
