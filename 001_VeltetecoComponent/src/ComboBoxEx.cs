@@ -17,6 +17,7 @@ namespace Veltetec.oComponent
         private IntPtr editHandle;//编辑框（Edit）句柄
         private ButtonStatus buttonStatus=ButtonStatus.Default;//指定按钮当前状态
         private bool bPainting=false;//是否处于重绘状态
+        private bool rebinding = false;// the list is being bound again (OnDataSourceChanged)
 
         /// <summary>
         /// 构造函数
@@ -60,13 +61,24 @@ namespace Veltetec.oComponent
         /// A list bound again (DataSource = null, then the same list with other items, as
         /// ListCams does) shows its first item, or none when empty: the binding's position is
         /// brought in line with the list first. Mono keeps the position the list had when it was
-        /// bound before (none, or an item that is gone, which throws).
+        /// bound before (none, or an item that is gone, which throws). The box selects nothing
+        /// meanwhile: it holds the list's items only after base.OnDataSourceChanged.
         /// </summary>
         protected override void OnDataSourceChanged(EventArgs e)
         {
             if (DataSource != null && BindingContext != null)
+            {
+                rebinding = true;
                 ((CurrencyManager)BindingContext[DataSource]).Refresh();
+                rebinding = false;
+            }
             base.OnDataSourceChanged(e);
+        }
+
+        /// <summary>No selection while the list is bound again (OnDataSourceChanged).</summary>
+        protected override bool AllowSelection
+        {
+            get { return !rebinding && base.AllowSelection; }
         }
 
         /// <summary>

@@ -1,9 +1,14 @@
 /*
  * Stand-in for oDshowEx.dll, the DirectShow camera library behind 002_Veltetec/src/oDshowEx.cs
  * (its 134 oDSEX_* entry points). It models one USB camera (video and its microphone):
- *  - VELTETEC_CAMERAS=0 in the environment unplugs it (EnumVideos/EnumAudios count 0), =2 adds
- *    a second camera of a make no product names (vid_0bda&pid_58b0); after
+ *  - VELTETEC_CAMERAS=0 in the environment unplugs it (EnumVideos/EnumAudios count it no
+ *    more), =2 adds a second camera of a make no product names (vid_0bda&pid_58b0); after
  *    InitHotPlug the change is noticed within half a second and announced as WM_DEVICECHANGE;
+ *  - the WiFi camera's device (path \\?\wireless#cam#...) while its filter WirelessCam.dll is
+ *    registered (its class key is in Mono's registry) and VELTETEC_CAMERAS is not set (set, it
+ *    names all cameras there are), with the USB camera's image properties and an iris
+ *    (Aperture); like a filter added or removed, it is listed or not at the next enumeration,
+ *    without a hot-plug message;
  *  - names, a device path with vid_1bcf&pid_8101, media types and resolutions per pin;
  *  - image properties that keep what is set within their ranges (DirectShow numbering:
  *    type 0 = video proc amp, type 1 = camera control; type 0 item 100 is the LED light) and
@@ -89,7 +94,7 @@ typedef struct { int supported, min, max, def, def_flag, can_auto; } prop_range;
 #define PROP_INDEXES 101
 enum { VPA_BRIGHTNESS = 0, VPA_CONTRAST = 1, VPA_HUE = 2, VPA_SATURATION = 3, VPA_SHARPNESS = 4, VPA_GAMMA = 5,
        VPA_WHITEBALANCE = 7, VPA_BACKLIGHT = 8, VPA_GAIN = 9, VPA_POWERLINE = 13, VPA_LED = 100 };
-enum { CC_EXPOSURE = 4 };
+enum { CC_EXPOSURE = 4, CC_IRIS = 5 };
 #define EX_WB_RGB 107     /* GetDevicePropertyEx(type 0, index 107): white balance gains R, G, B */
 static const prop_range k_props[2][PROP_INDEXES] = {
     {
@@ -109,6 +114,9 @@ static const prop_range k_props[2][PROP_INDEXES] = {
         [CC_EXPOSURE] = {1, -13, -1, -6, FLAG_AUTO, 1},
     },
 };
+
+/* The WiFi camera's iris (CameraControl_Iris, f-number x 10): the USB camera has none. */
+static const prop_range k_wifi_iris = {1, 14, 160, 28, FLAG_MANUAL, 0};
 
 typedef struct {
     uint32_t size, devicetype, reserved;
@@ -144,8 +152,13 @@ typedef struct device {
 #define AUDIO_PATH "\\\\?\\usb#vid_1bcf&pid_8101&mi_02#6&2b6a5fd1&0&0002#{6994ad04-93ef-11d0-a3cc-00a0c9223196}\\microphone"
 
 #define OTHER_PATH "\\\\?\\usb#vid_0bda&pid_58b0&mi_00#6&1c5e3a02&0&0000#{65e8773d-8f56-11d0-a3b9-00a0c9ba2b14}\\global"
+#define WIFI_PATH "\\\\?\\wireless#cam#0000#{65e8773d-8f56-11d0-a3b9-00a0c9ba2b14}\\global"
+/* The key the WiFi camera's filter registers: HKEY_CLASSES_ROOT\CLSID\{...}. Mono keeps
+   HKEY_CLASSES_ROOT in its machine store (MONO_REGISTRY_PATH, else <config dir>/mono/registry),
+   one folder per key, names in lower case. */
+#define WIFI_CLASS_KEY "ClassesRoot/clsid/{c88bc18a-0c98-469a-abc7-e0a8d2b5c308}"
 
-static device g_video, g_other, g_audio;
+static device g_video, g_other, g_wifi, g_audio;
 /* The records a WM_DEVICECHANGE points to. The hot-plug watcher's messages travel through the
    X server (stubs/Win32), which carries 32-bit values, so the records lie below 2 GB. */
 static dev_broadcast *g_bc_video, *g_bc_audio;
@@ -185,6 +198,7 @@ static void reset_device(device *d)
             d->prop_val[t][i] = k_props[t][i].def;
             d->prop_flag[t][i] = k_props[t][i].def_flag;
         }
+    d->prop_val[1][CC_IRIS] = d == &g_wifi ? k_wifi_iris.def : 0;
     d->wb_rgb[0] = d->wb_rgb[1] = d->wb_rgb[2] = 128;
     d->wb_rgb_flag = FLAG_AUTO;
     d->snap_create = 1;
@@ -203,8 +217,11 @@ static void init_devices(void)
     g_audio.path = AUDIO_PATH;
     g_other.friendly = "USB Video Device";
     g_other.path = OTHER_PATH;
+    g_wifi.friendly = "WiFi Camera";
+    g_wifi.path = WIFI_PATH;
     reset_device(&g_video);
     reset_device(&g_other);
+    reset_device(&g_wifi);
     reset_device(&g_audio);
     g_bc_video = mmap(NULL, 2 * sizeof(dev_broadcast), PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | LOW_MAP, -1, 0);
     if (g_bc_video == MAP_FAILED) g_bc_video = calloc(2, sizeof(dev_broadcast));
@@ -226,25 +243,51 @@ static int camera_count(void)
 
 static int camera_plugged(void) { return camera_count() > 0; }
 
-/* Brings the devices in line with the plug state; a device plugged in again starts closed. */
+/* Whether the WiFi camera's filter is registered. */
+static int wifi_registered(void)
+{
+    const char *store = getenv("MONO_REGISTRY_PATH");
+    const char *(*config_dir)(void) = (const char *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_config_dir");
+    char path[4096];
+    struct stat st;
+    if (store) snprintf(path, sizeof path, "%s/%s", store, WIFI_CLASS_KEY);
+    else snprintf(path, sizeof path, "%s/mono/registry/%s", config_dir ? config_dir() : "/etc", WIFI_CLASS_KEY);
+    return stat(path, &st) == 0 && S_ISDIR(st.st_mode);
+}
+
+/* Brings the devices in line with the plug state; a device plugged in again starts closed.
+   Returns whether the USB camera is plugged in. */
 static int refresh_presence(void)
 {
-    int plugged;
+    int plugged, wifi = !getenv("VELTETEC_CAMERAS") && wifi_registered();
     pthread_mutex_lock(&g_lock);
     init_devices();
     plugged = camera_plugged();
     if (plugged && !g_video.present) { reset_device(&g_video); reset_device(&g_audio); }
     if (camera_count() > 1 && !g_other.present) reset_device(&g_other);
+    if (wifi && !g_wifi.present) reset_device(&g_wifi);
     g_other.present = camera_count() > 1;
     g_video.present = g_audio.present = plugged;
+    g_wifi.present = wifi;
     pthread_mutex_unlock(&g_lock);
     return plugged;
+}
+
+/* The video devices present, in the order they are listed. */
+static int video_list(device *list[3])
+{
+    int n = 0;
+    refresh_presence();
+    if (g_video.present) list[n++] = &g_video;
+    if (g_other.present) list[n++] = &g_other;
+    if (g_wifi.present) list[n++] = &g_wifi;
+    return n;
 }
 
 static device *dev_of(void *p)
 {
     init_devices();
-    if (p == &g_video || p == &g_other || p == &g_audio) return (device *)p;
+    if (p == &g_video || p == &g_other || p == &g_wifi || p == &g_audio) return (device *)p;
     return NULL;
 }
 
@@ -512,14 +555,15 @@ BOOL oDSEX_IsSameDevice(void *a, void *b) { return a != NULL && a == b; }
 
 /* ---- enumeration ---- */
 
-int oDSEX_EnumVideos(void) { return refresh_presence() ? camera_count() : 0; }
+int oDSEX_EnumVideos(void) { device *list[3]; return video_list(list); }
 
 int oDSEX_EnumAudios(void) { return refresh_presence() ? 1 : 0; }
 
 void *oDSEX_GetVideoDevice(int index)
 {
-    if (!refresh_presence()) return NULL;
-    return index == 0 ? &g_video : index == 1 && g_other.present ? &g_other : NULL;
+    device *list[3];
+    int n = video_list(list);
+    return index >= 0 && index < n ? list[index] : NULL;
 }
 
 void *oDSEX_GetAudioDevice(int index) { return refresh_presence() && index == 0 ? &g_audio : NULL; }
@@ -906,15 +950,16 @@ double oDSEX_SetRectZoomMode(int mode, double cxSrc, double cySrc, double cxRgn,
 
 /* ---- image properties ---- */
 
-static const prop_range *range_of(int type, int index)
+static const prop_range *range_of(const device *d, int type, int index)
 {
+    if (d == &g_wifi && type == 1 && index == CC_IRIS) return &k_wifi_iris;
     if (type < 0 || type > 1 || index < 0 || index >= PROP_INDEXES || !k_props[type][index].supported) return NULL;
     return &k_props[type][index];
 }
 
 BOOL oDSEX_GetDeviceDefaultPropty(void *dev, int type, int index, int *min, int *max, int *def, int *def_flag)
 {
-    const prop_range *r = range_of(type, index);
+    const prop_range *r = range_of(video_of(dev), type, index);
     if (!video_of(dev) || !r) return 0;
     if (min) *min = r->min;
     if (max) *max = r->max;
@@ -926,7 +971,7 @@ BOOL oDSEX_GetDeviceDefaultPropty(void *dev, int type, int index, int *min, int 
 BOOL oDSEX_GetDeviceProperty(void *dev, int type, int index, int *val, int *flag)
 {
     device *d = video_of(dev);
-    if (!d || !range_of(type, index)) return 0;
+    if (!d || !range_of(d, type, index)) return 0;
     if (val) *val = d->prop_val[type][index];
     if (flag) *flag = d->prop_flag[type][index];
     return 1;
@@ -937,7 +982,7 @@ BOOL oDSEX_GetDeviceProperty(void *dev, int type, int index, int *val, int *flag
 BOOL oDSEX_SetDeviceProperty(void *dev, int type, int index, int val, int flag)
 {
     device *d = video_of(dev);
-    const prop_range *r = range_of(type, index);
+    const prop_range *r = range_of(d, type, index);
     if (!d || !r) return 0;
     if (flag == FLAG_AUTO) {
         if (!r->can_auto) return 0;

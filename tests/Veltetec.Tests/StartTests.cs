@@ -48,7 +48,8 @@ namespace Veltetec.Tests
             string[] report = AppRun.Start(dir, PreviewPage);
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
-            Assert.Contains("cameras: USB Camera", report);
+            // The WiFi camera follows once its filter is registered (the start registers it).
+            Assert.Contains(report, r => r.StartsWith("cameras: USB Camera"));
             // The stand-in camera has no vendor serial: message 79 and the camera is closed.
             Assert.Contains("message: This camera is not supported by this software.", report);
             Assert.Contains("page: 0", report);
