@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using Veltetec.oTool;
@@ -290,6 +294,71 @@ namespace Veltetec.Tests
                 adj.TzColorCurves.Value = 40;
                 AppRun.Call(form, "TzColorCurves_ValueChaned", adj.TzColorCurves, EventArgs.Empty);
             });
+        }
+
+        // ---- job 51: the WiFi camera ----
+
+        [Fact]
+        public void TheWirelessBoxListsTheWiFiCameraWhoseServiceTakesTheLedAndParameters()
+        {
+            // The camera's service stand-in on this machine, and the setting that points the program at it.
+            File.WriteAllText(Path.Combine(MadeDocuments(Path.Combine("setting", "app")), "GXCapture.ini"), "[AdsetForm]\r\nWiFiCamAddress=127.0.0.1:18196\r\n");
+            string service = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "WiFiCamera", "WiFiCamera.exe");
+            string[] report;
+            using (Process camera = Process.Start(new ProcessStartInfo("mono", "\"" + service + "\" 127.0.0.1:18196") { UseShellExecute = false }))
+            {
+                try
+                {
+                    report = AppRun.Start(dir, WiFiCamera);
+                }
+                finally
+                {
+                    camera.Kill();
+                }
+            }
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains("listed: WiFiCamera", report);
+            Assert.Contains("led: slider 3 camera 3, camera 1 slider 1", report);
+            Assert.Contains("gamma: 250", report);
+        }
+
+        static void WiFiCamera(MainForm form, List<string> report)
+        {
+            FrameClass frame = AppRun.Get<FrameClass>(form, "frame");
+            VideoAdj adj = AppRun.Get<VideoAdj>(form, "videoAdj");
+            adj.CkWireless.CheckedChanged += Handler(form, "ckWireless_CheckedChanged");
+            adj.CkWireless.Checked = true;
+            CamUi wifi = frame.listCams.Cast<CamUi>().FirstOrDefault(c => c.IsDevice("wireless", "cam"));
+            report.Add("listed: " + wifi?.SpecifiedName);
+
+            // Past the serial gate the selected camera is previewed; the camera's answer brings up the LED controls.
+            frame.SelectedCam = wifi;
+            wifi.OpenStatus = OpenStatus.Open;
+            AppRun.Call(form, "StartPreview", wifi);
+            VideoParam vp = AppRun.Get<VideoParam>(form, "videoParam");
+            vp.TeLed.Value = 3;
+            string led = Led("led");
+            Led("led,1");       // the light changed at the camera
+            AppRun.Pump(2500);
+            report.Add("led: slider 3 camera " + led + ", camera 1 slider " + vp.TeLed.Value);
+
+            AppRun.Call(form, "WifiCameraSetVideoParam", hwVideoParaCmd.HW_VPCMD_GAMMA, 250);
+            AppRun.Call(form, "WifiCamreaGetVideoPaam");
+            report.Add("gamma: " + AppRun.Get<MainForm.hwVideoParam[]>(form, "wifiCameraVideoParm")[0].Gamma);
+            wifi.OpenStatus = OpenStatus.Close;
+        }
+
+        /// <summary>Sends a command to the camera's LED service; "led" returns its answer.</summary>
+        static string Led(string command)
+        {
+            using (UdpClient udp = new UdpClient())
+            {
+                IPEndPoint camera = new IPEndPoint(IPAddress.Loopback, 18196);
+                udp.Client.ReceiveTimeout = 3000;
+                udp.Send(Encoding.ASCII.GetBytes(command), command.Length, camera);
+                return command == "led" ? Encoding.ASCII.GetString(udp.Receive(ref camera)) : null;
+            }
         }
 
         // ---- helpers (inside the program's domain) ----

@@ -17,8 +17,8 @@ namespace Veltetec.Tests
     /// IP cameras (jobs 49-50): the camera listed in VELTETEC_IPCAMS is found by the program's
     /// enumeration thread, opened (stream, logon, sensor panel) and closed again by the product
     /// check (message 79: the stand-in's name holds no "XW"); the tests go on behind that check by
-    /// calling the handlers. Only 127.0.0.1 is ever contacted. The WiFi camera (job 51) has no test:
-    /// the stand-in camera library offers no wireless device, and its parameters go to 10.10.1.1.
+    /// calling the handlers. Only 127.0.0.1 is ever contacted. The WiFi camera (job 51) is tested in
+    /// CameraParamTests.
     /// </summary>
     public class IPCamTests : WorkFolder
     {
