@@ -7,6 +7,8 @@
 set -u
 cd "$(dirname "$0")/.."
 dotnet build tests/Veltetec.Tests || exit 1
+# the Windows registry keys the program reads (Internet Explorer's version) into Mono's registry, as the start does
+cp -r stubs/Win32/registry/. "${MONO_REGISTRY_PATH:-/etc/mono/registry}"
 OUT=$PWD/tests/Veltetec.Tests/bin/Debug/net48
 passed=0; failed=0; status=0
 for file in tests/Veltetec.Tests/*Tests.cs; do

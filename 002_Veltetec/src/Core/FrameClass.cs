@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 
@@ -19,6 +20,7 @@ namespace Veltetec
         /// default under the public documents; one set to "" stays empty. Off Windows a folder is
         /// made a full path of this machine ("C:\Users\..." is not rooted there), so that
         /// Path.Combine, the file dialogs' answers and the folder comparisons meet as on Windows.
+        /// WiFiCamAddress is the WiFi camera's "address:port" (10.10.1.1:8196 when not set).
         /// </summary>
         public FrameClass(string iniFile)
         {
@@ -28,6 +30,9 @@ namespace Veltetec
             OCRSavePath = ReadFolder(iniFile, "OCRSavePath", @"C:\Users\Public\Documents\ocr");
             IsRecordAudio = string.Equals(oLang.oReadStringFromIni("AdsetForm", "IsRecordAudio", iniFile), "true", StringComparison.OrdinalIgnoreCase);
             IsWiFi = string.Equals(oLang.oReadStringFromIni("AdsetForm", "IsWiFi", iniFile), "true", StringComparison.OrdinalIgnoreCase);
+            string wifiCam = oLang.oReadStringFromIni("AdsetForm", "WiFiCamAddress", iniFile);
+            string[] address = (wifiCam == "99999" ? "10.10.1.1:8196" : wifiCam).Split(':');
+            WiFiCam = new IPEndPoint(IPAddress.Parse(address[0]), int.Parse(address[1]));
 
             camUiCtl = new CamUiCtl();
             listCams = new ListCams(this);
@@ -69,6 +74,8 @@ namespace Veltetec
         public string OCRSavePath;
         public bool IsRecordAudio;
         public bool IsWiFi;
+        /// <summary>The WiFi camera's address: its LED (UDP) and parameter (HTTP) service.</summary>
+        public IPEndPoint WiFiCam;
         public bool IsSaveVideoParam;
         public bool IsSameVIDPID;
 
