@@ -212,12 +212,11 @@ namespace Veltetec
         private void btExit_Click(object sender, EventArgs e) { Close(); }
         #region 编辑菜单
         /// <summary>
-        /// Each edit and view menu item repeats a toolbar command. It sets the toolbar's index,
-        /// whose change raises the handler. The select and drag items and the view sizes (100%,
-        /// fit, screen) then call the handler directly, because it is not raised when the index is
-        /// already at that value; the one-shot commands (edit, zoom in/out, turn, mirror, flip)
-        /// call it first only in that case, so they run once. Tab 0 targets the live-video
-        /// toolbars; any other tab targets the Doc toolbars.
+        /// Each edit and view menu item repeats a toolbar command. The select and drag items and
+        /// the view sizes (100%, fit, screen) set the toolbar's index and call the handler
+        /// directly, because it is not raised when the index is already at that value; the one-shot
+        /// commands (edit, zoom in/out, turn, mirror, flip) go through RunStrip, so they run once.
+        /// Tab 0 targets the live-video toolbars; any other tab targets the Doc toolbars.
         /// </summary>
         private void _edit_select_Click(object sender, EventArgs e)
         {
@@ -260,8 +259,7 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // ToolEdit: 4 undo, 6 redo.
-                if (ToolEdit.SelectedIndex == 4) toolEdit_SelectedIndexChanged(ToolEdit, null);
-                ToolEdit.SelectedIndex = 4;
+                RunStrip(ToolEdit, 4, toolEdit_SelectedIndexChanged);
             }
             else
             {
@@ -274,8 +272,7 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (ToolEdit.SelectedIndex == 6) toolEdit_SelectedIndexChanged(ToolEdit, null);
-                ToolEdit.SelectedIndex = 6;
+                RunStrip(ToolEdit, 6, toolEdit_SelectedIndexChanged);
             }
             else
             {
@@ -287,13 +284,11 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (objectTool.SelectedIndex == 1) objectTool_SelectedIndexChanged(objectTool, null);
-                objectTool.SelectedIndex = 1;
+                RunStrip(objectTool, 1, objectTool_SelectedIndexChanged);
             }
             else
             {
-                if (DocobjectTool.SelectedIndex == 1) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
-                DocobjectTool.SelectedIndex = 1;
+                RunStrip(DocobjectTool, 1, DocobjectTool_SelectedIndexChanged);
             }
         }
 
@@ -301,14 +296,12 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (objectTool.SelectedIndex == 2) objectTool_SelectedIndexChanged(objectTool, null);
-                objectTool.SelectedIndex = 2;
+                RunStrip(objectTool, 2, objectTool_SelectedIndexChanged);
 
             }
             else
             {
-                if (DocobjectTool.SelectedIndex == 2) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
-                DocobjectTool.SelectedIndex = 2;
+                RunStrip(DocobjectTool, 2, DocobjectTool_SelectedIndexChanged);
             }
         }
         private void _edit_copy_Click(object sender, EventArgs e)
@@ -321,8 +314,7 @@ namespace Veltetec
             }
             else
             {
-                if (DoctoolEdit.SelectedIndex == 4) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
-                DoctoolEdit.SelectedIndex = 4;
+                RunStrip(DoctoolEdit, 4, DoctoolEdit_SelectedIndexChanged);
             }
         }
         private void _edit_crop_Click(object sender, EventArgs e)
@@ -333,8 +325,7 @@ namespace Veltetec
             }
             else
             {
-                if (DoctoolEdit.SelectedIndex == 5) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
-                DoctoolEdit.SelectedIndex = 5;
+                RunStrip(DoctoolEdit, 5, DoctoolEdit_SelectedIndexChanged);
             }
 
         }
@@ -346,8 +337,7 @@ namespace Veltetec
             }
             else
             {
-                if (DoctoolEdit.SelectedIndex == 6) DoctoolEdit_SelectedIndexChanged(DoctoolEdit, null);
-                DoctoolEdit.SelectedIndex = 6;
+                RunStrip(DoctoolEdit, 6, DoctoolEdit_SelectedIndexChanged);
             }
 
         }
@@ -355,14 +345,25 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (objectTool.SelectedIndex == 4) objectTool_SelectedIndexChanged(objectTool, null);
-                objectTool.SelectedIndex = 4;
+                RunStrip(objectTool, 4, objectTool_SelectedIndexChanged);
             }
             else
             {
-                if (DocobjectTool.SelectedIndex == 4) DocobjectTool_SelectedIndexChanged(DocobjectTool, null);
-                DocobjectTool.SelectedIndex = 4;
+                RunStrip(DocobjectTool, 4, DocobjectTool_SelectedIndexChanged);
             }
+        }
+        /// <summary>
+        /// A menu item's one-shot strip command: the strip shows index and handler runs once. The
+        /// strip raises SelectedIndexChanged when its index changes, and past the serial gate the
+        /// handler is joined to it (IP camera mode leaves most preview strips unjoined), so the
+        /// index is set with the handler held off, as the code does elsewhere, and the handler called.
+        /// </summary>
+        private static void RunStrip(oTool.ButtonStrip strip, int index, EventHandler handler)
+        {
+            strip.SelectedIndexChanged -= handler;
+            strip.SelectedIndex = index;
+            strip.SelectedIndexChanged += handler;
+            handler(strip, null);
         }
         /// <summary>The preview page's canvas: MultipleScreen in IP camera mode 0, else the selected camera's.</summary>
         private void PreviewEntityOperate(int op)
@@ -378,13 +379,11 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // ZoomControl index 1 zooms in and index 0 zooms out.
-                if (theLowerToolbar.ZoomControl.SelectedIndex == 1) ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
-                theLowerToolbar.ZoomControl.SelectedIndex = 1;
+                RunStrip(theLowerToolbar.ZoomControl, 1, ZoomControl_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.ZoomControl.SelectedIndex == 1) DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
-                DoctheLowerToolbar.ZoomControl.SelectedIndex = 1;
+                RunStrip(DoctheLowerToolbar.ZoomControl, 1, DocZoomControl_SelectedIndexChanged);
             }
 
         }
@@ -393,13 +392,11 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (theLowerToolbar.ZoomControl.SelectedIndex == 0) ZoomControl_SelectedIndexChanged(theLowerToolbar.ZoomControl, null);
-                theLowerToolbar.ZoomControl.SelectedIndex = 0;
+                RunStrip(theLowerToolbar.ZoomControl, 0, ZoomControl_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.ZoomControl.SelectedIndex == 0) DocZoomControl_SelectedIndexChanged(DoctheLowerToolbar.ZoomControl, null);
-                DoctheLowerToolbar.ZoomControl.SelectedIndex = 0;
+                RunStrip(DoctheLowerToolbar.ZoomControl, 0, DocZoomControl_SelectedIndexChanged);
             }
 
         }
@@ -468,13 +465,11 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // Flip index 0 rotates counter-clockwise and index 1 rotates clockwise.
-                if (theLowerToolbar.Flip.SelectedIndex == 0) Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
-                theLowerToolbar.Flip.SelectedIndex = 0;
+                RunStrip(theLowerToolbar.Flip, 0, Flit_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.Flip.SelectedIndex == 0) DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
-                DoctheLowerToolbar.Flip.SelectedIndex = 0;
+                RunStrip(DoctheLowerToolbar.Flip, 0, DocFlit_SelectedIndexChanged);
             }
 
         }
@@ -483,13 +478,11 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (theLowerToolbar.Flip.SelectedIndex == 1) Flit_SelectedIndexChanged(theLowerToolbar.Flip, null);
-                theLowerToolbar.Flip.SelectedIndex = 1;
+                RunStrip(theLowerToolbar.Flip, 1, Flit_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.Flip.SelectedIndex == 1) DocFlit_SelectedIndexChanged(DoctheLowerToolbar.Flip, null);
-                DoctheLowerToolbar.Flip.SelectedIndex = 1;
+                RunStrip(DoctheLowerToolbar.Flip, 1, DocFlit_SelectedIndexChanged);
             }
 
         }
@@ -499,13 +492,11 @@ namespace Veltetec
             if (tabBar.SelectedIndex == 0)
             {
                 // FitMirror index 0 mirrors and index 1 flips.
-                if (theLowerToolbar.FitMirror.SelectedIndex == 0) FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
-                theLowerToolbar.FitMirror.SelectedIndex = 0;
+                RunStrip(theLowerToolbar.FitMirror, 0, FitMirrow_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.FitMirror.SelectedIndex == 0) DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
-                DoctheLowerToolbar.FitMirror.SelectedIndex = 0;
+                RunStrip(DoctheLowerToolbar.FitMirror, 0, DocFitMirrow_SelectedIndexChanged);
             }
 
         }
@@ -513,13 +504,11 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                if (theLowerToolbar.FitMirror.SelectedIndex == 1) FitMirrow_SelectedIndexChanged(theLowerToolbar.FitMirror, null);
-                theLowerToolbar.FitMirror.SelectedIndex = 1;
+                RunStrip(theLowerToolbar.FitMirror, 1, FitMirrow_SelectedIndexChanged);
             }
             else
             {
-                if (DoctheLowerToolbar.FitMirror.SelectedIndex == 1) DocFitMirrow_SelectedIndexChanged(DoctheLowerToolbar.FitMirror, null);
-                DoctheLowerToolbar.FitMirror.SelectedIndex = 1;
+                RunStrip(DoctheLowerToolbar.FitMirror, 1, DocFitMirrow_SelectedIndexChanged);
             }
 
         }
@@ -541,8 +530,7 @@ namespace Veltetec
                     t_Preview.Checked = true;
                     t_StopPreview.Checked = false;
                     // ScanOcr index 2 is the command that restarts the preview.
-                    theLowerToolbar.ScanOcr.SelectedIndex = 2;
-                    scanOcr_SelectedIndexChanged(theLowerToolbar.ScanOcr, null);
+                    RunStrip(theLowerToolbar.ScanOcr, 2, scanOcr_SelectedIndexChanged);
 
                 }
             }
@@ -558,8 +546,7 @@ namespace Veltetec
                 if (frame.SelectedCam.VideoStatus == VideoStatus.Pausing)
                 {
 
-                    theLowerToolbar.ScanOcr.SelectedIndex = 2;
-                    scanOcr_SelectedIndexChanged(theLowerToolbar.ScanOcr, null);
+                    RunStrip(theLowerToolbar.ScanOcr, 2, scanOcr_SelectedIndexChanged);
                 }
             }
         }

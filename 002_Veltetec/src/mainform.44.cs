@@ -240,12 +240,9 @@ namespace Veltetec
                     t_Preview.Checked = false;
                     t_StopPreview.Checked = true;
                     // Index 2 of ScanOcr is used here to stop preview. acquire_capture_Click uses
-                    // 0 and acquire_timecapture_Click uses 1, and all three call the same change
-                    // handler.
-                    theLowerToolbar.ScanOcr.SelectedIndex = 2;
-                    // Setting SelectedIndex alone is not relied on here. The handler is called
-                    // directly so the action runs even when the index was already 2.
-                    scanOcr_SelectedIndexChanged(theLowerToolbar.ScanOcr, null);
+                    // 0 and acquire_timecapture_Click uses 1, and all three run the same change
+                    // handler once through RunStrip, whatever the index was.
+                    RunStrip(theLowerToolbar.ScanOcr, 2, scanOcr_SelectedIndexChanged);
                 }
             }
             else
@@ -259,8 +256,7 @@ namespace Veltetec
             
             if (tabBar.SelectedIndex == 0)
             {
-                theLowerToolbar.ScanOcr.SelectedIndex = 0;
-                scanOcr_SelectedIndexChanged(theLowerToolbar.ScanOcr, null);
+                RunStrip(theLowerToolbar.ScanOcr, 0, scanOcr_SelectedIndexChanged);
             }
             else
             {
@@ -272,8 +268,7 @@ namespace Veltetec
         {
             if (tabBar.SelectedIndex == 0)
             {
-                theLowerToolbar.ScanOcr.SelectedIndex = 1;
-                scanOcr_SelectedIndexChanged(theLowerToolbar.ScanOcr, null);
+                RunStrip(theLowerToolbar.ScanOcr, 1, scanOcr_SelectedIndexChanged);
             }
             else
             {
@@ -287,8 +282,7 @@ namespace Veltetec
             {
                 // Recording starts through the Record combo's handler at index 0. The result text
                 // and both measurement lists are then cleared so the new recording starts empty.
-                theLowerToolbar.Record.SelectedIndex = 0;
-                record_SelectedIndexChanged(theLowerToolbar.Record, null);
+                RunStrip(theLowerToolbar.Record, 0, record_SelectedIndexChanged);
                 tbResult.Text = "";
                 VideoMeasured_output1.Clear();
                 VideoMeasured_delSave1.Clear();

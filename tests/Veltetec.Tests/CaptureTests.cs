@@ -41,6 +41,10 @@ namespace Veltetec.Tests
             cam.SnapDir = frame.PictureSavePath;
             cam.RecordFileDir = frame.VideoSavePath;
             AppRun.Call(form, "StartPreview", cam);
+            // Past the gate RefreshPropSetting joins the snapshot and record strips to their handlers.
+            oTool.TheLowerToolbar.LowerToolbar bar = AppRun.Get<oTool.TheLowerToolbar.LowerToolbar>(form, "theLowerToolbar");
+            bar.ScanOcr.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "scanOcr_SelectedIndexChanged");
+            bar.Record.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "record_SelectedIndexChanged");
             return cam;
         }
 
@@ -244,8 +248,8 @@ namespace Veltetec.Tests
             CamUi cam = BehindTheGate(form, report);
             oTool.TheLowerToolbar.LowerToolbar bar = AppRun.Get<oTool.TheLowerToolbar.LowerToolbar>(form, "theLowerToolbar");
             // Past the serial gate RefreshPropSetting joins the zoom and turn strips: each menu click runs its step once.
-            bar.ZoomControl.SelectedIndexChanged += (s, e) => AppRun.Call(form, "ZoomControl_SelectedIndexChanged", s, e);
-            bar.Flip.SelectedIndexChanged += (s, e) => AppRun.Call(form, "Flit_SelectedIndexChanged", s, e);
+            bar.ZoomControl.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "ZoomControl_SelectedIndexChanged");
+            bar.Flip.SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "Flit_SelectedIndexChanged");
             int zoom = cam.GetZoomRateToKodraw;
             Click(form, "view_zoomin");
             report.Add("zoom: " + (cam.GetZoomRateToKodraw - zoom).ToString("+0;-0"));

@@ -713,7 +713,7 @@ namespace Veltetec.Tests
         {
             AxKoDraw canvas = CameraCanvas(form);
             // Past the serial gate RefreshPropSetting joins the preview page's edit tools.
-            Get<ToolEdit>(form, "ToolEdit").SelectedIndexChanged += (s, e) => AppRun.Call(form, "toolEdit_SelectedIndexChanged", s, e);
+            Get<ToolEdit>(form, "ToolEdit").SelectedIndexChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "toolEdit_SelectedIndexChanged");
             report.Add("preview: " + UndoOneOfTwo(form, canvas, "measure"));
             report.Add("document: " + UndoOneOfTwo(form, OpenPicture(form), "Docmeasure"));
         }
