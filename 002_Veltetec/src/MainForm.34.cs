@@ -705,6 +705,7 @@ namespace Veltetec
                 do //檢查登錄機碼是否存在
                 {
                     registryKey = Registry.ClassesRoot.OpenSubKey(@"CLSID\{C88BC18a-0C98-469A-ABC7-E0A8D2B5C308}\");
+                    if (registryKey != null) registryKey.Close();
                     Process.Start("regsvr32.exe", "/u /s \"" + System.Windows.Forms.Application.StartupPath + "\\WirelessCam.dll\"");
                 } while (registryKey != null);
                 // The pause lets unregistration finish before devices are enumerated again.

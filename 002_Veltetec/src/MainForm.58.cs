@@ -565,6 +565,7 @@ namespace Veltetec
                 Stream stream = respHttp.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 info = reader.ReadToEnd();
+                respHttp.Close();
             }
             catch (Exception)
             {

@@ -321,6 +321,8 @@ namespace Veltetec.Tests
             Assert.Contains("listed: WiFiCamera", report);
             Assert.Contains("led: slider 3 camera 3, camera 1 slider 1", report);
             Assert.Contains("gamma: 250", report);
+            Assert.Contains("gamma then: 120", report);
+            Assert.Contains("after untick: 0 False", report);
         }
 
         static void WiFiCamera(MainForm form, List<string> report)
@@ -346,7 +348,15 @@ namespace Veltetec.Tests
             AppRun.Call(form, "WifiCameraSetVideoParam", hwVideoParaCmd.HW_VPCMD_GAMMA, 250);
             AppRun.Call(form, "WifiCamreaGetVideoPaam");
             report.Add("gamma: " + AppRun.Get<MainForm.hwVideoParam[]>(form, "wifiCameraVideoParm")[0].Gamma);
+            // Each reply is closed, so the calls after the second one still reach the service.
+            AppRun.Call(form, "WifiCameraSetVideoParam", hwVideoParaCmd.HW_VPCMD_GAMMA, 120);
+            AppRun.Call(form, "WifiCamreaGetVideoPaam");
+            report.Add("gamma then: " + AppRun.Get<MainForm.hwVideoParam[]>(form, "wifiCameraVideoParm")[0].Gamma);
             wifi.OpenStatus = OpenStatus.Close;
+
+            // Unticking unregisters the filter; the list drops the camera.
+            adj.CkWireless.Checked = false;
+            report.Add("after untick: " + frame.listCams.Cast<CamUi>().Count(c => c.IsDevice("wireless", "cam")) + " " + frame.IsWiFi);
         }
 
         /// <summary>Sends a command to the camera's LED service; "led" returns its answer.</summary>
