@@ -873,7 +873,8 @@ BOOL oDSEX_SetWindowMode(void *dev, int screen, int zoom, BOOL run)
     return 1;
 }
 
-int oDSEX_GetScreenMode(void *dev) { device *d = video_of(dev); return d ? d->screen_mode : SCREEN_NORMAL; }
+/* Answered until RemoveDevice, also for a device just unplugged. */
+int oDSEX_GetScreenMode(void *dev) { device *d = dev_of(dev); return d ? d->screen_mode : SCREEN_NORMAL; }
 int oDSEX_GetWindowMode(void *dev) { device *d = video_of(dev); return d ? d->zoom_mode : 0; }
 
 int oDSEX_ExitFullScreenMode(void *dev)

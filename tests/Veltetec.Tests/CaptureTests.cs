@@ -172,18 +172,23 @@ namespace Veltetec.Tests
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
             Assert.Equal(new[] { "cameras: ", Gate, "cameras: USB Camera", "cameras: " }, report.Where(r => r.StartsWith("cameras") || r.StartsWith("message")));
+            // Unplugged in full screen: the full-screen window closes.
+            Assert.Contains("full screen shown False", report);
         }
 
         static void HotPlug(MainForm form, List<string> report)
         {
             AnswerMessages(report);
             ComboBox cameras = AppRun.Get<ComboBoxEx>(form, "cbVideoDevice");
+            CamUi cam = null;
             foreach (string plugged in new[] { "", "1", "0" })
             {
+                if (plugged == "0") { cam = BehindTheGate(form, report); Click(form, "view_fullscreen"); }
                 if (plugged != "") Environment.SetEnvironmentVariable("VELTETEC_CAMERAS", plugged);
                 AppRun.Pump(plugged == "" ? 0 : 1500);
                 report.Add("cameras: " + string.Join(",", cameras.Items.Cast<CamUi>().Select(c => c.SpecifiedName)));
             }
+            report.Add("full screen shown " + cam.FullScreenForm.Visible);
         }
 
         [Fact]
