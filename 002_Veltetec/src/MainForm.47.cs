@@ -495,7 +495,7 @@ namespace Veltetec
 
 
             if (IsIPCAM_mode==0)
-            pb_SSKDK0.Visible = false;//双屏文档按钮隐藏
+            pb_SSKDK0.Visible = MultipleScreen.Visible = false;//双屏文档按钮隐藏
 
             // The cross-rule button follows the stored cross-rule state of the currently selected
             // window.

@@ -408,6 +408,7 @@ namespace Veltetec
         private void measure_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = measure.SelectedIndex;
+            if (index == 25) m_scale_Click(sender, e);
             if (index < 0 || index >= MeasureEntityTypes.Length + MeasureTools.Length) return;
             // As on the document page, an open ruler (21) or compasses (24) program is left alone.
             if ((index == 21 && Process.GetProcessesByName("wbRuler").Length > 0) || (index == 24 && Process.GetProcessesByName("Compasses").Length > 0)) return;
@@ -764,7 +765,7 @@ namespace Veltetec
             }
         }
 
-        /// <summary>网络相机视频大小改变后: 多屏画布按新的视频大小重设</summary>
+        /// <summary>网络相机视频大小改变后: 多屏画布按新的视频大小重设, 显示在画面之上</summary>
         private void IPCam_MultipleScreen_KoInit()
         {
             HHSDK.HHAV_INFO av = videoInfo[0].avInfo;
@@ -772,6 +773,7 @@ namespace Veltetec
             BeginInvoke(new MethodInvoker(delegate
             {
                 MultipleScreen.Bounds = pb_SSKDK0.Bounds;
+                MultipleScreen.Visible = true;
                 MultipleScreen.KoSetCanvasSize(av.nVideoWidth, av.nVideoHeight);
                 MultipleScreen.KoUpdateAllCalc();
             }));

@@ -118,7 +118,7 @@ namespace Veltetec
 
             if (IsIPCAM_mode == 0)
             {
-                pb_SSKDK0.Visible = true;
+                pb_SSKDK0.Visible = MultipleScreen.Visible = true;
             }//关闭两幅窗口
             // Every visible document window is hidden and stops receiving compass input, then only
             // the selected camera's window gets it back, so at most one window receives it.

@@ -632,7 +632,7 @@ namespace Veltetec.Tests
         {
             string[] report = Run(CameraMeasure, true);
 
-            Assert.Equal(new[] { "measured: 1.Line distance|   Length=300.00px", "undone: ", "redone: 1.Line distance|   Length=300.00px" }, report);
+            Assert.Equal(new[] { "measured: 1.Line distance|   Length=300.00px", "undone: ", "redone: 1.Line distance|   Length=300.00px", "scale bar width: 4" }, report);
         }
 
         static void CameraMeasure(MainForm form, List<string> report)
@@ -649,6 +649,13 @@ namespace Veltetec.Tests
             edit.SelectedIndex = 6;
             AppRun.Call(form, "toolEdit_SelectedIndexChanged", edit, null);
             report.Add("redone: " + Lines(result));
+            Click(Get<measure>(form, "measure").Bt25);
+            SetScaleForm scale = Get<SetScaleForm>(form, "SetScaleform");
+            scale.txtLength.Text = "100";
+            scale.txtWidth.Text = "4";
+            scale.btOK.PerformClick();
+            report.Add("scale bar width: " + canvas.KoGetParam(62, 0));
+            Close(scale);
         }
 
         [Fact]

@@ -276,7 +276,8 @@ namespace Veltetec.Tests
         public void SnapshotSavesTheCamerasPictureToThePictureFolder()
         {
             // The camera's web interface (the stand-in's, on 127.0.0.1:80) gives its picture: the
-            // test frame, yellow the second of its colour bars.
+            // test frame, yellow the second of its colour bars; an ellipse is drawn over the video
+            // from a quarter to three quarters of it.
             string[] report = Run(Snapshot);
 
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
@@ -287,11 +288,24 @@ namespace Veltetec.Tests
                 Assert.Equal(new Size(1920, 1080), saved.Size);
                 Color bar = saved.GetPixel(360, 100);
                 Assert.True(bar.R > 150 && bar.G > 150 && bar.B < 60, "not the camera's picture: " + bar);
+                Color left = saved.GetPixel(480, 540);
+                Assert.True(left.R < 60 && left.G < 60 && left.B > 150, "no ellipse over the cyan bar: " + left);
             }
         }
 
         static void Snapshot(MainForm form, List<string> report)
         {
+            // The ellipse of the drawing tools (window: Drawing tools), dragged on what lies over
+            // the middle of the video.
+            AppRun.Get<Veltetec.oTool.DrawTool>(form, "DocdrawTool").SelectedIndex = 2;
+            Control video = AppRun.Get<Control>(form, "pb_SSKDK0");
+            Control over = video.Parent.GetChildAtPoint(new Point(video.Left + video.Width / 2, video.Top + video.Height / 2), GetChildAtPointSkip.Invisible);
+            foreach (string what in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+            {
+                int f = what == "OnMouseDown" ? 1 : 3;
+                typeof(Control).GetMethod(what, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(over, new object[] { new MouseEventArgs(MouseButtons.Left, 1, over.Width * f / 4, over.Height * f / 4, 0) });
+            }
             AppRun.Get<ToolStripMenuItem>(form, "acquire_capture").PerformClick();
         }
     }
