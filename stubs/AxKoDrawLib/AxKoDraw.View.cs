@@ -216,6 +216,9 @@ namespace AxKoDrawLib
                     case Kind.Ellipse:
                         g.DrawEllipse(pen, box);
                         break;
+                    case Kind.Outline:
+                        g.DrawLines(pen, Outline(e.Type, box));
+                        break;
                     case Kind.Circle:
                         g.DrawEllipse(pen, a.X - r, a.Y - r, 2 * r, 2 * r);
                         g.DrawLine(pen, a, b);
@@ -294,8 +297,8 @@ namespace AxKoDrawLib
 
         /// <summary>
         /// Function mode 0 with an entity type draws it (9/75 ask for a text, 11/32 place the stamp
-        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 1 (no tool) and 6 select and move, 2 pans,
-        /// 5 erases (KoSetEarseType).
+        /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 1 (no tool) and 6 select and move
+        /// (6 pans off the shapes), 2 pans, 5 erases (KoSetEarseType).
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -344,6 +347,7 @@ namespace AxKoDrawLib
                 Entity hit = HitTest(p);
                 selected = hit != null ? new List<Entity> { hit } : new List<Entity>();
                 moving = hit != null;
+                panning = hit == null && functionMode == (int)enumFunctionMode.MOVESHAPE;
                 Invalidate();
             }
         }
@@ -522,9 +526,11 @@ namespace AxKoDrawLib
                 Entity e = entities[i];
                 if (e.Deleted) continue;
                 Kind k = Entity.KindOf(e.Type);
-                if (k == Kind.Line || k == Kind.Angle)
+                PointF a = e.Pts[0], b = e.Pts[e.Pts.Count - 1];
+                PointF[] line = k == Kind.Outline ? Outline(e.Type, Box(a, b)) : k == Kind.Line || k == Kind.Angle ? new[] { a, b } : null;
+                if (line != null)
                 {
-                    if (SegmentDist(p, e.Pts[0], e.Pts[e.Pts.Count - 1]) <= tol) return e;
+                    for (int j = 1; j < line.Length; j++) if (SegmentDist(p, line[j - 1], line[j]) <= tol) return e;
                 }
                 else if (RectangleF.Inflate(EntityBounds(e), tol, tol).Contains(p))
                 {
@@ -557,6 +563,36 @@ namespace AxKoDrawLib
             }
         }
 
+        /// <summary>
+        /// The outline a drawing tool names (the callers' DocdrawTool/drawTool 16-27) within the
+        /// dragged box, as points joined in turn: 7 rectangle, 22 rounded rectangle, 19 diamond,
+        /// 8 ellipse, 24 parallelogram, 25 right triangle, 33 trapezoid, 26 star, 28 arc (a quarter
+        /// ellipse), 29 sector (that quarter with its radii), 30 callout (a box with a pointer).
+        /// </summary>
+        static PointF[] Outline(int t, RectangleF box)
+        {
+            float l = box.Left, tp = box.Top, w = box.Width, h = box.Height, r = Math.Min(w, h) / 5;
+            Func<float, float, PointF> at = (x, y) => new PointF(l + x * w, tp + y * h);
+            // a quarter of the ellipse about (cx, cy) from 'from' degrees on (clockwise on screen)
+            Func<float, float, float, float, int, IEnumerable<PointF>> quarter = (cx, cy, rx, ry, from) => Enumerable.Range(0, 10)
+                .Select(i => (from + 10 * i) * Math.PI / 180).Select(d => new PointF(cx + rx * (float)Math.Cos(d), cy + ry * (float)Math.Sin(d)));
+            switch (t)
+            {
+                case 22: return quarter(l + w - r, tp + r, r, r, 270).Concat(quarter(l + w - r, tp + h - r, r, r, 0))
+                        .Concat(quarter(l + r, tp + h - r, r, r, 90)).Concat(quarter(l + r, tp + r, r, r, 180)).Concat(new[] { new PointF(l + w - r, tp) }).ToArray();
+                case 19: return new[] { at(.5f, 0), at(1, .5f), at(.5f, 1), at(0, .5f), at(.5f, 0) };
+                case 8: return new[] { 0, 90, 180, 270 }.SelectMany(d => quarter(l + w / 2, tp + h / 2, w / 2, h / 2, d)).ToArray();
+                case 24: return new[] { at(.25f, 0), at(1, 0), at(.75f, 1), at(0, 1), at(.25f, 0) };
+                case 25: return new[] { at(0, 0), at(1, 1), at(0, 1), at(0, 0) };
+                case 33: return new[] { at(.25f, 0), at(.75f, 0), at(1, 1), at(0, 1), at(.25f, 0) };
+                case 26: return Enumerable.Range(0, 11).Select(i => quarter(l + w / 2, tp + h / 2, w * (i % 2 == 0 ? .5f : .19f), h * (i % 2 == 0 ? .5f : .19f), i * 36 - 90).First()).ToArray();
+                case 28: return quarter(l, tp + h, w, h, 270).ToArray();
+                case 29: return new[] { at(0, 1) }.Concat(quarter(l, tp + h, w, h, 270)).Concat(new[] { at(0, 1) }).ToArray();
+                case 30: return new[] { at(0, 0), at(1, 0), at(1, .75f), at(.4f, .75f), at(.2f, 1), at(.25f, .75f), at(0, .75f), at(0, 0) };
+                default: return new[] { at(0, 0), at(1, 0), at(1, 1), at(0, 1), at(0, 0) };
+            }
+        }
+
         static RectangleF Box(PointF a, PointF b) { return RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y)); }
 
         static float Dist(PointF a, PointF b) { return (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)); }
@@ -571,7 +607,7 @@ namespace AxKoDrawLib
 
         // ---- entities and measurement values ----
 
-        enum Kind { Line, Rect, Ellipse, Circle, Angle, Point, Rgb, Free, Text, Picture }
+        enum Kind { Line, Rect, Ellipse, Circle, Angle, Point, Rgb, Free, Text, Picture, Outline }
 
         sealed class Entity
         {
@@ -590,7 +626,8 @@ namespace AxKoDrawLib
             /// <summary>
             /// Geometry of each type as this stand-in draws and measures it (two points, or a path for
             /// Free). Measurements follow the tool names of the language files (48 circle, 49 line
-            /// distance, 51 angle, 54/59/90 points, 83 ellipse ...); 60..82 are the video drawing tools.
+            /// distance, 51 angle, 54/59/90 points, 83 ellipse ...); 60..82 are the video drawing tools;
+            /// Outline types are the drawing tools' shapes (see Outline).
             /// </summary>
             public static Kind KindOf(int t)
             {
@@ -599,12 +636,13 @@ namespace AxKoDrawLib
                     case 9: case 75: return Kind.Text;
                     case 11: return Kind.Picture;
                     case 1: case 40: case 61: return Kind.Free;
-                    case 14: case 24: case 26: case 52: case 56: case 77: case 80: case 82: case 86: case 87: case 89: case 106: case 113: return Kind.Rect;
-                    case 15: case 16: case 25: case 64: case 68: case 83: case 116: return Kind.Ellipse;
+                    case 14: case 52: case 56: case 77: case 80: case 82: case 86: case 87: case 89: case 106: case 113: return Kind.Rect;
+                    case 15: case 16: case 64: case 68: case 83: case 116: return Kind.Ellipse;
                     case 48: case 85: case 105: case 111: case 112: case 114: case 115: case 117: case 119: return Kind.Circle;
                     case 51: case 101: case 103: return Kind.Angle;
                     case 54: case 59: case 66: case 90: case 108: return Kind.Point;
                     case 110: return Kind.Rgb;
+                    case 7: case 8: case 19: case 22: case 24: case 25: case 26: case 28: case 29: case 30: case 33: return Kind.Outline;
                     default: return Kind.Line;
                 }
             }

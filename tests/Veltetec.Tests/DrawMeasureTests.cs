@@ -340,6 +340,29 @@ namespace Veltetec.Tests
         }
 
         [Fact]
+        public void TheRectangleToolDrawsARectangle()
+        {
+            // A tap inside, on the diagonal, picks nothing; a tap on the right edge by the corner picks it for Delete.
+            Assert.Equal(new[] { "300: True", "500: False" }, Run(Rectangle));
+        }
+
+        static void Rectangle(MainForm form, List<string> report)
+        {
+            AxKoDraw canvas = OpenPicture(form);
+            ObjectTool objects = Get<ObjectTool>(form, "DocobjectTool");
+            Click(Get<DrawTool>(form, "DocdrawTool").Bt16);
+            Drag(canvas, new Point(100, 100), new Point(500, 400));
+            foreach (Point p in new[] { new Point(300, 250), new Point(500, 110) })
+            {
+                Click(objects.Bt0);
+                Tap(canvas, p);
+                Click(objects.Bt4);
+                Save(form);
+                report.Add(p.X + ": " + (Marks(Picture(form)) > 0));
+            }
+        }
+
+        [Fact]
         public void TheEraserRemovesDrawingsAndWithRemoveBackgroundWhitensThePicture()
         {
             using (Bitmap b = new Bitmap(400, 300))
@@ -729,11 +752,11 @@ namespace Veltetec.Tests
         }
 
         [Fact]
-        public void WhileSyncedZoomingOrTurningOnePaneDoesTheSameToTheOther()
+        public void WhileSyncedZoomingTurningOrMovingOnePaneDoesTheSameToTheOther()
         {
             string[] report = Run(SyncZoom);
 
-            Assert.Equal(new[] { "unsynced: False", "synced: True", "synced turn: 90" }, report);
+            Assert.Equal(new[] { "unsynced: False", "synced: True", "synced turn: 90", "synced move: {X=40, Y=30} {X=40, Y=30}" }, report);
         }
 
         static void SyncZoom(MainForm form, List<string> report)
@@ -750,6 +773,11 @@ namespace Veltetec.Tests
             Get<Veltetec.oTool.TheLowerToolbar.DocLowerToolbar>(form, "DoctheLowerToolbar").TeRotate.Value = 90;
             FieldInfo rotation = typeof(AxKoDraw).GetField("rotation", BindingFlags.Instance | BindingFlags.NonPublic);
             report.Add("synced turn: " + rotation.GetValue(AppRun.Get<KoWindow>(form, "wnds").KoWindows[1]));
+            // Move tool, a drag on no shape: the picture moves
+            Click(Get<ObjectTool>(form, "DocobjectTool").Bt3);
+            Drag(pane, new Point(5, 5), new Point(45, 35));
+            FieldInfo pan = typeof(AxKoDraw).GetField("pan", BindingFlags.Instance | BindingFlags.NonPublic);
+            report.Add("synced move: " + pan.GetValue(pane) + " " + pan.GetValue(AppRun.Get<KoWindow>(form, "wnds").KoWindows[1]));
         }
 
         [Fact]
