@@ -296,7 +296,7 @@ namespace AxKoDrawLib
         // ---- mouse: the plainest form of drawing ----
 
         /// <summary>
-        /// Function mode 0 with an entity type draws it (9/75 ask for a text, 11/32 place the stamp
+        /// Function mode 0 with an entity type draws it (9/32/75 ask for a text, 11 places the stamp
         /// picture of KoSetStringParam(33), 67 erases, 60/76 or no type select), 1 (no tool) and 6 select and move
         /// (6 pans off the shapes), 2 pans, 5 erases (KoSetEarseType).
         /// </summary>
@@ -317,11 +317,11 @@ namespace AxKoDrawLib
                 erasing = true;
                 Erase(p);
             }
-            else if (functionMode == 0 && (entityType == 9 || entityType == 75))
+            else if (functionMode == 0 && (entityType == 9 || entityType == 32 || entityType == 75))
             {
                 ShowTextEdit(p, e.Location);
             }
-            else if (functionMode == 0 && (entityType == 11 || entityType == 32))
+            else if (functionMode == 0 && entityType == 11)
             {
                 string file;
                 Bitmap b = stringParam.TryGetValue((33, 0), out file) ? KoImage.Load(file) : null;

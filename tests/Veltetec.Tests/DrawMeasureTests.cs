@@ -218,6 +218,8 @@ namespace Veltetec.Tests
             string[] report = Run(TextAndPicture);
 
             Assert.Contains("text box: True", report);
+            Assert.Contains("drawing tools text box: True", report);
+            Assert.Contains("its text saved: True", report);
             Func<Color, bool> red = c => c.R > 200 && c.G < 50 && c.B < 50;
             Assert.Equal(200, Marks(PicturePath, red));
             Assert.True(Marks(PicturePath, c => c.R + c.G + c.B < 600 && !red(c)) > 50);
@@ -235,6 +237,17 @@ namespace Veltetec.Tests
             FileAnswer(Get<OpenFileDialog>(form, "openFileDialog1"), Path.GetFullPath("red.png"));
             Click(Get<InsertFontPic>(form, "DocinsertFontPic").BtInsertPic);
             Save(form);
+
+            // The drawing tools' text button (26) asks for a text too.
+            int before = Marks(Picture(form));
+            Click(Get<DrawTool>(form, "DocdrawTool").Bt26);
+            Tap(canvas, new Point(100, 300));
+            box = canvas.Controls.OfType<TextBox>().FirstOrDefault();
+            report.Add("drawing tools text box: " + (box != null));
+            box.Text = "World";
+            Tap(canvas, new Point(400, 500));
+            Save(form);
+            report.Add("its text saved: " + (Marks(Picture(form)) > before + 50));
         }
 
         [Fact]
@@ -417,7 +430,7 @@ namespace Veltetec.Tests
         {
             string[] report = Run(Floating);
 
-            Assert.Equal(new[] { "open: True DrawToolForm", "closed: False", "again: True" }, report);
+            Assert.Equal(new[] { "open: True DrawToolForm whole: True", "closed: False", "again: True" }, report);
         }
 
         static void Floating(MainForm form, List<string> report)
@@ -427,7 +440,7 @@ namespace Veltetec.Tests
             DrawTool tools = Get<DrawTool>(form, "DocdrawTool");
             item.PerformClick();
             Form window = tools.FindForm();
-            report.Add("open: " + window.Visible + " " + window.GetType().Name);
+            report.Add("open: " + window.Visible + " " + window.GetType().Name + " whole: " + window.ClientRectangle.Contains(tools.Bounds));
             window.Close();
             report.Add("closed: " + (window.Visible || window.IsDisposed));
             item.PerformClick();

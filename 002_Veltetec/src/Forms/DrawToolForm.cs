@@ -7,5 +7,10 @@ namespace Veltetec
     /// </summary>
     public class DrawToolForm : FloatToolForm
     {
+        /// <summary>Wide enough for DocdrawTool (6 columns, 220 px) at x = 1, with a 1-pixel margin on each side.</summary>
+        public DrawToolForm()
+        {
+            this.ClientSize = new System.Drawing.Size(222, this.ClientSize.Height);
+        }
     }
 }
