@@ -317,7 +317,7 @@ namespace AxKoDrawLib
                 erasing = true;
                 Erase(p);
             }
-            else if (functionMode == 0 && (entityType == 9 || entityType == 32 || entityType == 75))
+            else if (functionMode == 0 && AsksForText(entityType))
             {
                 ShowTextEdit(p, e.Location);
             }
@@ -592,6 +592,9 @@ namespace AxKoDrawLib
                 default: return new[] { at(0, 0), at(1, 0), at(1, 1), at(0, 1), at(0, 0) };
             }
         }
+
+        /// <summary>The text tools: 9, 32 (the drawing tools' text button) and 75 ask for a text.</summary>
+        static bool AsksForText(int type) { return type == 9 || type == 32 || type == 75; }
 
         static RectangleF Box(PointF a, PointF b) { return RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y)); }
 

@@ -519,7 +519,7 @@ namespace AxKoDrawLib
         public int KoSetEntityType(int type)
         {
             if (InvokeRequired) return OnOwnThread(() => KoSetEntityType(type));
-            if (type != 9 && type != 32 && type != 75) CloseTextEdit();
+            if (!AsksForText(type)) CloseTextEdit();
             entityType = type;
             return 0;
         }
