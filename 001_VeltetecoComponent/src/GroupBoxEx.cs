@@ -310,6 +310,8 @@ namespace Veltetec.oComponent
                 return;
 
             RectangleF rectF = this.BorderRectF;
+            if (rectF.Width <= 0 || rectF.Height <= 0)
+                return;
             Color c1 = this.BackColor;
             Color c2 = Util.InvertColor(c1);
             using (LinearGradientBrush lgb = new LinearGradientBrush(rectF, c1, c2, 180f))
