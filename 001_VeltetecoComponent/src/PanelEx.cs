@@ -139,7 +139,7 @@ namespace Veltetec.oComponent
                 // The panel keeps the given font. The badge takes the same family and style at a
                 // fixed 18 points, so 9 pt Bold becomes 18 pt Bold.
                 base.Font = value;
-                value = new Font(value.Name,18.0f,value.Style);
+                value = new Font(base.Font.Name,18.0f,base.Font.Style);
                 label1.Font = value;//设置标签的字体
             }
         }
@@ -228,13 +228,13 @@ namespace Veltetec.oComponent
             get { return selected; }
             set 
             {
-                // Any change while the badge is shown turns it red, whichever way the flag goes.
+                // While the badge is shown it is red when selected and yellow when not.
                 if (selected != value)
                 {
                     selected = value;
                     if (this.ShowLabel == true)
                     {
-                        label1.ForeColor = Color.Red;
+                        label1.ForeColor = value ? Color.Red : Color.Yellow;
                     }
                 }
             }
