@@ -22,13 +22,14 @@ namespace Veltetec.oComponent
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            // Base handlers are not called here, so MouseLeave subscribers are not raised;
-            // repainting clears the overlay.
+            base.OnMouseLeave(e);
+            // Repainting clears the overlay.
             this.Refresh();
         }
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             DrawButton(128);
         }
 
@@ -36,6 +37,7 @@ namespace Veltetec.oComponent
         {
             // Lower alpha than hover gives a lighter overlay, so the pressed state differs from
             // hover.
+            base.OnMouseDown(e);
             DrawButton(64);
         }
 
