@@ -69,6 +69,7 @@ namespace Veltetec.oComponent
             }
             set
             {
+                base.BackColor = value;
                 this.Invalidate();
             }
         }
