@@ -228,8 +228,9 @@ namespace Veltetec.oComponent
 		{
 			get
 			{
-				// This divides by max - min, so equal Min and Max give a non-finite result.
+				// Equal Min and Max give 0; otherwise this divides by max - min.
 				// Example: value 3 in 0..10 gives 0.3.
+				if (max == min) return 0;
 				float p = (float)(Value - min) / (float)(max - min);
 				return p;
 			}
