@@ -84,7 +84,7 @@ namespace Veltetec
                 }
             }
 
-            foreach (CamUi cb_ in frame.listCams)
+            foreach (CamUi cb_ in cams)
             {
                 // SelectedCam may be null here when nothing was selected, so IsDevice must accept
                 // null.
