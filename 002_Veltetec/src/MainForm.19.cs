@@ -664,15 +664,19 @@ namespace Veltetec
 
             if (File.Exists(Filename))
             {
-                // The mail program is read from the mailto open command in the registry; only the
-                // text before the first space is kept, and quotes are removed.
+                // The mail program is read from the mailto open command in the registry; a quoted
+                // path is kept whole, otherwise only the text before the first space is kept, and
+                // quotes are removed.
                 Microsoft.Win32.RegistryKey localKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"mailto\shell\open\command");
                 if (localKey != null)
                 {
                     // The appended space makes sure IndexOf finds a space even when the command
                     // has no arguments.
                     string s = localKey.GetValue("").ToString() + " ";
-                    s = s.Substring(0, s.IndexOf(" "));
+                    if (s.StartsWith("\"") && s.IndexOf("\"", 1) > 0)
+                        s = s.Substring(1, s.IndexOf("\"", 1) - 1);
+                    else
+                        s = s.Substring(0, s.IndexOf(" "));
                     s = s.Replace("\"", "");
                     localKey.Close();
                     try
