@@ -165,7 +165,7 @@ namespace Veltetec
                                     switch (this.MsgFromIni2(17))
                                     {
                                         case 0:
-                                            break;
+                                            return;
                                         case 1:
                                             if (Application.ProductName == "JCAM")
                                             {
@@ -208,7 +208,7 @@ namespace Veltetec
                                             this.PictureRefreshValueReset();
                                             break;
                                         case 3:                                          
-                                            break;
+                                            return;
                                     }
                                 }
                                 else
