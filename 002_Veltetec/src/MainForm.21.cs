@@ -972,7 +972,7 @@ namespace Veltetec
             int bottom = frame.openCams.Bottom;
 
             //设置截取范围为画面区域
-            Rectangle capRectangle = new Rectangle(positon.X + top, positon.Y + left, right - left, bottom - top);
+            Rectangle capRectangle = new Rectangle(positon.X, positon.Y, right - left, bottom - top);
             // Each click creates a new Clip form. The -= calls that follow act on a fresh object,
             // so each handler ends up attached exactly once.
             capForm = new Clip(capRectangle);
@@ -1003,9 +1003,9 @@ namespace Veltetec
             if (cam == null) return;
             if (cam.EBrushColor == null) return;
             EDrawArgument TextColor = cam.EBrushColor;
-            // ToArgb packs the colour as 0xAARRGGBB, and the mask clears only the alpha byte.
-            // Opaque red, 0xFFFF0000, is sent as 0x00FF0000.
-            TextColor.textColor = _360UserColor.SelectedColor.ToArgb() & 0x00FFFFFF;
+            // ToWin32 packs the colour as 0x00BBGGRR, with red in the low byte, and the mask keeps
+            // the top byte clear. Opaque red is sent as 0x000000FF.
+            TextColor.textColor = ColorTranslator.ToWin32(_360UserColor.SelectedColor) & 0x00FFFFFF;
             TextColor.role = 1;
             MultipleScreen.KoSetArgument(3, ref TextColor);
         }

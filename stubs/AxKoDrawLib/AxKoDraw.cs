@@ -442,13 +442,13 @@ namespace AxKoDrawLib
 
         public int KoSetStringParam(int id, int sub, string value) { if (InvokeRequired) return OnOwnThread(() => KoSetStringParam(id, sub, value)); stringParam[(id, sub)] = value; return 0; }
 
-        /// <summary>Argument 3 with role 1 sets the text colour from textColor (0xRRGGBB).</summary>
+        /// <summary>Argument 3 with role 1 sets the text colour from textColor (a COLORREF, 0x00BBGGRR).</summary>
         public int KoSetArgument(int which, ref EDrawArgument arg)
         {
             EDrawArgument a = arg;
             if (InvokeRequired) return OnOwnThread(() => KoSetArgument(which, ref a));
             arguments[which] = arg;
-            if (which == 3 && arg.role == 1) param[(28, 1)] = Ref(Color.FromArgb(arg.textColor | unchecked((int)0xFF000000)));
+            if (which == 3 && arg.role == 1) param[(28, 1)] = arg.textColor;
             return 0;
         }
 
