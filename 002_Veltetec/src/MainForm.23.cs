@@ -635,7 +635,7 @@ namespace Veltetec
                 this.TeLineParent.TrackValueChaned += DocmeasuresetTeLineParent_ValueChaned;
             }
             EDrawArgument firsArg = KodarwParam;
-            EDrawArgument lastArg = EDrawArgument.argSetCalcLineWidth;
+            EDrawArgument lastArg = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 firsArg = EDrawArgument.argSetCalcAlphe;
@@ -658,7 +658,7 @@ namespace Veltetec
                 curko.KoSetSelectedEntityParam(53, (int)dValue, 0);
             }
             firsArg = KodarwParam;
-            lastArg = EDrawArgument.argSetCalcLineWidth;
+            lastArg = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 firsArg = EDrawArgument.argSetCalcAlphe;
@@ -670,7 +670,7 @@ namespace Veltetec
             MultipleScreen.KoSetSelectedEntityParam(2, (int)dValue, 0);
             MultipleScreen.KoSetSelectedEntityParam(53, (int)dValue, 0);
             firsArg = KodarwParam;
-            lastArg = EDrawArgument.argSetLineWidth;
+            lastArg = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 firsArg = EDrawArgument.argSetAlpha;
@@ -693,7 +693,7 @@ namespace Veltetec
                 curko.KoSetParam((Int32)28, (Int32)2, (int)dValue);
             }
             firsArg = KodarwParam;
-            lastArg = EDrawArgument.argSetLineWidth;
+            lastArg = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 firsArg = EDrawArgument.argSetAlpha;
