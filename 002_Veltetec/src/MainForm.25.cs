@@ -205,6 +205,8 @@ namespace Veltetec
         #endregion
 
         #region 錄影功能--actRecord_Click
+        private System.Timers.Timer recordShowTime;
+
         private void record_SelectedIndexChanged(object sender, EventArgs e)
         {
             System.Timers.Timer showTime;
@@ -213,7 +215,7 @@ namespace Veltetec
             // Recordfilepath.
             if (IsIPCAM_mode == 0)//USB模式
             {
-                showTime = new System.Timers.Timer();
+                showTime = recordShowTime ?? (recordShowTime = new System.Timers.Timer());
 
                 Veltetec.oTool.record indexRecord = sender as Veltetec.oTool.record;
                 switch (indexRecord.SelectedIndex)
@@ -237,6 +239,7 @@ namespace Veltetec
                                 lbRecordTime.Visible = false;
                                 showTime.Elapsed -= new System.Timers.ElapsedEventHandler(showTime_Elapsed);
                                 showTime.Close();
+                                recordShowTime = null;
                                 // Stop is called before reading the elapsed time so the duration
                                 // stays fixed.
                                 runTime.Stop(); //先停止再調用ElapsedMilliseconds即可獲得時間差
@@ -278,7 +281,7 @@ namespace Veltetec
                 if (c == null) return;
                 if (c.VideoStatus == VideoStatus.Pausing) return;
 
-                showTime = new System.Timers.Timer();
+                showTime = recordShowTime ?? (recordShowTime = new System.Timers.Timer());
                 Veltetec.oTool.record indexRecord = sender as Veltetec.oTool.record;
                 switch (indexRecord.SelectedIndex)
                 {
@@ -375,6 +378,7 @@ namespace Veltetec
                                 lbRecordTime.Visible = false;
                                 showTime.Elapsed -= new System.Timers.ElapsedEventHandler(showTime_Elapsed);
                                 showTime.Close();
+                                recordShowTime = null;
                                 runTime.Stop(); //先停止再調用ElapsedMilliseconds即可獲得時間差
                                 Recording_Enabled_True();
                                 break;
@@ -637,10 +641,16 @@ namespace Veltetec
         }
 
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.
+        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread, so the
+        /// tick is passed on to the UI thread before the label is changed.
         /// </summary>
         private void showTime_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new System.Timers.ElapsedEventHandler(showTime_Elapsed), sender, e);
+                return;
+            }
 
             // Elapsed time is shown as hh:mm:ss from runTime. For example, 3725 s shows as
             // 01:02:05. Hours wrap past 24, since TimeSpan.Hours excludes days.
