@@ -238,7 +238,7 @@ namespace Veltetec
                     break;
                 }
             }
-            pbOCRwait.Visible = false;
+            this.BeginInvoke((MethodInvoker)delegate { pbOCRwait.Visible = false; });
 
         }
 
@@ -287,6 +287,7 @@ namespace Veltetec
                             break;
                         }
                     }
+                    isover = true;
 
                 }
             }
