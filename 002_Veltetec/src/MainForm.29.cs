@@ -150,8 +150,8 @@ namespace Veltetec
                         videoParam.TeContrast.Value = xw32_GongYe_Contrast_Val;
                         videoParam.TeSaturation.Value = xw32_GongYe_Saturation_Val;
                         videoParam.TeSharpeness.Value = xw32_GongYe_Sharpness_Val;
-                        CamUi.Brightness.Val = xw32_GongYe_Brightness_DefalutVal;
-                        videoParam.TeGamma.Value = CamUi.Gamma.Val = xw32_GongYe_Gamma_DefalutVal;
+                        CamUi.Brightness.Val = xw32_GongYe_Brightness_Val;
+                        videoParam.TeGamma.Value = CamUi.Gamma.Val = xw32_GongYe_Gamma_Val;
                     }
                     else
                     {
