@@ -69,7 +69,7 @@ namespace Veltetec
                         // copy goes to the folder returned for special folder 46, the Documents
                         // folder per the note below. A failure here goes to the outer catch and
                         // shows message 28.
-                        StringBuilder strb = new StringBuilder();
+                        StringBuilder strb = new StringBuilder(260);
                         SHGetSpecialFolderPath(IntPtr.Zero, strb, 46, 1);
                         string StrCommonDocumentsPath = strb.ToString();  //得到赋值的Document文件夹
                         string StrPath = StrCommonDocumentsPath + "\\" + filename;
@@ -90,9 +90,10 @@ namespace Veltetec
                         string strmailprogramname = therk.GetValue("").ToString() + " ";
                         // The registry value is the mail client's open command; appending a space
                         // guarantees IndexOf finds one, so a value with no arguments keeps the
-                        // whole string. Cutting at the first space keeps only the executable, and
-                        // stripping quotes turns "\"C:\\app.exe\" -x" into C:\app.exe.
-                        strmailprogramname = strmailprogramname.Substring(0, strmailprogramname.IndexOf(" "));
+                        // whole string. A quoted executable is kept up to its closing quote, otherwise
+                        // cutting at the first space keeps only the executable, so "\"C:\\app.exe\" -x"
+                        // becomes C:\app.exe.
+                        strmailprogramname = strmailprogramname.StartsWith("\"") ? strmailprogramname.Substring(1, strmailprogramname.IndexOf("\"", 1) - 1) : strmailprogramname.Substring(0, strmailprogramname.IndexOf(" "));
                         strmailprogramname = strmailprogramname.Replace("\"", "");
                         therk.Close();
                         try
