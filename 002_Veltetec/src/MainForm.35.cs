@@ -294,7 +294,7 @@ namespace Veltetec
             string ccColorR = oLang.oReadStringFromIni("VideoMeasure", "ccColorR", AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + frame.AppProductName + ".ini");
             string ccColorG = oLang.oReadStringFromIni("VideoMeasure", "ccColorG", AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + frame.AppProductName + ".ini");
             string ccColorB = oLang.oReadStringFromIni("VideoMeasure", "ccColorB", AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + frame.AppProductName + ".ini");
-            if (ccColorA != "99999" || ccColorR != "99999" || ccColorG != "99999" || ccColorB != "99999")
+            if (ccColorA != "99999" && ccColorA != "" && ccColorR != "99999" && ccColorR != "" && ccColorG != "99999" && ccColorG != "" && ccColorB != "99999" && ccColorB != "")
             {
                 int inttempa = int.Parse(ccColorA);
                 int inttempr = int.Parse(ccColorR);
