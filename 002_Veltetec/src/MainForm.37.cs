@@ -779,7 +779,7 @@ namespace Veltetec
             FindControl(this.tabPage);
             // The extension is lowered so that ".PDF" and ".pdf" are treated the same; a path
             // without an extension yields "".
-            string temp = Path.GetExtension(this.frame.CurFilePath[wnds.SelectedWindowIndex]).ToLower();
+            string temp = (Path.GetExtension(this.frame.CurFilePath[wnds.SelectedWindowIndex]) ?? "").ToLower();
 
             // PDF files are shown after conversion, and their size cannot be previewed, so message
             // 65 is shown instead.
