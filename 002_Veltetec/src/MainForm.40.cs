@@ -92,7 +92,7 @@ namespace Veltetec
                         foreach (var iKoWindow in wnds.KoWindows)
                         {
                             iKoWindow.KoSetFunctionMode(0);
-                            iKoWindow.KoSetEntityType(14);
+                            iKoWindow.KoSetEntityType(8);
                         }
                     }
                     break;
