@@ -560,6 +560,10 @@ namespace Veltetec
                                     frame.CurFilePath[wnds.SelectedWindowIndex] = sFileDialog.FileName;
                                 }
                             }
+                            else
+                            {
+                                return;
+                            }
                         }
                         else
                         {

@@ -354,6 +354,7 @@ namespace Veltetec.Tests
         public void NewAsksToSaveTheChangedPictureAndSavingTheNewOneAsksForAName()
         {
             Assert.Equal(new[] { "message: The document has been changed. Save it before creating a new one?", "new: ''",
+                "message: The document has been changed. Save it before creating a new one?", "dialog: cancel", "kept: True",
                 "dialog: n.png", "listed: a.jpg,b.png,n.png" }, Run(NewSave));
             Assert.True(Mirrored("picture/b.png"));
         }
@@ -364,6 +365,10 @@ namespace Veltetec.Tests
             Windows(form).KoWindows[0].KoFlip(0);
             Tool(form, 0);
             report.Add("new: '" + Frame(form).CurFilePath[0] + "'");
+            // the new picture changed, New again, Save, and the name dialog cancelled: it stays
+            Windows(form).KoWindows[0].KoFlip(0);
+            Tool(form, 0);
+            report.Add("kept: " + (Windows(form).KoWindows[0].KoCheckModify() != 0));
             answers.Enqueue("n.png");
             Item(form, "btFileMenu1SavePicture");
             AppRun.Pump(800);
