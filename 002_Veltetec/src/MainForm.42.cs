@@ -208,7 +208,7 @@ namespace Veltetec{
 					strFileName = @"c:\" + strTmpFileName;
 				}
 				catch{
-					var path = new StringBuilder();
+					var path = new StringBuilder(260);
 					SHGetSpecialFolderPath(IntPtr.Zero, path, CSIDL_COMMON_DOCUMENTS, 0x0001);
 					string auPath = path + "\\" + strTmpFileName;
 					File.Copy(strFileName, auPath, true);
@@ -222,11 +222,11 @@ namespace Veltetec{
 			if (File.Exists(strFileName)){
 				RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"mailto\shell\open\command");
 				if (key != null){
-					// The mail handler command may carry arguments and quotes; only the first
-					// space-separated token with quotes removed is kept as the executable. A
-					// quoted path containing spaces is cut at its first space.
-					string toAdd = key.GetValue("").ToString() + " ";
-					toAdd = toAdd.Substring(0, toAdd.IndexOf(" "));
+					// The mail handler command may carry arguments and quotes; a quoted leading
+					// path is kept whole, otherwise the first space-separated token is kept as
+					// the executable, with quotes removed.
+					string toAdd = key.GetValue("").ToString() + " \"";
+					toAdd = toAdd.StartsWith("\"") ? toAdd.Substring(1, toAdd.IndexOf("\"", 1) - 1) : toAdd.Substring(0, toAdd.IndexOf(" "));
 					toAdd = toAdd.Replace("\"", "");
 					key.Close();
 					try{
