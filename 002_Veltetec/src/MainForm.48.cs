@@ -587,10 +587,15 @@ namespace Veltetec
                 case 0:
                     // 999 marks that no run is in progress. The picture count is read from the
                     // text box only at the start of a run, so resuming after a pause keeps the
-                    // remaining count. int.Parse throws on an empty or non-numeric box.
+                    // remaining count. An empty or non-numeric box leaves the run unstarted.
                     if (this.AllPic == 999)
                     {
-                        this.AllPic = int.Parse(this.csf.txtSetAllPic.Text);
+                        int allPic;
+                        if (!int.TryParse(this.csf.txtSetAllPic.Text, out allPic))
+                        {
+                            break;
+                        }
+                        this.AllPic = allPic;
                     }
                     this.csf.Timestart.Enabled = true;
                     this.csf.Timestart.Start();
