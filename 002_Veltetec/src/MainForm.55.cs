@@ -2,6 +2,7 @@ using System;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Threading;
+using System.Globalization;
 using AxKoDrawLib;
 using Newtonsoft.Json;
 using Veltetec.oComponent;
@@ -122,20 +123,20 @@ namespace Veltetec
                 string te = workingOrder[2].ToString();
                 float W; 
                 // The length is built from its integer and fraction parts by splitting at '.',
-                // e.g. "12.05" gives 12 + 5 / 10^2 = 12.05. A trailing dot such as "12." leaves an
-                // empty fraction and throws.
+                // e.g. "12.05" gives 12 + 5 / 10^2 = 12.05. An empty part such as in "12." or ".5"
+                // counts as 0.
                 if(!te.Contains(".")){
                     W = int.Parse(workingOrder[2].ToString());
                 }else{
                     string[] srt = te.Split('.');
                     int H = srt[1].Length;
-                    int w = int.Parse(srt[0].ToString());
-                    int h = int.Parse(srt[1].ToString());
+                    int w = srt[0].Length == 0 ? 0 : int.Parse(srt[0].ToString());
+                    int h = srt[1].Length == 0 ? 0 : int.Parse(srt[1].ToString());
                     W = w + h / (float)Math.Pow(10, H);
                 }
-                // The pixel text goes through Convert.ToInt32, so a value with a dot such as
-                // "10.5" throws here even though the key filter accepts it.
-                c.KoWnd.KoAddDemarcate(Convert.ToInt32(workingOrder[0]), Convert.ToInt32(workingOrder[3]), W, 1, 3, workingOrder[1].ToString(), igeWidth, igeHeigh, workingOrder[5].ToString());
+                // The pixel text is read as a decimal number and rounded to the nearest integer,
+                // so a value with a dot such as "10.5" is accepted as the key filter allows.
+                c.KoWnd.KoAddDemarcate(Convert.ToInt32(workingOrder[0]), Convert.ToInt32(Convert.ToDouble(workingOrder[3], CultureInfo.InvariantCulture)), W, 1, 3, workingOrder[1].ToString(), igeWidth, igeHeigh, workingOrder[5].ToString());
                 System.Threading.Thread.Sleep(200); 
                 // The 1 matches the target index stored in workingOrder[0].
                 c.KoWnd.KoSetDemarcate(1);
