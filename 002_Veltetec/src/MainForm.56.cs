@@ -140,12 +140,16 @@ namespace Veltetec
         }
         /// <summary>
         /// This is called by the decoder when the video size changes. It hides the Wi-Fi connecting
-        /// label and fits the preview to the new size. It touches controls directly from the
-        /// callback thread, which only works because cross-thread checks are switched off in the
-        /// constructor.
+        /// label and fits the preview to the new size. When called on the decoder's thread it
+        /// posts itself to the UI thread before touching controls or videoInfo.
         /// </summary>
         private void VideoSizeCallback(int width, int height, IntPtr context)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => VideoSizeCallback(width, height, context)));
+                return;
+            }
             lbWiFiConond.Visible = false;
             // This records whether any player matched the context, but nothing in this method
             // reads it afterwards.
@@ -178,7 +182,7 @@ namespace Veltetec
                     int my_nVideoWidth = 0, my_nVideoHeight = 0;
                     // The stream's configured size is queried over HTTP with a 1000 ms timeout,
                     // first with one password and then with a second one if that fails. The call
-                    // runs on the callback thread and can block it for up to about two seconds.
+                    // runs on the UI thread and can block it for up to about two seconds.
                     string url = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin123";
                     bool ff = GetVideSize(0, url, 1000, ref my_nVideoWidth, ref my_nVideoHeight);
                     if (!ff)
