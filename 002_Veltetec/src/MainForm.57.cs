@@ -687,10 +687,10 @@ namespace Veltetec
                     }
                 case 24577:                                                             //Reload file list event
                     {
-                        // This is a one-shot 200 ms timer. With no SynchronizingObject set,
-                        // RefreshStartTimer_time runs on a thread-pool thread, not on the UI
-                        // thread.
+                        // This is a one-shot 200 ms timer. With SynchronizingObject set to this
+                        // form, RefreshStartTimer_time runs on the UI thread.
                         System.Timers.Timer trmReloadTimer = new System.Timers.Timer(200);
+                        trmReloadTimer.SynchronizingObject = this;
                         trmReloadTimer.Elapsed += new ElapsedEventHandler(RefreshStartTimer_time);
                         trmReloadTimer.AutoReset = false;
                         trmReloadTimer.Start();
