@@ -184,6 +184,7 @@ namespace Veltetec
             }
             else//恢复手动状态
             {
+                frame.SelectedCam.Exposure.Flag = Exp_Flag;
                 frame.SelectedCam.Aperture.Val = 80;
                 frame.SelectedCam.Pan.Val = Exp_val;
                 videoParam.CkExposure.CheckedChanged -= CkExposure_CheckedChanged;
@@ -252,7 +253,7 @@ namespace Veltetec
         private Image GetImg(byte[] bytes, int w, int h, int widthstep)
         {
             // Returns null when building the bitmap or copying fails, after showing the exception
-            // text in a message box. Callers that use the result directly will then fail on null.
+            // text in a message box.
             Image r = null;
             try
             {
@@ -349,6 +350,7 @@ namespace Veltetec
             byte[] bytesdata2 = new byte[totalbytes2];
             oDshowEx.GrabberImageData(camui.DevPtr, bytesdata2);
             Image tttbb = GetImg(bytesdata2, w, h, wstep);
+            if (tttbb == null) { RestoreEdfExposure(camui, save_val, save_Flag, save_Falg, save_pan); return; }
             // Each frame is rotated 180 degrees and flipped on X, which together give a vertical
             // flip of the grabbed rows.
             tttbb.RotateFlip(RotateFlipType.Rotate180FlipX);    //镜像
@@ -379,6 +381,7 @@ namespace Veltetec
             bytesdata2 = new byte[totalbytes2];
             oDshowEx.GrabberImageData(camui.DevPtr, bytesdata2);
             tttbb = GetImg(bytesdata2, w, h, wstep);
+            if (tttbb == null) { RestoreEdfExposure(camui, save_val, save_Flag, save_Falg, save_pan); return; }
             tttbb.RotateFlip(RotateFlipType.Rotate180FlipX);
             tttbb.Save(path2, ImageFormat.Jpeg);
             tttbb.Dispose();
@@ -405,6 +408,7 @@ namespace Veltetec
             bytesdata2 = new byte[totalbytes2];
             oDshowEx.GrabberImageData(camui.DevPtr, bytesdata2);
             tttbb = GetImg(bytesdata2, w, h, wstep);
+            if (tttbb == null) { RestoreEdfExposure(camui, save_val, save_Flag, save_Falg, save_pan); return; }
             tttbb.RotateFlip(RotateFlipType.Rotate180FlipX);
             tttbb.Save(path3, ImageFormat.Jpeg);
             tttbb.Dispose();
@@ -448,6 +452,16 @@ namespace Veltetec
             camui.Aperture.Val = 80;
             camui.Pan.Val = save_pan;
 
+            G3_Hdr_sanpshot_Msg.Visible = false;
+        }
+
+        private void RestoreEdfExposure(CamUi camui, int save_val, int save_Flag, int save_Falg, int save_pan)
+        {
+            camui.Exposure.Val = save_val;
+            camui.Exposure.Flag = save_Flag;
+            camui.Exposure.Flag = save_Falg;
+            camui.Aperture.Val = 80;
+            camui.Pan.Val = save_pan;
             G3_Hdr_sanpshot_Msg.Visible = false;
         }
 
