@@ -122,6 +122,7 @@ namespace Veltetec
             this.cf.dataGV.SmallImageList = list1;
             // Width 0 hides the record-number column while it still holds the number.
             this.cf.dataGV.Columns[0].Width = 0;
+            this.cf.dataGV.Items.Clear();
             this.cf.cfleangth.KeyPress -= new KeyPressEventHandler(this.cfleangth_KeyPress);
             this.cf.cfleangth.KeyPress += new KeyPressEventHandler(this.cfleangth_KeyPress);
             this.cf.cfPix.KeyPress -= new KeyPressEventHandler(this.cfPix_KeyPress);
@@ -248,6 +249,7 @@ namespace Veltetec
                     this.cf.Btcfdel.Click += new EventHandler(this.btnRmoveDemarcate_Click);
                     this.cf.BtOk.Click -= new EventHandler(this.btnOK_Click);
                     this.cf.BtOk.Click += new EventHandler(this.btnOK_Click);
+                    if (this.frame.SelectedCam == null) return;
                     // Live-view drawing events from the selected camera window feed new and
                     // changed calibrations back into the dialog.
                     this.frame.SelectedCam.KoWnd.OnAddCalcEntity -= new _DKoDrawEvents_OnAddCalcEntityEventHandler(this.KoWnd_OnAddCalcEntity);
