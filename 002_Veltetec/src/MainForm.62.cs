@@ -142,8 +142,8 @@ namespace Veltetec
 
         private void BtcfAdd_Click(object sender, EventArgs e)
         {
-            // Any exception in this handler, from parsing or from a control call, ends it with no
-            // message. Rows added to the list before the failure stay there.
+            // Any exception in this handler, from parsing or from a control call, ends it with a
+            // message showing the error. Rows added to the list before the failure stay there.
             try
             {
                 if (cf.cfunit.SelectedItem == null)
@@ -237,7 +237,7 @@ namespace Veltetec
                         string[] arr = numberstr.Split('.');
                         int count = arr[1].Length;
                         int a = int.Parse(arr[0].ToString());
-                        int b = int.Parse(arr[1].ToString());
+                        int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                         dbl = a + (float)b / (float)(Math.Pow(10, count));
                     }
                     // Argument order: id, pixel length, real length as a float, decimal places,
@@ -273,7 +273,7 @@ namespace Veltetec
                         string[] arr = numberstr.Split('.');
                         int count = arr[1].Length;
                         int a = int.Parse(arr[0].ToString());
-                        int b = int.Parse(arr[1].ToString());
+                        int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                         dbl = a + (float)b / (float)(Math.Pow(10, count));
                     }
                     frame.SelectedCam.KoWnd.KoAddDemarcate(Convert.ToInt32(objArray[0]), Convert.ToInt32(objArray[3]), dbl, Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), Convert.ToString(objArray[1]), igeWidth, igeHeigh, Convert.ToString(objArray[5]));
@@ -288,7 +288,7 @@ namespace Veltetec
             }
             catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Veltetec
                     string[] arr = numberstr.Split('.');
                     int count = arr[1].Length;
                     int a = int.Parse(arr[0].ToString());
-                    int b = int.Parse(arr[1].ToString());
+                    int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                     dbl = a + (float)b / (float)(Math.Pow(10, count));
                 }
                 MultipleScreen.KoAddDemarcate(Convert.ToInt32(objArray[0]), Convert.ToInt32(objArray[3]), dbl, Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), objArray[1].ToString(), igeWidth, igeHeigh, objArray[5].ToString());
@@ -375,6 +375,7 @@ namespace Veltetec
             }
             else
             {
+                if (frame.SelectedCam == null) return;
                 string strProResolution = frame.SelectedCam.PreviewRes;
                  igeWidth = int.Parse(strProResolution.Substring(0, strProResolution.IndexOf("×")));
                 igeHeigh = int.Parse(strProResolution.Substring(strProResolution.IndexOf("×") + 1));
@@ -389,7 +390,7 @@ namespace Veltetec
                     string[] arr = numberstr.Split('.');
                     int count = arr[1].Length;
                     int a = int.Parse(arr[0].ToString());
-                    int b = int.Parse(arr[1].ToString());
+                    int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                     dbl = a + (float)b / (float)(Math.Pow(10, count));
                 }
                 frame.SelectedCam.KoWnd.KoAddDemarcate(Convert.ToInt32(objArray[0]), Convert.ToInt32(objArray[3]), dbl , Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), Convert.ToString(objArray[1]), igeWidth, igeHeigh, Convert.ToString(objArray[5]));
@@ -472,7 +473,7 @@ namespace Veltetec
                 string[] arr = numberstr.Split('.');
                 int count = arr[1].Length;
                 int a = int.Parse(arr[0].ToString());
-                int b = int.Parse(arr[1].ToString());
+                int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                 dbl = a + (float)b / (float)(Math.Pow(10, count));
             }
             foreach (AxKoDraw wnd in wnds.KoWindows)
@@ -577,7 +578,7 @@ namespace Veltetec
                 string[] arr = numberstr.Split('.');
                 int count = arr[1].Length;
                 int a = int.Parse(arr[0].ToString());
-                int b = int.Parse(arr[1].ToString());
+                int b = arr[1].Length > 0 ? int.Parse(arr[1].ToString()) : 0;
                 dbl = a + (float)b / (float)(Math.Pow(10, count));
             }
             foreach (AxKoDraw wnd in wnds.KoWindows)
