@@ -115,7 +115,7 @@ namespace Veltetec
                             SetMesureFlag();
                             MultipleScreen.KoUpdateAllCalc();
                         }
-                        else
+                        else if (frame.SelectedCam != null)
                         {
                             string memreslution = frame.SelectedCam.PreviewRes;
                             // PreviewRes is read as "width×height" split on the multiplication
