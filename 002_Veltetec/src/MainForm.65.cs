@@ -202,6 +202,8 @@ namespace Veltetec
                     // Capture and the snapshot timer are paused while the temporary files are
                     // written and merged. Every exit from this block turns them back on.
                     acquire_capture.Enabled = t_Snapshot.Enabled = false;
+                    try
+                    {
                     StringBuilder ipcam_snapsot_url = new StringBuilder(260);
                     StringBuilder img_path = new StringBuilder(260);
                     StringBuilder img_name = new StringBuilder(260);
@@ -293,6 +295,11 @@ namespace Veltetec
                     if (File.Exists(image3_path.ToString())) olv.LoadDoc2ListView(image3_path.ToString(), IntPtr.Zero);
                     acquire_capture.Enabled = t_Snapshot.Enabled = true;
                     filepath = image3_path.ToString();
+                    }
+                    finally
+                    {
+                        acquire_capture.Enabled = t_Snapshot.Enabled = true;
+                    }
                 }
                 else
                 {
@@ -333,6 +340,7 @@ namespace Veltetec
                     sc_h = (int)(sc_h * 0.3);
                     if (sc_w > 500 | sc_h > 500)
                     {
+                        ReadResToInt(videoAdj.CbPreviewRes.SelectedItem.ToString(), ref sc_w, ref sc_h);
                         sc_w = (int)(sc_w * 0.1);
                         sc_h = (int)(sc_h * 0.1);
                     }
