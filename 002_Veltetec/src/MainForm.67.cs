@@ -205,7 +205,7 @@ namespace Veltetec
                 return; 
             }
             // Bitmapを保存する
-            bitmap2.Save(filename2);
+            bitmap2.Save(filename2, bitmap1.RawFormat);
 
             bitmap1.Dispose();
             bitmap2.Dispose();
@@ -277,7 +277,7 @@ namespace Veltetec
             {
                 if (iss.TxHH.Text == "")
                     return;
-                if (Convert.ToInt32(iss.TxVV.Text) < 1 || Convert.ToInt32(iss.TxVV.Text) > 200)
+                if (iss.TxVV.Text != "" && (Convert.ToInt32(iss.TxVV.Text) < 1 || Convert.ToInt32(iss.TxVV.Text) > 200))
                 {
                     MsgFromIni2(61);
                 }
@@ -328,7 +328,7 @@ namespace Veltetec
                     MsgFromIni2(61);
                 }
 
-                if (Convert.ToInt32(iss.TxHH.Text) < 1 || Convert.ToInt32(iss.TxHH.Text) > 200)
+                if (iss.TxHH.Text != "" && (Convert.ToInt32(iss.TxHH.Text) < 1 || Convert.ToInt32(iss.TxHH.Text) > 200))
                 {
                     MsgFromIni2(61);
                 }

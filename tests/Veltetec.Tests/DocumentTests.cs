@@ -478,8 +478,10 @@ namespace Veltetec.Tests
         [Fact]
         public void ResizeOverwritesThePictureWithTheWidthTypedKeepingItsShape()
         {
-            Assert.Equal(new[] { "message: No file is open. Open or capture a picture first.", "dialog: 50 x 20", "canvas: b.png 25x10", "closed: True" }, Run(Resize));
+            Assert.Equal(new[] { "message: No file is open. Open or capture a picture first.", "dialog: 50 x 20", "canvas: b.png 25x10", "closed: True",
+                "canvas: a.jpg 20x15" }, Run(Resize));
             Assert.Equal("25x10", Size("picture/b.png"));
+            using (Image img = Image.FromFile(Documents("picture/a.jpg"))) Assert.Equal(ImageFormat.Jpeg.Guid, img.RawFormat.Guid);
         }
 
         static void Resize(MainForm form, List<string> report)
@@ -497,6 +499,14 @@ namespace Veltetec.Tests
             AppRun.Pump(500);   // the list reloads on a thread
             Canvas(form, report);
             report.Add("closed: " + dialog.IsDisposed);
+            // a JPEG stays a JPEG
+            DoubleClick(Select(form, "a.jpg"));
+            Click(button);
+            dialog = AppRun.Get<ImageSizeSet>(form, "iss");
+            dialog.TxHH.Text = "20";
+            dialog.BtOk.PerformClick();
+            AppRun.Pump(500);
+            Canvas(form, report);
         }
 
         // ---- inside the program's domain ----
