@@ -51,7 +51,7 @@ namespace Veltetec
             // setting\Lang. Windows opened later are not covered here.
             foreach (AxKoDraw w in wnds.KoWindows)
             {
-                w.KoSetLanguageFile(Path.Combine(Application.StartupPath, "setting\\Lang\\0x0404.ini"));
+                w.KoSetLanguageFile(Path.Combine(Application.StartupPath, "setting\\Lang\\0x041D.ini"));
             }
             // The selected camera and its drawing window may not exist yet. Both are checked
             // before the language file is set.
@@ -59,7 +59,7 @@ namespace Veltetec
             {
                 if (frame.SelectedCam.KoWnd != null)
                 {
-                    frame.SelectedCam.KoWnd.KoSetLanguageFile(Path.Combine(Application.StartupPath, "setting\\Lang\\0x0404.ini"));
+                    frame.SelectedCam.KoWnd.KoSetLanguageFile(Path.Combine(Application.StartupPath, "setting\\Lang\\0x041D.ini"));
                 }
             }
 
