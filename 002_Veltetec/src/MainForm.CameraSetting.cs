@@ -777,6 +777,7 @@ namespace Veltetec
                 videoParam.fpnVideoParam.AutoScroll = true;
 
                 videoParam.fpnVideoParam.WrapContents = false;
+                frame.IsSameVIDPID = oLang.oReadStringFromIni("VideoParam", "VIDPID", AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + frame.AppProductName + ".ini") == G3_4K_Sn;
                 if (IsG3_FW && !is_wx32)
                 {
                     string G3_WorkMode = oLang.oReadStringFromIni("VideoParam", "G3_WorkMode", AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + frame.AppProductName + ".ini");
