@@ -160,6 +160,7 @@ namespace Veltetec
         //抓-----------------------------------------------
         private void IPCam_SanpShot(  int ScreenNo)
         {
+            Bitmap btmap = null, btmap1 = null, bitmap = null;
             try
             {
             acquire_capture.Enabled = t_Snapshot.Enabled = false;
@@ -233,8 +234,8 @@ namespace Veltetec
                 return;
             }
 
-            Bitmap btmap = (Bitmap)Image.FromFile(str_GetFileName.ToString());
-            Bitmap btmap1 = (Bitmap)Image.FromFile(str_GetSnapFileName.ToString());
+            btmap = (Bitmap)Image.FromFile(str_GetFileName.ToString());
+            btmap1 = (Bitmap)Image.FromFile(str_GetSnapFileName.ToString());
 
             Rectangle rect = new Rectangle();
             rect.X = 0;
@@ -242,7 +243,7 @@ namespace Veltetec
             rect.Width = btmap.Width;
             rect.Height = btmap.Height;
 
-            Bitmap bitmap = new Bitmap(btmap.Width, btmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            bitmap = new Bitmap(btmap.Width, btmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             Graphics bitmapGraphics = Graphics.FromImage(bitmap);
 
@@ -287,6 +288,10 @@ namespace Veltetec
             }
             catch (Exception ex)
             {
+                if (btmap != null) btmap.Dispose();
+                if (btmap1 != null) btmap1.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                acquire_capture.Enabled = t_Snapshot.Enabled = true;
                 MessageBox.Show(ex.ToString());
             }
 
