@@ -97,6 +97,7 @@ namespace Veltetec
 			this.camFullopBottom.ManualSingleClip.Text = oLang.oReadLangFromIni("ShowMessageForm", "Text_ManualSingleClip");
 			// The dialog always opens on the first step: only OK (top half) is shown, OK2 (bottom
 			// half) stays hidden until the first shot is taken.
+			this.camFullopBottom.OK.Visible = true;
 			this.camFullopBottom.OK2.Visible = false;
 			// Removing each handler before adding it keeps exactly one subscription, even when
 			// this setup runs again on the same dialog instance.
