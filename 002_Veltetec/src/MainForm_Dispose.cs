@@ -828,6 +828,7 @@ namespace Veltetec
             DoctheLowerToolbar.ZoomControl.SelectedIndexChanged += DocZoomControl_SelectedIndexChanged;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= DocTezoom_ValueChaned;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += DocTezoom_ValueChaned;
+            tmrZoom.Tick -= tmrZoom_Tick;
             tmrZoom.Tick += tmrZoom_Tick;
             DoctheLowerToolbar.ChangeScreen.SelectedIndexChanged -= DocChangeScreen_SelectedIndexChanged;
             DoctheLowerToolbar.ChangeScreen.SelectedIndexChanged += DocChangeScreen_SelectedIndexChanged;
