@@ -718,7 +718,7 @@ namespace Veltetec
                     {
                         camUi.SnapRes = "2592 × 1944";
                     }
-                    else if ((camUi.IsDevice("0A", "C8")) || (camUi.IsDevice("0ac8", "c453")))
+                    else if ((camUi.IsDevice("0c45", "6366")) || (camUi.IsDevice("0ac8", "c453")))
                     {
                         camUi.SnapRes = "3264 × 2448";
                     }
