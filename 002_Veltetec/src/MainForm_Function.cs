@@ -554,7 +554,7 @@ namespace Veltetec
                     #region render xiaoshu
                     int k2 = px2[1].Length;
                     int ls2 = int.Parse(px2[0].ToString());
-                    int over2 = int.Parse(px2[1].ToString());
+                    int over2 = k2 == 0 ? 0 : int.Parse(px2[1].ToString());
                     rs = ls2 + over2 / (float)Math.Pow(10, k2);
                     #endregion
                 }
@@ -603,7 +603,7 @@ namespace Veltetec
                     oTool.oLang.WritePrivateProfileString("ScaleParam", "cbScaleUnit", this.SetScaleform.cbScaleUnit.SelectedIndex.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + frame.AppProductName + ".ini");
                     // SetScaleFormInit reads the saved length back unchanged into txtLength, so
                     // its text must still pass the '.'-split parse above.
-                    oTool.oLang.WritePrivateProfileString("ScaleParam", "ScaleLength", rs.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + frame.AppProductName + ".ini");
+                    oTool.oLang.WritePrivateProfileString("ScaleParam", "ScaleLength", ss, AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + frame.AppProductName + ".ini");
 
                     // The key is spelled "ScaleWidht" in both this writer and the reader in
                     // SetScaleFormInit. Renaming only one side stops the width from loading.
