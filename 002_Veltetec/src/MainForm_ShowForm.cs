@@ -459,9 +459,9 @@ namespace Veltetec
             {
                 if (!VideoImageMoveform.IsDisposed)
                 {
-                    if (VideoImageMoveform.L_txtStep.Text != "")
+                    int step;
+                    if (VideoImageMoveform.L_txtStep.Text != "" && int.TryParse(VideoImageMoveform.L_txtStep.Text.ToString(), out step))
                     {
-                        int step = int.Parse(VideoImageMoveform.L_txtStep.Text.ToString());
                         if (step < 1)
                         {
                             VideoImageMoveform.L_txtStep.Text = "1";
