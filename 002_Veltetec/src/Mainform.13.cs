@@ -80,7 +80,7 @@ namespace Veltetec
                     G3_ShenWu_2_Brightness_Val = xw32_ShenWu_2_Brightness_Val = xw32_ShenWu_2_Brightness_DefalutVal;
                     G3_ShenWu_2_Contrast_Val = xw32_ShenWu_2_Contrast_Val = G3_ShenWu_2_Contrast_DefalutVal;
                     G3_ShenWu_2_Saturation_Val = xw32_ShenWu_2_Saturation_Val = xw32_ShenWu_2_Saturation_DefalutVal;
-                    G3_ShenWu_2_Sharpness_DefalutVal = xw32_ShenWu_2_Sharpness_DefalutVal = frame.SelectedCam.Sharpness.Val;
+                    G3_ShenWu_2_Sharpness_Val = xw32_ShenWu_2_Sharpness_Val = xw32_ShenWu_2_Sharpness_DefalutVal;
                     G3_ShenWu_2_Gamma_Val = xw32_ShenWu_2_Gamma_Val = xw32_ShenWu_2_Gamma_DefalutVal;
                     G3_ShenWu_2_Gain_Val = xw32_ShenWu_2_Gain_Val = xw32_ShenWu_2_Gain_DefalutVal;
                     G3_ShenWu_2_autoWhiteBalance_Val = xw32_ShenWu_2_autoWhiteBalance_Val = xw32_ShenWu_2_autoWhiteBalance_DefalutVal = true;
