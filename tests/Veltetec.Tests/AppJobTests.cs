@@ -51,7 +51,7 @@ namespace Veltetec.Tests
             Assert.DoesNotContain(report, r => r.StartsWith("error"));
         }
 
-        // ---- G. export, print, mail, OCR ----
+        // ---- export, print, mail, OCR ----
 
         [Fact]
         public void WordExportWritesTheTableAndThePictureOfTheOpenDocument()
@@ -231,7 +231,7 @@ namespace Veltetec.Tests
                 Windows.Run(report, () => edit.SelectedIndex = tool);
         }
 
-        // ---- H. application ----
+        // ---- application ----
 
         [Fact]
         public void ALanguageMenuItemSavesTheLanguageAndRelabelsTheWindow()

@@ -15,7 +15,7 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// The camera image parameters of the preview page (JOBS.md 2 C, jobs 15-19). The stand-in
+    /// The camera image parameters of the preview page. The stand-in
     /// camera has no vendor serial, so RefreshPropSetting closes it at its serial gate before it
     /// sets the panel up; each check opens and previews the camera again (as the start did to read
     /// its serial), sets the panel up as RefreshPropSetting does past the gate, and then works the
@@ -42,7 +42,7 @@ namespace Veltetec.Tests
             vp.TeExposure.Value = -9;
         }
 
-        // ---- job 15: brightness, contrast, ..., white balance, exposure, LED ----
+        // ---- brightness, contrast, ..., white balance, exposure, LED ----
 
         [Fact]
         public void EachImageControlSetsTheCamera()
@@ -109,7 +109,7 @@ namespace Veltetec.Tests
             });
         }
 
-        // ---- job 16: G3/4K modes, metering, user areas, one-shot exposure and white balance ----
+        // ---- G3/4K modes, metering, user areas, one-shot exposure and white balance ----
 
         [Fact]
         public void ACameraWithoutG3FirmwareGetsNoG3Controls()
@@ -157,7 +157,7 @@ namespace Veltetec.Tests
             });
         }
 
-        // ---- job 17: defaults, one value back to its default, saved on close ----
+        // ---- defaults, one value back to its default, saved on close ----
 
         [Fact]
         public void DefaultsAskFirstAndALabelResetsItsOwnValue()
@@ -224,7 +224,7 @@ namespace Veltetec.Tests
             return string.Join(" ", keys.Select(k => k + "=" + oLang.oReadStringFromIni("VideoParam", k, ini)));
         }
 
-        // ---- job 18: parameter file ----
+        // ---- parameter file ----
 
         [Fact]
         public void TheFileMenuExportsTheSettingsAndImportsThemOnlyForTheSameCamera()
@@ -274,7 +274,7 @@ namespace Veltetec.Tests
             });
         }
 
-        // ---- job 19: colour curves ----
+        // ---- colour curves ----
 
         [Fact]
         public void TheColourCurveSliderSetsTheInputWhiteOfThePreview()
@@ -296,7 +296,7 @@ namespace Veltetec.Tests
             });
         }
 
-        // ---- job 51: the WiFi camera ----
+        // ---- the WiFi camera ----
 
         [Fact]
         public void TheWirelessBoxListsTheWiFiCameraWhoseServiceTakesTheLedAndParameters()

@@ -11,7 +11,7 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// The preview page's camera jobs and the capture jobs (JOBS.md 2 A/B) through MainForm's own
+    /// The preview page's camera jobs and the capture jobs through MainForm's own
     /// handlers. The stand-in camera has no vendor serial, so the start's serial gate closes it
     /// (message 79) and leaves the video panels unwired; the tests begin behind that gate.
     /// </summary>
@@ -87,7 +87,7 @@ namespace Veltetec.Tests
             AppRun.Call(form, handler, box, EventArgs.Empty);
         }
 
-        // ---- A. camera and preview ----
+        // ---- camera and preview ----
 
         [Fact]
         public void SwitchingCameraOffersOnlySupportedCamerasAndChecksTheSerialAgain()
@@ -272,7 +272,7 @@ namespace Veltetec.Tests
             AppRun.Call(form, "teRotate_ValueChaned", bar.TeRotate, EventArgs.Empty);
         }
 
-        // ---- B. capture ----
+        // ---- capture ----
 
         [Fact]
         public void SnapshotSavesAPictureInThePictureFolderAndListsIt()

@@ -16,7 +16,7 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// The document page and its file list (JOBS.md 2.F, jobs 31-37). The program runs without a
+    /// The document page and its file list. The program runs without a
     /// camera on a.jpg (40x30) and b.png (50x20) in its picture folder, pictures red on the left and
     /// blue on the right; each check enters the page by its tab and works it as a user does.
     /// </summary>
@@ -64,7 +64,7 @@ namespace Veltetec.Tests
                 return b.GetPixel(1, b.Height / 2).B > b.GetPixel(1, b.Height / 2).R;
         }
 
-        // ---- 31. entering the document page ----
+        // ---- entering the document page ----
 
         [Fact]
         public void TheTabOpensTheDocumentPageOnTheLastFileInOneScreen()
@@ -94,7 +94,7 @@ namespace Veltetec.Tests
             Assert.StartsWith("canvas:  ", report[1]);
         }
 
-        // ---- 32. the list: type filter, reload, views, slideshow ----
+        // ---- the list: type filter, reload, views, slideshow ----
 
         [Fact]
         public void TheTypeFilterListsOneKindOfFileAndAllListsEveryFolder()
@@ -188,7 +188,7 @@ namespace Veltetec.Tests
             report.Add("on the window's thread: " + string.Join(",", threads.Distinct()));
         }
 
-        // ---- 33. open: double-click, next/previous ----
+        // ---- open: double-click, next/previous ----
 
         [Fact]
         public void DoubleClickOpensTheFileAndAfterAChangeSavesItFirst()
@@ -229,7 +229,7 @@ namespace Veltetec.Tests
             Canvas(form, report);
         }
 
-        // ---- 34. the list's right-click menu ----
+        // ---- the list's right-click menu ----
 
         [Fact]
         public void CopyAndPasteAddACopyAndCutAndPasteMovesAFileToTheFolderOfItsType()
@@ -326,7 +326,7 @@ namespace Veltetec.Tests
             Menu(form, "mnRightEmail");
         }
 
-        // ---- 35. document file operations ----
+        // ---- document file operations ----
 
         [Fact]
         public void OpenCopiesAPictureFromElsewhereIntoThePictureFolderAndAsksBeforeReplacingOne()
@@ -444,7 +444,7 @@ namespace Veltetec.Tests
             Canvas(form, report);
         }
 
-        // ---- 36. compare in 2 or 4 screens ----
+        // ---- compare in 2 or 4 screens ----
 
         [Fact]
         public void TwoAndFourScreensShowTheFollowingFilesBesideTheOpenOneOnlyOnTheDocumentPage()
@@ -473,7 +473,7 @@ namespace Veltetec.Tests
             report.Add("free: " + wnds.Locked_Style + " zoom/rotate " + (lower.Tezoom.Visible && lower.TeRotate.Visible));
         }
 
-        // ---- 37. resize the picture ----
+        // ---- resize the picture ----
 
         [Fact]
         public void ResizeOverwritesThePictureWithTheWidthTypedKeepingItsShape()
@@ -652,7 +652,7 @@ namespace Veltetec.Tests
             return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // ---- the save folders as full paths of this machine (issue 19) ----
+        // ---- the save folders as full paths of this machine ----
 
         [Fact]
         public void APdfOfTheListAndAPictureOfThePictureFolderOpenInPlace()

@@ -16,7 +16,7 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// Drawing, annotation, measuring and calibration (JOBS.md 2 D and E) on a picture opened on
+    /// Drawing, annotation, measuring and calibration on a picture opened on
     /// the document page, and on the camera canvas of the preview page.
     /// </summary>
     public class DrawMeasureTests : WorkFolder
@@ -162,7 +162,7 @@ namespace Veltetec.Tests
 
         static string Picture(MainForm form) { return Get<FrameClass>(form, "frame").CurFilePath[0]; }
 
-        // ---- D. drawing and annotation ----
+        // ---- drawing and annotation ----
 
         [Fact]
         public void ADrawnShapeIsSavedIntoThePicture()
@@ -447,7 +447,7 @@ namespace Veltetec.Tests
             report.Add("again: " + (tools.FindForm() == window && window.Visible));
         }
 
-        // ---- E. measuring and calibration ----
+        // ---- measuring and calibration ----
 
         [Fact]
         public void MeasurementsAreListedAndTheClearToolEmptiesTheList()
@@ -716,7 +716,7 @@ namespace Veltetec.Tests
             report.Add("cross again: " + canvas.KoGetParam(80, 0));
         }
 
-        // ---- issue 21: layer buttons, Edit menu, compare sync, print ----
+        // ---- layer buttons, Edit menu, compare sync, print ----
 
         [Fact]
         public void TheLayerUpButtonRaisesTheSelectedShapeAndKeepsBoth()

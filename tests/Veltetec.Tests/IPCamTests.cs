@@ -11,10 +11,10 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// IP cameras (jobs 49-50): the camera listed in VELTETEC_IPCAMS is found by the program's
+    /// IP cameras: the camera listed in VELTETEC_IPCAMS is found by the program's
     /// enumeration thread, opened (stream, logon, sensor panel) and closed again by the product
     /// check (message 79: the stand-in's name holds no "XW"); the tests go on behind that check by
-    /// calling the handlers. Only 127.0.0.1 is ever contacted. The WiFi camera (job 51) is tested in
+    /// calling the handlers. Only 127.0.0.1 is ever contacted. The WiFi camera is tested in
     /// CameraParamTests.
     /// </summary>
     public class IPCamTests : WorkFolder
@@ -71,7 +71,7 @@ namespace Veltetec.Tests
             AppRun.Call(form, "IPCam_BtSpeedMode_Click", null, EventArgs.Empty);
         }
 
-        // ---- job 49: connect ----
+        // ---- connect ----
 
         [Fact]
         public void TheListedCameraIsOpenedAndTheProductCheckClosesIt()
@@ -146,7 +146,7 @@ namespace Veltetec.Tests
             report.Add("back: listed " + listed.Count + ", lost " + Lost(form) + ", " + message);
         }
 
-        // ---- job 49: stream mode ----
+        // ---- stream mode ----
 
         [Fact]
         public void StreamModeSwitchesBetweenSubStreamAndMainStream()
@@ -170,7 +170,7 @@ namespace Veltetec.Tests
             report.Add("height: " + Stream(form));
         }
 
-        // ---- job 50: sensor parameters ----
+        // ---- sensor parameters ----
 
         [Fact]
         public void TheSensorControlsWriteTheCameraAndDefaultsRestoreIt()
@@ -270,7 +270,7 @@ namespace Veltetec.Tests
             report.Add("recording: " + recording + " then " + AppRun.Get<bool>(form, "is_recordVideoing_"));
         }
 
-        // ---- job 50: snapshot ----
+        // ---- snapshot ----
 
         [Fact]
         public void SnapshotSavesTheCamerasPictureToThePictureFolder()
