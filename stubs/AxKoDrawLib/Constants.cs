@@ -1,7 +1,7 @@
 // Stand-in for the constants of the KoDraw type library (KoDrawLib/AxKoDrawLib, ZentatoType), which
 // can't be had. Each holder sits in the namespace that the files using it import; the values are
 // the ones this stand-in's AxKoDraw understands (they agree with the raw numbers the code passes).
-// KoParam and KoFuncMode are global: the file using them (MainForm.57.cs) imports neither namespace.
+// KoParam and KoFuncMode are global: the file using them (MainForm.WindowEvents.cs) imports neither namespace.
 using System.Runtime.InteropServices;
 
 namespace AxKoDrawLib

@@ -2,7 +2,7 @@
 // not available here). The program uses only ToolStrip's own members (Items, Renderer, Text,
 // Visible, Enabled, Parent, ...). Floating: a strip dragged by its grip out of its ToolStripPanel
 // moves into a small tool window titled with the strip's Text, inside a ToolStripPanel there (so
-// Parent.Parent.Text == Text, which MainForm.60.cs tests); closing that window puts the strip back.
+// Parent.Parent.Text == Text, which MainForm.ToolTipsAndLayout.cs tests); closing that window puts the strip back.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,10 +1,10 @@
 // Stand-in for the WiFi camera's own service, which the program reaches at the camera's address
 // ([AdsetForm] WiFiCamAddress; 10.10.1.1:8196 on the camera's network), one port for UDP and TCP:
 //  - UDP "led" is answered with the LED light's level in ASCII digits (0 off, 1 to 4);
-//    "led,N" sets it (1 to 4; 9 turns the light off) and is not answered (MainForm.34.cs,
-//    MainForm.36.cs, MainForm_Event-Video.cs);
+//    "led,N" sets it (1 to 4; 9 turns the light off) and is not answered (MainForm.ImageAdjust.cs,
+//    MainForm.PreviewHelpers.cs, MainForm_Event-Video.cs);
 //  - HTTP GET /input.json answers the camera's controls, {"controls":[{"name", "id", "min", "max",
-//    "default", "value"}, ...]}, numbers as text (MainForm.58.cs WifiCamreaGetVideoPaam);
+//    "default", "value"}, ...]}, numbers as text (MainForm.UserExposureAndEdf.cs WifiCamreaGetVideoPaam);
 //  - HTTP GET /?action=command_ng&dest=0&plugin=0&id=<id>&group=1&value=<v> sets the control
 //    with that id (decimal, as the program sends them; WifiCameraSetVideoParam), which the next
 //    /input.json gives; a value outside the control's range is refused (result -1).

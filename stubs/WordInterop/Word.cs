@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Office.Interop.Word (the Word automation assembly; Word is a host program
-// that is not available here). Only the types and members MainForm1.cs and MainForm.64.cs use. The
+// that is not available here). Only the types and members MainForm.CalibrationListAndReports.cs and MainForm.WordExport.cs use. The
 // document is kept in memory as Word would build it (paragraphs, one table with its cells, borders,
 // widths and merges, inline pictures); SaveAs writes it as RTF, which Word opens under any name
 // (.doc included). Where Word raises an error (a cell or column that does not exist, a picture that

@@ -102,7 +102,7 @@ namespace Veltetec
         public bool IsVideoSendEmail;
         public bool EncroachmentChoice;
         public string SnapEncroachmentRatio;
-        /// <summary>Preview resolutions whose snapshots are merged with a cut (see MainForm.57.cs).</summary>
+        /// <summary>Preview resolutions whose snapshots are merged with a cut (see MainForm.WindowEvents.cs).</summary>
         public string[] NewAddTransformCount = new string[0];
         public string PreviewRes;
         public string BeforeSnapFilePath;

@@ -268,7 +268,7 @@ namespace Veltetec
 
     /// <summary>
     /// Names of the canvas's working modes and parameters (KoSetWorkingMode, KoGetParam).
-    /// It is a class of this namespace so that MainForm.15.cs finds it before System.ValueType.
+    /// It is a class of this namespace so that MainForm.StartPreview.cs finds it before System.ValueType.
     /// </summary>
     public static class ValueType
     {
@@ -331,7 +331,7 @@ namespace Veltetec
     }
 
     /// <summary>
-    /// The Wi-Fi camera's answer to its parameter query, read with JsonConvert (MainForm.58.cs).
+    /// The Wi-Fi camera's answer to its parameter query, read with JsonConvert (MainForm.UserExposureAndEdf.cs).
     /// </summary>
     public class UtilJson
     {

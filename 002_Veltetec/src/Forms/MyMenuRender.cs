@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace WindowsApplication1
 {
     /// <summary>
-    /// Flat renderer for the menu bar and tool strips of the light skin (MainForm.59.cs): the
+    /// Flat renderer for the menu bar and tool strips of the light skin (MainForm.Shown.cs): the
     /// strip is filled with its BackColor and has no border; a hovered, pressed or checked item
     /// gets a darker shade of its BackColor.
     /// </summary>

@@ -1,8 +1,8 @@
 // Stand-in for OCR\OCR.exe, the text recognition program the camera program starts (RunCmd in
-// MainForm.42.cs) as  OCR.exe bjdcbxl33-#3 "<image>" <mode> <folder> <language file>:
-//  - mode OneKeyOCR (snapshot OCR, MainForm.57.cs): reads the image and writes the text as
+// MainForm.DocPdfMailAndFileMenu.cs) as  OCR.exe bjdcbxl33-#3 "<image>" <mode> <folder> <language file>:
+//  - mode OneKeyOCR (snapshot OCR, MainForm.WindowEvents.cs): reads the image and writes the text as
 //    <folder>\<image name>.rtf, where the document page lists it under the OCR filter;
-//  - mode NO, folder NO (document OCR, MainForm.42.cs DocOCR; OcrStart): shows the text in a window.
+//  - mode NO, folder NO (document OCR, MainForm.DocPdfMailAndFileMenu.cs DocOCR; OcrStart): shows the text in a window.
 // The recognition is handed on to Debian's tesseract-ocr ("tesseract <image> stdout -l <lang>"),
 // in the language of the language file (0x0409.ini -> eng, ...) when its data is installed, else
 // in English. Without tesseract nothing is written and the exit code is 2. Other exit codes:
