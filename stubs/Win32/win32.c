@@ -460,7 +460,7 @@ static void utf16_to_utf8(const uint16_t *in, char *out, size_t n)
     out[o] = 0;
 }
 
-/* The UTF-16 form (001's Util imports it by this name). */
+/* The UTF-16 form (Veltetec.oComponent's Util imports it by this name). */
 BOOL WritePrivateProfileStringW(const uint16_t *section, const uint16_t *key, const uint16_t *val, const uint16_t *file)
 {
     char s[512], k[512], v[8192], f[4096];

@@ -1,5 +1,5 @@
 /*
- * Stand-in for oDshowEx.dll, the DirectShow camera library behind 002_Veltetec/src/oDshowEx.cs
+ * Stand-in for oDshowEx.dll, the DirectShow camera library behind Veltetec/src/oDshowEx.cs
  * (its 134 oDSEX_* entry points). It models one USB camera (video and its microphone):
  *  - VELTETEC_CAMERAS=0 in the environment unplugs it (EnumVideos/EnumAudios count it no
  *    more), =2 adds a second camera of a make no product names (vid_0bda&pid_58b0); after

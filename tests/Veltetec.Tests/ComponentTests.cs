@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Veltetec.Tests
 {
-    /// <summary>The 001 controls as the program uses them.</summary>
+    /// <summary>The Veltetec.oComponent controls as the program uses them.</summary>
     public class ComponentTests
     {
         class ClickableScreenPanel : ScreenPanelEx

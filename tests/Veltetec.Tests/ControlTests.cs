@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Veltetec.Tests
 {
-    /// <summary>The 001 controls that MainForm uses, as it uses them.</summary>
+    /// <summary>The Veltetec.oComponent controls that MainForm uses, as they are used there.</summary>
     public class ControlTests
     {
         static readonly MouseEventArgs LeftPress = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);

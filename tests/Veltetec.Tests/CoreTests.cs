@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Veltetec.Tests
 {
-    /// <summary>The program's core classes (002 src/Core) as the start uses them.</summary>
+    /// <summary>The program's core classes (Veltetec/src/Core) as the start uses them.</summary>
     public class CoreTests : WorkFolder
     {
         /// <summary>A Windows-style path under the test folder, as the program builds them.</summary>

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the ProScope USB button library (UsbButton.dll: RegisterCallbackForButtonPress,
- * StartButtonPressDetection; declared in 002_Veltetec/src/MainForm.Native.cs). The callback is
+ * StartButtonPressDetection; declared in Veltetec/src/MainForm.Native.cs). The callback is
  * kept; no ProScope button is attached to this host, so detection does not start (-1) and the
  * callback is never called.
  */

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the IP-camera stream decoder library (DecodeCtrl.dll: Decode_CreateCtrl,
  * Decode_DestroyCtrl, Decode_SetVideoSizeCallBack, Decode_StartVideo, Decode_GetSize,
- * Decode_StartRecorder, Decode_StopRecorder; declared in 002_Veltetec/src/MainForm.Native.cs).
+ * Decode_StartRecorder, Decode_StopRecorder; declared in Veltetec/src/MainForm.Native.cs).
  * It opens no network connection: a stream "rtsp://<ip>/av0_<n>" plays when <ip> is one of
  * the IP cameras listed in VELTETEC_IPCAMS (see HHSDK.cs; none by default). Stream 0 is
  * 1920x1080, the others 640x360; the size is reported to the size callback when playing

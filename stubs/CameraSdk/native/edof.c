@@ -1,6 +1,6 @@
 /*
  * Stand-in for the extended-depth-of-field library (EdofFusion.dll: EdofFusImgFile; declared
- * in 002_Veltetec/src/MainForm.Native.cs). It fuses pictures of one scene taken at different
+ * in Veltetec/src/MainForm.Native.cs). It fuses pictures of one scene taken at different
  * settings: each output pixel comes from the picture that is sharpest around it (the sum of
  * |Laplacian| of the brightness over a 7x7 window). The pictures are taken as already aligned
  * (matchMode 0, the only one the program uses) and must have one size; bEdge is accepted.
