@@ -513,7 +513,7 @@ namespace Veltetec
         {
             if (wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() != 0)
             {
-                switch (this.MsgFromIni2(VK_ESCAPE))
+                switch (this.MsgFromIni2(27))
                 {
                     case 0:
                     case 3:

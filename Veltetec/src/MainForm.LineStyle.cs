@@ -10,10 +10,6 @@ namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter
     {
-        /// <summary>
-        /// Only its value 27 is used, as one of the parameter codes in the 24 to 28 series.
-        /// </summary>
-        const int VK_ESCAPE = (int)0x1B;
         public Veltetec.FrameClass frame;
         #region 绘画设置
         //线父宽
@@ -56,11 +52,11 @@ namespace Veltetec
             bFont = false;
             // The second argument 1 marks colour in this series, matching 3 for width and 2 for
             // transparency elsewhere.
-            ActiveCam.KoWnd.KoSetParam((int)25, (int)1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
-            ActiveCam.KoWnd.KoSetParam((int)24, (int)1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
-            ActiveCam.KoWnd.KoSetParam((int)VK_ESCAPE, (int)1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
-            ActiveCam.KoWnd.KoSetParam((int)26, (int)1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
-            ActiveCam.KoWnd.KoSetParam((int)28, (int)1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
+            ActiveCam.KoWnd.KoSetParam(25, 1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
+            ActiveCam.KoWnd.KoSetParam(24, 1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
+            ActiveCam.KoWnd.KoSetParam(27, 1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
+            ActiveCam.KoWnd.KoSetParam(26, 1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
+            ActiveCam.KoWnd.KoSetParam(28, 1, (Int32)GetCustomColor(drawsetting.KoColorPicker.SelectedRGBColor));
 
 
         }
@@ -124,16 +120,16 @@ namespace Veltetec
             // MultipleScreen keep their previous setting.
             ActiveCam.KoWnd.KoSetParam((int)firsArg, (int)lastArg, nWidth);
 
-            // In this series the first argument is 24, 25, 26, 28 or VK_ESCAPE (27), and sometimes
+            // In this series the first argument is 24, 25, 26, 27 or 28, and sometimes
             // 31 or 4. Across these handlers the second argument picks the setting: 1 for colour,
             // 2 for transparency, 3 for width, 4 for line type.
-            ActiveCam.KoWnd.KoSetParam((int)25, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)24, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)VK_ESCAPE, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)26, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)28, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)31, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)4, (int)4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(25, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(24, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(27, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(26, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(28, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(31, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(4, 4, nWidth);
 
 
         }
@@ -192,21 +188,21 @@ namespace Veltetec
             foreach (AxKoDrawLib.AxKoDraw ko in wnds.KoWindows)
             {
                 AxKoDrawLib.AxKoDraw curko = ko as AxKoDrawLib.AxKoDraw;
-                curko.KoSetParam((Int32)4, (Int32)4, index);
-                curko.KoSetParam((Int32)25, (Int32)4, index);
-                curko.KoSetParam((Int32)24, (Int32)4, index);
-                curko.KoSetParam((Int32)VK_ESCAPE, (Int32)4, index);
-                curko.KoSetParam((Int32)26, (Int32)4, index);
-                curko.KoSetParam((Int32)28, (Int32)4, index);
+                curko.KoSetParam(4, 4, index);
+                curko.KoSetParam(25, 4, index);
+                curko.KoSetParam(24, 4, index);
+                curko.KoSetParam(27, 4, index);
+                curko.KoSetParam(26, 4, index);
+                curko.KoSetParam(28, 4, index);
                 curko.KoSetSelectedEntityParam(4, index, 0);
             }
             this.videoTool.Focus();//(绘画)
-            MultipleScreen.KoSetParam((Int32)4, (Int32)4, index);
-            MultipleScreen.KoSetParam((Int32)25, (Int32)4, index);
-            MultipleScreen.KoSetParam((Int32)24, (Int32)4, index);
-            MultipleScreen.KoSetParam((Int32)VK_ESCAPE, (Int32)4, index);
-            MultipleScreen.KoSetParam((Int32)26, (Int32)4, index);
-            MultipleScreen.KoSetParam((Int32)28, (Int32)4, index);
+            MultipleScreen.KoSetParam(4, 4, index);
+            MultipleScreen.KoSetParam(25, 4, index);
+            MultipleScreen.KoSetParam(24, 4, index);
+            MultipleScreen.KoSetParam(27, 4, index);
+            MultipleScreen.KoSetParam(26, 4, index);
+            MultipleScreen.KoSetParam(28, 4, index);
             MultipleScreen.KoSetSelectedEntityParam(4, index, 0);
 
             //测量线型
@@ -276,13 +272,13 @@ namespace Veltetec
                         case 4: index = 4; break;
                     }
                     frame.SelectedCam.KoWnd.KoSetParam((Int32)firsArg, (Int32)lastArg, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)25, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)24, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)VK_ESCAPE, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)26, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)28, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)31, (Int32)4, index);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)4, (Int32)4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(25, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(24, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(27, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(26, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(28, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(31, 4, index);
+                    frame.SelectedCam.KoWnd.KoSetParam(4, 4, index);
                     frame.SelectedCam.KoWnd.KoSetSelectedEntityParam(4, index, 0);
                     int vj = 0;
                     // vj ends up as the Index of the last selected panel in DispalyScreens. With
@@ -379,13 +375,13 @@ namespace Veltetec
             }
             // As in the drawing handler, only the active camera window is updated.
             ActiveCam.KoWnd.KoSetParam((int)firsArg, (int)lastArg, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)25, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)24, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)VK_ESCAPE, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)26, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)28, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)31, (int)4, nWidth);
-            ActiveCam.KoWnd.KoSetParam((int)4, (int)4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(25, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(24, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(27, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(26, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(28, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(31, 4, nWidth);
+            ActiveCam.KoWnd.KoSetParam(4, 4, nWidth);
 
 
         }
@@ -465,11 +461,11 @@ namespace Veltetec
             foreach (AxKoDrawLib.AxKoDraw ko in wnds.KoWindows)
             {
                 AxKoDrawLib.AxKoDraw curko = ko as AxKoDrawLib.AxKoDraw;
-                curko.KoSetParam((Int32)25, (Int32)3, (int)teLineWidth.Value);
-                curko.KoSetParam((Int32)24, (Int32)3, (int)teLineWidth.Value);
-                curko.KoSetParam((Int32)VK_ESCAPE, (Int32)3, (int)teLineWidth.Value);
-                curko.KoSetParam((Int32)26, (Int32)3, (int)teLineWidth.Value);
-                curko.KoSetParam((Int32)28, (Int32)3, (int)teLineWidth.Value);
+                curko.KoSetParam(25, 3, (int)teLineWidth.Value);
+                curko.KoSetParam(24, 3, (int)teLineWidth.Value);
+                curko.KoSetParam(27, 3, (int)teLineWidth.Value);
+                curko.KoSetParam(26, 3, (int)teLineWidth.Value);
+                curko.KoSetParam(28, 3, (int)teLineWidth.Value);
             }
             firsArg = KodarwParam;
             lastArg = EDrawArgument.argSetLineWidth;
@@ -486,11 +482,11 @@ namespace Veltetec
                 MultipleScreen.KoSetParam((Int32)firsArg, (Int32)lastArg, (int)teLineWidth.Value);
             }
 
-            MultipleScreen.KoSetParam((Int32)25, (Int32)3, (int)teLineWidth.Value);
-            MultipleScreen.KoSetParam((Int32)24, (Int32)3, (int)teLineWidth.Value);
-            MultipleScreen.KoSetParam((Int32)VK_ESCAPE, (Int32)3, (int)teLineWidth.Value);
-            MultipleScreen.KoSetParam((Int32)26, (Int32)3, (int)teLineWidth.Value);
-            MultipleScreen.KoSetParam((Int32)28, (Int32)3, (int)teLineWidth.Value);
+            MultipleScreen.KoSetParam(25, 3, (int)teLineWidth.Value);
+            MultipleScreen.KoSetParam(24, 3, (int)teLineWidth.Value);
+            MultipleScreen.KoSetParam(27, 3, (int)teLineWidth.Value);
+            MultipleScreen.KoSetParam(26, 3, (int)teLineWidth.Value);
+            MultipleScreen.KoSetParam(28, 3, (int)teLineWidth.Value);
             if (frame.SelectedCam != null)
             {
                 if (frame.SelectedCam.KoWnd != null)
@@ -524,11 +520,11 @@ namespace Veltetec
                         lastArg = EDrawArgument.argSetBackColor;
                     }
                     frame.SelectedCam.KoWnd.KoSetParam((Int32)firsArg, (Int32)lastArg, (int)teLineWidth.Value);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)25, (Int32)3, (int)teLineWidth.Value);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)24, (Int32)3, (int)teLineWidth.Value);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)VK_ESCAPE, (Int32)3, (int)teLineWidth.Value);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)26, (Int32)3, (int)teLineWidth.Value);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)28, (Int32)3, (int)teLineWidth.Value);
+                    frame.SelectedCam.KoWnd.KoSetParam(25, 3, (int)teLineWidth.Value);
+                    frame.SelectedCam.KoWnd.KoSetParam(24, 3, (int)teLineWidth.Value);
+                    frame.SelectedCam.KoWnd.KoSetParam(27, 3, (int)teLineWidth.Value);
+                    frame.SelectedCam.KoWnd.KoSetParam(26, 3, (int)teLineWidth.Value);
+                    frame.SelectedCam.KoWnd.KoSetParam(28, 3, (int)teLineWidth.Value);
                     // Nothing between the two scans changes panel selection, so vj comes out the
                     // same as before.
                     vj = 0;
@@ -686,11 +682,11 @@ namespace Veltetec
             foreach (AxKoDrawLib.AxKoDraw ko in wnds.KoWindows)
             {
                 AxKoDrawLib.AxKoDraw curko = ko as AxKoDrawLib.AxKoDraw;
-                curko.KoSetParam((Int32)25, (Int32)2, (int)dValue);
-                curko.KoSetParam((Int32)24, (Int32)2, (int)dValue);
-                curko.KoSetParam((Int32)VK_ESCAPE, (Int32)2, (int)dValue);
-                curko.KoSetParam((Int32)26, (Int32)2, (int)dValue);
-                curko.KoSetParam((Int32)28, (Int32)2, (int)dValue);
+                curko.KoSetParam(25, 2, (int)dValue);
+                curko.KoSetParam(24, 2, (int)dValue);
+                curko.KoSetParam(27, 2, (int)dValue);
+                curko.KoSetParam(26, 2, (int)dValue);
+                curko.KoSetParam(28, 2, (int)dValue);
             }
             firsArg = KodarwParam;
             lastArg = EDrawArgument.argSetAlpha;
@@ -702,11 +698,11 @@ namespace Veltetec
             dValue = teLineWidth.Value;
             dValue = (1 - dValue / 100) * 255;
             MultipleScreen.KoSetParam((Int32)firsArg, (Int32)lastArg, (int)dValue);
-            MultipleScreen.KoSetParam((Int32)25, (Int32)2, (int)dValue);
-            MultipleScreen.KoSetParam((Int32)24, (Int32)2, (int)dValue);
-            MultipleScreen.KoSetParam((Int32)VK_ESCAPE, (Int32)2, (int)dValue);
-            MultipleScreen.KoSetParam((Int32)26, (Int32)2, (int)dValue);
-            MultipleScreen.KoSetParam((Int32)28, (Int32)2, (int)dValue);
+            MultipleScreen.KoSetParam(25, 2, (int)dValue);
+            MultipleScreen.KoSetParam(24, 2, (int)dValue);
+            MultipleScreen.KoSetParam(27, 2, (int)dValue);
+            MultipleScreen.KoSetParam(26, 2, (int)dValue);
+            MultipleScreen.KoSetParam(28, 2, (int)dValue);
             if (frame.SelectedCam != null)
             {
                 if (frame.SelectedCam.KoWnd != null)
@@ -744,11 +740,11 @@ namespace Veltetec
                     dValue = teLineWidth.Value;
                     dValue = (1 - dValue / 100) * 255;
                     frame.SelectedCam.KoWnd.KoSetParam((Int32)firsArg, (Int32)lastArg, (int)dValue);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)25, (Int32)2, (int)dValue);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)24, (Int32)2, (int)dValue);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)VK_ESCAPE, (Int32)2, (int)dValue);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)26, (Int32)2, (int)dValue);
-                    frame.SelectedCam.KoWnd.KoSetParam((Int32)28, (Int32)2, (int)dValue);
+                    frame.SelectedCam.KoWnd.KoSetParam(25, 2, (int)dValue);
+                    frame.SelectedCam.KoWnd.KoSetParam(24, 2, (int)dValue);
+                    frame.SelectedCam.KoWnd.KoSetParam(27, 2, (int)dValue);
+                    frame.SelectedCam.KoWnd.KoSetParam(26, 2, (int)dValue);
+                    frame.SelectedCam.KoWnd.KoSetParam(28, 2, (int)dValue);
                     vj = 0;
                     foreach (oComponent.PanelEx PanelScreen in frame.openCams.DispalyScreens)
                     {

@@ -47,7 +47,7 @@ namespace Veltetec
                         axKoDraw.KoSetParam(4, 4, int.Parse(CblineType));
                         axKoDraw.KoSetParam(25, 4, int.Parse(CblineType));
                         axKoDraw.KoSetParam(24, 4, int.Parse(CblineType));
-                        axKoDraw.KoSetParam(VK_ESCAPE, 4, int.Parse(CblineType));
+                        axKoDraw.KoSetParam(27, 4, int.Parse(CblineType));
                         axKoDraw.KoSetParam(26, 4, int.Parse(CblineType));
                         axKoDraw.KoSetParam(28, 4, int.Parse(CblineType));
                     }
@@ -68,7 +68,7 @@ namespace Veltetec
                         axKoDraw.KoSetParam(3, 3, int.Parse(TeLineWidth));
                         axKoDraw.KoSetParam(25, 3, int.Parse(TeLineWidth));
                         axKoDraw.KoSetParam(24, 3, int.Parse(TeLineWidth));
-                        axKoDraw.KoSetParam(VK_ESCAPE, 3, int.Parse(TeLineWidth));
+                        axKoDraw.KoSetParam(27, 3, int.Parse(TeLineWidth));
                         axKoDraw.KoSetParam(26, 3, int.Parse(TeLineWidth));
                         axKoDraw.KoSetParam(28, 3, int.Parse(TeLineWidth));
                     }
@@ -94,7 +94,7 @@ namespace Veltetec
                         axKoDraw.KoSetParam(2, 2, nTransp);
                         axKoDraw.KoSetParam(25, 2, nTransp);
                         axKoDraw.KoSetParam(24, 2, nTransp);
-                        axKoDraw.KoSetParam(VK_ESCAPE, 2, nTransp);
+                        axKoDraw.KoSetParam(27, 2, nTransp);
                         axKoDraw.KoSetParam(26, 2, nTransp);
                         axKoDraw.KoSetParam(28, 2, nTransp);
                     }
@@ -132,7 +132,7 @@ namespace Veltetec
 
                         axKoDraw.KoSetParam(25, 1, (int)GetCustomColor(crf[0]));
                         axKoDraw.KoSetParam(24, 1, (int)GetCustomColor(crf[0]));
-                        axKoDraw.KoSetParam(VK_ESCAPE, 1, (int)GetCustomColor(crf[0]));
+                        axKoDraw.KoSetParam(27, 1, (int)GetCustomColor(crf[0]));
                         axKoDraw.KoSetParam(26, 1, (int)GetCustomColor(crf[0]));
                         axKoDraw.KoSetParam(28, 1, (int)GetCustomColor(crf[0]));
 

@@ -256,9 +256,7 @@ namespace Veltetec
                         case 34: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt34)).Selected = true;
                             MultipleScreen.KoSetFunctionMode(0);
-                            // The entity type comes from the VK_ESCAPE constant. Any change to
-                            // that constant changes this tool.
-                            MultipleScreen.KoSetEntityType(VK_ESCAPE);
+                            MultipleScreen.KoSetEntityType(27);
                             break;
                         case 35: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt35)).Selected = true;
@@ -495,7 +493,7 @@ namespace Veltetec
                         case 34: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt34)).Selected = true;
                             cam.KoWnd.KoSetFunctionMode(0);
-                            cam.KoWnd.KoSetEntityType(VK_ESCAPE);
+                            cam.KoWnd.KoSetEntityType(27);
                             break;
                         case 35: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt35)).Selected = true;
