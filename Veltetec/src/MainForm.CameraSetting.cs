@@ -293,7 +293,7 @@ namespace Veltetec
                         }
                     }
 
-                    ddd_wifi_get();
+                    ApplyWifiCameraModesAndSaveDefaults();
 
 
                 }

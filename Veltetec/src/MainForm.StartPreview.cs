@@ -461,7 +461,7 @@ namespace Veltetec
 							{
 								if (frame.SelectedCam.IsDevice("wireless", "cam")) {
 									
-									dd_start_get();
+									FillPanelFromWifiCamera();
 
 								}
 								else

@@ -22,7 +22,7 @@ namespace Veltetec
         /// applied or saved unless IsG3_FW is true, and is_wx32 chooses between the "G3" and
         /// "4K"/"xw32" key sets.
         /// </summary>
-        private void ddd_wifi_get()
+        private void ApplyWifiCameraModesAndSaveDefaults()
         {
              // The selected camera is fetched once only for this null check; every later step
              // reads frame.SelectedCam again.

@@ -26,7 +26,7 @@ namespace Veltetec
         /// values back to the camera or overwrites saved preferences. Index 0 of
         /// wifiCameraVideoParm must already be filled before this runs.
         /// </summary>
-        private void dd_start_get()
+        private void FillPanelFromWifiCamera()
         {
             // This flag is set true here before the low-light checks below, so those checks depend
             // only on is_wx32.
