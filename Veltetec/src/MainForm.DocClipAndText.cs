@@ -39,7 +39,7 @@ namespace Veltetec
 				// A PDF page is not clipped here. It only raises the message for this case.
 				if (ext == ".pdf")
 				{
-					MsgFromIni2(VK_SPACE);
+					MsgFromIni2(32);
 				}
 				else
 				{
@@ -112,7 +112,7 @@ namespace Veltetec
 						CRect rect = new CRect();
 						IntPtr lpRect = Marshal.AllocHGlobal(Marshal.SizeOf(rect));
 						Marshal.StructureToPtr(rect, lpRect, false);
-						wnds.KoWindows[wnds.SelectedWindowIndex].KoGetParam(CSIDL_COMMON_DOCUMENTS, (int)lpRect);//获取控件尺寸
+						wnds.KoWindows[wnds.SelectedWindowIndex].KoGetParam(46, (int)lpRect);//获取控件尺寸
 						Marshal.PtrToStructure(lpRect, rect);
 
 						Point RealLocation = ((Control)wnds.KoWindows[wnds.SelectedWindowIndex]).PointToScreen(new Point(0, 0));

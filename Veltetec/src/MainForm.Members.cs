@@ -17,9 +17,8 @@ namespace Veltetec
     {
         #region 字段
 
-        /// <summary>公共文档目录 (SHGetSpecialFolderPath); 同值也是画布"取控件尺寸"的参数号</summary>
+        /// <summary>公共文档目录 (SHGetSpecialFolderPath)</summary>
         public const int CSIDL_COMMON_DOCUMENTS = 0x002e;
-        private const int VK_SPACE = 0x20;
         private const int WM_LBUTTONDOWN = 0x0201;
 
         /// <summary>语言文本 (oLang.oReadLangFromIni 读当前语言文件)</summary>

@@ -66,11 +66,10 @@ namespace Veltetec
                     catch
                     {
                         // If copying to the drive root fails, for example for lack of rights, the
-                        // copy goes to the folder returned for special folder 46, the Documents
-                        // folder per the note below. A failure here goes to the outer catch and
-                        // shows message 28.
+                        // copy goes to the common Documents folder. A failure here goes to the outer
+                        // catch and shows message 28.
                         StringBuilder strb = new StringBuilder(260);
-                        SHGetSpecialFolderPath(IntPtr.Zero, strb, 46, 1);
+                        SHGetSpecialFolderPath(IntPtr.Zero, strb, CSIDL_COMMON_DOCUMENTS, 1);
                         string StrCommonDocumentsPath = strb.ToString();  //得到赋值的Document文件夹
                         string StrPath = StrCommonDocumentsPath + "\\" + filename;
                         File.Copy(sFilePath, StrPath, true);

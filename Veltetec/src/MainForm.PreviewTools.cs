@@ -957,8 +957,8 @@ namespace Veltetec
 
             // The control fills the CRect buffer through its pointer, and the buffer is read back
             // before it is freed.
-            cam.KoWnd.KoGetParam(CSIDL_COMMON_DOCUMENTS, p.ToInt32());
-            int r = cam.KoWnd.KoGetParam(CSIDL_COMMON_DOCUMENTS, p.ToInt32());
+            cam.KoWnd.KoGetParam(46, p.ToInt32());
+            int r = cam.KoWnd.KoGetParam(46, p.ToInt32());
 
             Marshal.PtrToStructure(p, crect);
             Marshal.FreeHGlobal(p);

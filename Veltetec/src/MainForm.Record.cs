@@ -71,9 +71,9 @@ namespace Veltetec
                     g.TeSaturation.Value = c.Saturation.DefalutVal;
                     if (frame.SelectedCam.IsDevice("wireless", "cam"))
                     {
-                        // On a wireless camera whose saturation default equals VK_SPACE, the
+                        // On a wireless camera whose saturation default is 32, the
                         // saturation value is set to 33.
-                        if (c.Saturation.DefalutVal == VK_SPACE)
+                        if (c.Saturation.DefalutVal == 32)
                         {
                             c.Saturation.Val = 33;
                         }

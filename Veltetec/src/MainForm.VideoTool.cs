@@ -210,7 +210,7 @@ namespace Veltetec
             {
                 addvalue = 25;
                 lbrd4000.Visible = lbrdlowlight.Visible = true;
-                rd4000.Location = new Point(rd4000.Location.X, rdlowlight.Location.Y + VK_SPACE);
+                rd4000.Location = new Point(rd4000.Location.X, rdlowlight.Location.Y + 32);
             }
 
             // A hidden clip box frees its space, so the mode boxes move up (Y 9 instead of 195).

@@ -213,10 +213,7 @@ namespace Veltetec
                         case 26: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt26)).Selected = true;
                             MultipleScreen.KoSetFunctionMode(0);
-                            // The entity type comes from the VK_SPACE constant rather than a
-                            // literal. Changing that constant also changes this tool and the stamp
-                            // param set in case 36 and case 37.
-                            MultipleScreen.KoSetEntityType(VK_SPACE);
+                            MultipleScreen.KoSetEntityType(32);
                             break;
                         case 27: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt27)).Selected = true;
@@ -453,7 +450,7 @@ namespace Veltetec
                         case 26: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt26)).Selected = true;
                             cam.KoWnd.KoSetFunctionMode(0);
-                            cam.KoWnd.KoSetEntityType(VK_SPACE);
+                            cam.KoWnd.KoSetEntityType(32);
                             break;
                         case 27: FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt27)).Selected = true;
@@ -506,9 +503,7 @@ namespace Veltetec
                         case 36:
                             FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt36)).Selected = true;
-                            // Here VK_SPACE is used as a parameter id with value 2, not as an
-                            // entity type as it is in case 26.
-                            cam.KoWnd.KoSetParam(VK_SPACE, 0, 2);
+                            cam.KoWnd.KoSetParam(32, 0, 2);
                             StringBuilder png2 = new StringBuilder();
                             // The path is built from the startup folder, for example
                             // <StartupPath>\data\Stamp\dui.png. The stamp image must ship under
@@ -517,7 +512,7 @@ namespace Veltetec
                             cam.KoWnd.KoSetStringParam(33, 0, png2.ToString());
                             cam.KoWnd.KoSetParam(21, 0, 1);
                             cam.KoWnd.KoSetParam(22, 0, 1);
-                            // The image path and params 21, 22 and VK_SPACE are all pushed before
+                            // The image path and params 21, 22 and 32 are all pushed before
                             // the function mode and entity type. Cases 5 and 6 do the reverse,
                             // setting their param after the type. Keep this order if the stamp
                             // setup is changed.
@@ -529,7 +524,7 @@ namespace Veltetec
                         case 37:
                             FindControl(objectTool); FindControl(DocobjectTool); FindControl(tabPage);
                             ((oButton)(drawTool.Bt37)).Selected = true;
-                            cam.KoWnd.KoSetParam(VK_SPACE, 0, 2);
+                            cam.KoWnd.KoSetParam(32, 0, 2);
                             StringBuilder png3 = new StringBuilder();
                             png3.AppendFormat("{0}\\data\\Stamp\\cuo.png", System.Windows.Forms.Application.StartupPath);
                             cam.KoWnd.KoSetStringParam(33, 0, png3.ToString());
