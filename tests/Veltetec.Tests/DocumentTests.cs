@@ -16,7 +16,7 @@ using Xunit;
 namespace Veltetec.Tests
 {
     /// <summary>
-    /// The document page and its file list (JOBS.md 2.F, jobs 31-37). The program runs without a
+    /// The document page and its file list. The program runs without a
     /// camera on a.jpg (40x30) and b.png (50x20) in its picture folder, pictures red on the left and
     /// blue on the right; each check enters the page by its tab and works it as a user does.
     /// </summary>
@@ -64,7 +64,7 @@ namespace Veltetec.Tests
                 return b.GetPixel(1, b.Height / 2).B > b.GetPixel(1, b.Height / 2).R;
         }
 
-        // ---- 31. entering the document page ----
+        // ---- entering the document page ----
 
         [Fact]
         public void TheTabOpensTheDocumentPageOnTheLastFileInOneScreen()
@@ -94,7 +94,7 @@ namespace Veltetec.Tests
             Assert.StartsWith("canvas:  ", report[1]);
         }
 
-        // ---- 32. the list: type filter, reload, views, slideshow ----
+        // ---- the list: type filter, reload, views, slideshow ----
 
         [Fact]
         public void TheTypeFilterListsOneKindOfFileAndAllListsEveryFolder()
@@ -188,7 +188,7 @@ namespace Veltetec.Tests
             report.Add("on the window's thread: " + string.Join(",", threads.Distinct()));
         }
 
-        // ---- 33. open: double-click, next/previous ----
+        // ---- open: double-click, next/previous ----
 
         [Fact]
         public void DoubleClickOpensTheFileAndAfterAChangeSavesItFirst()
@@ -229,7 +229,7 @@ namespace Veltetec.Tests
             Canvas(form, report);
         }
 
-        // ---- 34. the list's right-click menu ----
+        // ---- the list's right-click menu ----
 
         [Fact]
         public void CopyAndPasteAddACopyAndCutAndPasteMovesAFileToTheFolderOfItsType()
@@ -326,7 +326,7 @@ namespace Veltetec.Tests
             Menu(form, "mnRightEmail");
         }
 
-        // ---- 35. document file operations ----
+        // ---- document file operations ----
 
         [Fact]
         public void OpenCopiesAPictureFromElsewhereIntoThePictureFolderAndAsksBeforeReplacingOne()
@@ -354,6 +354,7 @@ namespace Veltetec.Tests
         public void NewAsksToSaveTheChangedPictureAndSavingTheNewOneAsksForAName()
         {
             Assert.Equal(new[] { "message: The document has been changed. Save it before creating a new one?", "new: ''",
+                "message: The document has been changed. Save it before creating a new one?", "dialog: cancel", "kept: True",
                 "dialog: n.png", "listed: a.jpg,b.png,n.png" }, Run(NewSave));
             Assert.True(Mirrored("picture/b.png"));
         }
@@ -364,6 +365,10 @@ namespace Veltetec.Tests
             Windows(form).KoWindows[0].KoFlip(0);
             Tool(form, 0);
             report.Add("new: '" + Frame(form).CurFilePath[0] + "'");
+            // the new picture changed, New again, Save, and the name dialog cancelled: it stays
+            Windows(form).KoWindows[0].KoFlip(0);
+            Tool(form, 0);
+            report.Add("kept: " + (Windows(form).KoWindows[0].KoCheckModify() != 0));
             answers.Enqueue("n.png");
             Item(form, "btFileMenu1SavePicture");
             AppRun.Pump(800);
@@ -439,7 +444,7 @@ namespace Veltetec.Tests
             Canvas(form, report);
         }
 
-        // ---- 36. compare in 2 or 4 screens ----
+        // ---- compare in 2 or 4 screens ----
 
         [Fact]
         public void TwoAndFourScreensShowTheFollowingFilesBesideTheOpenOneOnlyOnTheDocumentPage()
@@ -468,13 +473,15 @@ namespace Veltetec.Tests
             report.Add("free: " + wnds.Locked_Style + " zoom/rotate " + (lower.Tezoom.Visible && lower.TeRotate.Visible));
         }
 
-        // ---- 37. resize the picture ----
+        // ---- resize the picture ----
 
         [Fact]
         public void ResizeOverwritesThePictureWithTheWidthTypedKeepingItsShape()
         {
-            Assert.Equal(new[] { "message: No file is open. Open or capture a picture first.", "dialog: 50 x 20", "canvas: b.png 25x10", "closed: True" }, Run(Resize));
+            Assert.Equal(new[] { "message: No file is open. Open or capture a picture first.", "dialog: 50 x 20", "canvas: b.png 25x10", "closed: True",
+                "canvas: a.jpg 20x15" }, Run(Resize));
             Assert.Equal("25x10", Size("picture/b.png"));
+            using (Image img = Image.FromFile(Documents("picture/a.jpg"))) Assert.Equal(ImageFormat.Jpeg.Guid, img.RawFormat.Guid);
         }
 
         static void Resize(MainForm form, List<string> report)
@@ -492,6 +499,14 @@ namespace Veltetec.Tests
             AppRun.Pump(500);   // the list reloads on a thread
             Canvas(form, report);
             report.Add("closed: " + dialog.IsDisposed);
+            // a JPEG stays a JPEG
+            DoubleClick(Select(form, "a.jpg"));
+            Click(button);
+            dialog = AppRun.Get<ImageSizeSet>(form, "iss");
+            dialog.TxHH.Text = "20";
+            dialog.BtOk.PerformClick();
+            AppRun.Pump(500);
+            Canvas(form, report);
         }
 
         // ---- inside the program's domain ----
@@ -637,7 +652,7 @@ namespace Veltetec.Tests
             return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // ---- the save folders as full paths of this machine (issue 19) ----
+        // ---- the save folders as full paths of this machine ----
 
         [Fact]
         public void APdfOfTheListAndAPictureOfThePictureFolderOpenInPlace()
