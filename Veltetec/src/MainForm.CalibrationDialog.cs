@@ -249,6 +249,8 @@ namespace Veltetec
                     this.cf.Btcfdel.Click += new EventHandler(this.btnRmoveDemarcate_Click);
                     this.cf.BtOk.Click -= new EventHandler(this.btnOK_Click);
                     this.cf.BtOk.Click += new EventHandler(this.btnOK_Click);
+                    // With no selected camera the method ends here, so the dialog's close and
+                    // mouse handlers and StartSetHeaderFlag are not run on this path.
                     if (this.frame.SelectedCam == null) return;
                     // Live-view drawing events from the selected camera window feed new and
                     // changed calibrations back into the dialog.
@@ -265,9 +267,6 @@ namespace Veltetec
                     string str3 = this.wnds.KoWindows[0].KoGetDemarcate();
 
                     var selectcam = this.frame.SelectedCam;
-                    // With no selected camera the method ends here, so the dialog's close and
-                    // mouse handlers and StartSetHeaderFlag are not run on this path.
-                    if (selectcam == null) return;
                     str3 = selectcam.KoWnd.KoGetDemarcate();
                     if (str3 != "")
                     {

@@ -272,23 +272,16 @@ namespace Veltetec
                 // The hidden run is given five seconds. The first "OCR" process found after that
                 // is then killed.
                 System.Threading.Thread.Sleep(5000);
-                bool isover = false;
                 //等待OCR处理完毕
-                while (!isover)
+                Process[] p = Process.GetProcesses();
+                string pname = "OCR";
+                foreach (Process i in p)
                 {
-                    Process[] p = Process.GetProcesses();
-                    string pname = "OCR";
-                    foreach (Process i in p)
+                    if (i.ProcessName == pname)
                     {
-                        if (i.ProcessName == pname)
-                        {
-                            i.Kill();
-                            isover = true;
-                            break;
-                        }
+                        i.Kill();
+                        break;
                     }
-                    isover = true;
-
                 }
             }
             catch (Exception)
