@@ -277,10 +277,9 @@ namespace Veltetec.oComponent
         #region Geometry ---------------------------------------------------------
         
         /// <summary>
-        /// The handle is one third of a button's width; with the buttons hidden MinusRectF is
-        /// empty, so this and ButtonGap become zero.
+        /// The handle is one third of a button's width, whether or not the buttons are shown.
         /// </summary>
-        float SliderWidth { get { return MinusRectF.Width * 2f / 6f; } }
+        float SliderWidth { get { return (this.Height - 1) * 2f / 6f; } }
         float ButtonGap { get { return this.SliderWidth / 2; } }
         float ButtonLineGap { get { return 2.0F; } }  //+,-按钮尺寸
 
@@ -342,7 +341,8 @@ namespace Veltetec.oComponent
             get {
                 float sliderFixWidth = 1;
 
-                RectangleF rgt = this.MinusRectF;
+                // The handle is as high as a button square, whether or not the buttons are shown.
+                RectangleF rgt = new RectangleF(0, 0, this.Height - 1, this.Height - 1);
                 rgt.Y = rgt.Height * 0.1f;
                 rgt.Width = this.SliderWidth;
                 // Starts centred on the left end of the bar, so at Percent 0 the handle's middle
@@ -479,9 +479,6 @@ namespace Veltetec.oComponent
    
         private void DrawBar(Graphics g, Color c)
         {
-            // Bar, buttons and handle all return early when the buttons are hidden, so
-            // ShowPlusMinusButton = false leaves nothing drawn by these methods.
-            if (!this.showPlusMinusButton) return;
             // Skips the bar when it is too narrow to hold even the handle, as on very small
             // widths.
             if (this.BarRectF.Width< this.SliderRectF.Width) return;
@@ -569,7 +566,6 @@ namespace Veltetec.oComponent
 
         private void DrawSliderButton(Graphics g, Color c)
         {
-            if (!this.showPlusMinusButton) return;
             SolidBrush brash;
             Point p1, p2, p3, p4, p5;
             Point[] points;

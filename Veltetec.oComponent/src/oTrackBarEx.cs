@@ -276,7 +276,7 @@ namespace Veltetec.oComponent
 		/// The slider is two thirds of the button diameter. Height 21 gives buttons of 20 and a
 		/// slider of about 13.3.
 		/// </summary>
-		private float SliderWidth { get { return MinusRectF.Width * 2.0f / 3; } }
+		private float SliderWidth { get { return (Height - 1) * 2.0f / 3; } }
 
 		/// <summary>
 		/// The bar starts half a slider width plus 2 px past each button, so the slider at either
@@ -293,8 +293,8 @@ namespace Veltetec.oComponent
 		{
 			get
 			{
-				// With the buttons hidden this rectangle is empty. The bar and slider then grow to
-				// fill the width, and the slider width becomes 0.
+				// With the buttons hidden this rectangle is empty, and the bar grows to fill the
+				// width.
 				RectangleF rf = new RectangleF(0, 0, 0, 0);
 				if (showPlusMinusButton)
 					rf.Width = rf.Height = Height - 1;
@@ -402,7 +402,8 @@ namespace Veltetec.oComponent
 			get
 			{
 				float th = 1;
-				RectangleF r = MinusRectF;
+				// The slider is as high as a button square, whether or not the buttons are shown.
+				RectangleF r = new RectangleF(0, 0, Height - 1, Height - 1);
 				r.Width = SliderWidth;
 				// The slider is centred on the bar position for the current value. Percent is
 				// clamped again so that a value outside the range cannot push it off the bar.
@@ -561,8 +562,6 @@ namespace Veltetec.oComponent
 		/// </summary>
 		private void DrawBar(Graphics g, Color c)
 		{
-			// Hiding the +/- buttons also hides the bar and slider, so nothing is painted at all.
-			if (!showPlusMinusButton) return;
 			// The bar is skipped when it is narrower than the slider, such as on a very small
 			// control.
 			if (BarRectF.Width < SliderRectF.Width) //避免滑动到最后+-号遮住滑块
@@ -616,7 +615,6 @@ namespace Veltetec.oComponent
 		/// </summary>
 		private void DrawSliderButton(Graphics g, Color c)
 		{
-			if (!showPlusMinusButton) return;
 			LinearGradientBrush lb = new LinearGradientBrush(SliderRectF, c, Util.InvertColor(c), LinearGradientMode.Horizontal);
 			// The brightest point of the blend sits 10% across the slider.
 			lb.SetBlendTriangularShape(0.1f);

@@ -72,7 +72,6 @@ namespace Veltetec
                 if (cu.IsDriverSupported)
                 {
                     cams.Add(cu);
-                    MessageBox.Show(cu.HwndParent.ToString());
                 }
                 else
                 {
@@ -142,7 +141,9 @@ namespace Veltetec
         {
             if (cam == null) return "";
 
-            // The camera is opened here and is not closed again in this method.
+            // The camera is opened here for the read, and closed again at the end unless it was
+            // already open.
+            bool wasOpen = cam.OpenStatus == OpenStatus.Open;
             cam.OpenStatus = OpenStatus.Open;
             // Pumps the message loop for 300 ms so the opened device can settle before its
             // controls are written.
@@ -206,6 +207,7 @@ namespace Veltetec
 
             sn = sn + (char)(t1 >> 8 & 0xFF) + (char)(t1 & 0xFF) + (char)(t2 >> 8 & 0xFF) + (char)(t2 & 0xFF);
 
+            if (!wasOpen) cam.OpenStatus = OpenStatus.Close;
             return sn;
         }
 

@@ -402,7 +402,7 @@ namespace Veltetec
                     cc.RecordFileDir = this.frame.VideoSavePath;
                 }
                 // Switches off WinForms cross-thread checking for the whole process, not only for
-                // this thread, so Tread_LoadDoc can touch controls from a worker thread.
+                // this thread.
                 Control.CheckForIllegalCrossThreadCalls = false;
                 Thread td = new Thread(new ThreadStart(Tread_LoadDoc));
                 td.Start();

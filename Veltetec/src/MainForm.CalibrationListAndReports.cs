@@ -886,21 +886,20 @@ namespace Veltetec
                 table.Cell(1, 2).Range.Text = oLang.oReadLangFromIni("ExportText", "text2");
                 table.Cell(1, 3).Range.Text = oLang.oReadLangFromIni("ExportText", "text3");
 
-                // Table row i holds record i-2, because row 1 is the header. Records with an empty
-                // column 3 are skipped; a row is added for every record that is written, so the
-                // table ends with one spare row, Length+2, which takes the image.
+                // Records go to the table from row 2 on, because row 1 is the header. Records with
+                // an empty column 3 are skipped and take no row; a row is added for every record
+                // that is written, so the table ends with one spare row, which takes the image.
+                int row = 2;
                 for (int i = 2; i < strarrry.Length + 2; i++)
                 {
                     if (strarrry[i - 2][3] == "") continue;
-                    table.Cell(i, 1).Range.Text = strarrry[i - 2][3];
-                    table.Cell(i, 2).Range.Text = strarrry[i - 2][2];
-                    table.Cell(i, 3).Range.Text = strarrry[i - 2][4];
-                    // Fields from index 5 onward are appended to column 3 after field 4.
-                    for (int j = 5; j < strarrry[i - 2].Length; j++)
-                    {
-                        table.Cell(i, 3).Range.Text += strarrry[i - 2][j];
-                    }
+                    table.Cell(row, 1).Range.Text = strarrry[i - 2][3];
+                    table.Cell(row, 2).Range.Text = strarrry[i - 2][2];
+                    // Field 4 and the fields after it are joined before they go in column 3 (a
+                    // cell's text read back ends with its end-of-cell mark).
+                    table.Cell(row, 3).Range.Text = string.Join("", strarrry[i - 2], 4, strarrry[i - 2].Length - 4);
                     doc.Content.Tables[1].Rows.Add(ref nothing);
+                    row++;
                 }
                 // PDF documents cannot be inserted as a picture, so the window is rendered to a
                 // temporary .jpg under the same base name. That file is deleted after saving, and
@@ -914,8 +913,8 @@ namespace Veltetec
                 }
                 else imagepath = frame.CurFilePath[wnds.SelectedWindowIndex];
                 //图片单独成行，
-                table.Cell(strarrry.Length + 2, 1).Merge(table.Cell(strarrry.Length + 2, 3));
-                table.Cell(strarrry.Length + 2, 1).Select();
+                table.Cell(row, 1).Merge(table.Cell(row, 3));
+                table.Cell(row, 1).Select();
                 a.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 a.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
 

@@ -81,8 +81,8 @@ namespace Veltetec
         //GlassQM比例系数示教窗口确定函数
         void glassQmCalibrationbtOK_Click(object sender, EventArgs e)
         {
-            // Any parse or conversion failure below lands in the empty catch, leaving the dialog
-            // open with no message.
+            // Any parse or conversion failure below lands in the catch, which says the operation
+            // failed and leaves the dialog open.
             try{
                 CamUi c = this.frame.SelectedCam;
                 // With no camera selected, OK does nothing and the dialog stays open.
@@ -142,6 +142,7 @@ namespace Veltetec
                 c.KoWnd.KoSetDemarcate(1);
                 this.glassQmCalibration.Close();
             }catch{
+                this.MsgFromIni2(0x37);
             }
         }
         void glassQmCalibrationGlassQM_cfleangth_KeyPress(object sender, KeyPressEventArgs e)

@@ -17,8 +17,8 @@ namespace Veltetec
     {
         #region //IPCam_ckExp_CheckedChanged
         /// <summary>
-        /// A checked box selects fixed exposure (isAec 0) using the current expValue. Unchecked
-        /// reads the camera's parameters back and switches to automatic exposure (isAec 1).
+        /// The box is automatic exposure: checked selects it (isAec 0) using the current expValue.
+        /// Unchecked reads the camera's parameters back and switches to manual exposure (isAec 1).
         /// </summary>
         private void IPCam_ckExp_CheckedChanged(object sender, EventArgs e)
         {
@@ -32,13 +32,13 @@ namespace Veltetec
                 isAec = 0;
                 SetVideoParamsExposure((IntPtr)Select_mServerHandle, isAec, expValue, false);
 
-                // In fixed mode the exposure trackbar is locked, so it cannot send a new exposure
-                // value.
+                // In automatic mode the exposure trackbar is locked, so it cannot send a new
+                // exposure value.
                 this.IPCam_teExp.Enabled = false;
             }
             else
             {
-                // All current video parameters are refreshed from the camera before automatic mode
+                // All current video parameters are refreshed from the camera before manual mode
                 // is set. The backlight and exposure trackbars below then show the camera's
                 // values.
                 GetVideoParamsAll((IntPtr)Select_mServerHandle, ref isAec, ref expValue, ref wExpTimeMax, ref isAwb, ref wbR, ref wbG, ref wbB,
@@ -54,7 +54,7 @@ namespace Veltetec
 
                 Delay(30);
                 isAec = 1;
-                // In automatic mode the exposure call receives wExpTimeMax, not expValue, with the
+                // In manual mode the exposure call receives wExpTimeMax, not expValue, with the
                 // final flag set to true.
                 SetVideoParamsExposure((IntPtr)Select_mServerHandle, isAec, wExpTimeMax, true);
 

@@ -133,7 +133,13 @@ namespace Veltetec
             // Following the summary above, 0 means automatic and 1 means manual for both exposure
             // and white balance.
             sensorPara.byAutoExposureEx = (byte)isAEC;
+            // expValue is an exposure step (1 to 14) and the gains are slider values, converted as
+            // SetVideoParamsExposure and SetVideoParamsAWB convert them.
+            sensorPara.wExpTimeMax = (ushort)ExpTouint((uint)expValue);
             sensorPara.byAutoAwb = isAwb;
+            sensorPara.byAwbRed = mAWBIntToUshort(wbR);
+            sensorPara.byAwbGreen = mAWBIntToUshort(wbG);
+            sensorPara.byAwBblue = mAWBIntToUshort(wbB);
 
             sensorPara.byBrightness = BRIGHTNESS;
                 

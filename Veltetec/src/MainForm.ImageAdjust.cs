@@ -659,14 +659,17 @@ namespace Veltetec
                 }
 
                 RegistryKey registryKey = null;
-                // regsvr32 is run again on each pass until the CLSID key of the wireless driver
-                // exists.
+                Process regsvr32 = null;
+                // regsvr32 is run, and waited for, again on each pass until the CLSID key of the
+                // wireless driver exists or regsvr32 reports that it could not register it.
                 do //檢查登錄機碼是否存在
                 {
                     registryKey = Registry.ClassesRoot.OpenSubKey(@"CLSID\{C88BC18a-0C98-469A-ABC7-E0A8D2B5C308}\");
+                    if (registryKey != null) registryKey.Close();
                     // Run regsvr32 the registering process 
-                    Process.Start("regsvr32.exe", "/s \"" + System.Windows.Forms.Application.StartupPath + "\\WirelessCam.dll\"");
-                } while (registryKey == null);
+                    regsvr32 = Process.Start("regsvr32.exe", "/s \"" + System.Windows.Forms.Application.StartupPath + "\\WirelessCam.dll\"");
+                    regsvr32.WaitForExit();
+                } while (registryKey == null && regsvr32.ExitCode == 0);
                 // The pause gives registration time to settle before devices are enumerated.
                 System.Threading.Thread.Sleep(1000);
 
@@ -700,14 +703,17 @@ namespace Veltetec
                 }
 
 
-                // Unregistering repeats until the CLSID key is gone.
+                // Unregistering, waited for, repeats until the CLSID key is gone or regsvr32
+                // reports that it could not unregister it.
                 RegistryKey registryKey = null;
+                Process regsvr32 = null;
                 do //檢查登錄機碼是否存在
                 {
                     registryKey = Registry.ClassesRoot.OpenSubKey(@"CLSID\{C88BC18a-0C98-469A-ABC7-E0A8D2B5C308}\");
                     if (registryKey != null) registryKey.Close();
-                    Process.Start("regsvr32.exe", "/u /s \"" + System.Windows.Forms.Application.StartupPath + "\\WirelessCam.dll\"");
-                } while (registryKey != null);
+                    regsvr32 = Process.Start("regsvr32.exe", "/u /s \"" + System.Windows.Forms.Application.StartupPath + "\\WirelessCam.dll\"");
+                    regsvr32.WaitForExit();
+                } while (registryKey != null && regsvr32.ExitCode == 0);
                 // The pause lets unregistration finish before devices are enumerated again.
                 System.Threading.Thread.Sleep(1500);
 

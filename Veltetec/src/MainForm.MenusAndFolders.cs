@@ -208,11 +208,15 @@ namespace Veltetec
         }
         public void Tread_LoadDoc()
         {
-            // The filter handler is called directly with the combo as sender, because the handler
-            // casts sender to ComboBox and would fail on null. The index is set afterwards, which
-            // raises the event again if the index actually changes.
-            cbFileTypeFilter_SelectedIndexChanged(cbFileTypeFilter, null);
-            cbFileTypeFilter.SelectedIndex = 0;
+            // The loading thread hands the work to the window's thread, the only one that may
+            // change its controls, and ends. The filter handler is called directly with the combo
+            // as sender, because the handler casts sender to ComboBox and would fail on null. The
+            // index is set afterwards, which raises the event again if the index actually changes.
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                cbFileTypeFilter_SelectedIndexChanged(cbFileTypeFilter, null);
+                cbFileTypeFilter.SelectedIndex = 0;
+            }));
         }
         public void Tread_LedSetting()
         {

@@ -76,10 +76,12 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                 wd.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;//设置文本垂直对齐方式
                 tb.Cell(1, 1).Range.Text = oLang.oReadLangFromIni("ExportText", "text2");//序号
                 tb.Cell(1, 2).Range.Text = oLang.oReadLangFromIni("ExportText", "text3");//判读值
-                // Table row r holds result item r-2. An item whose field 3 is empty is skipped.
-                // Field 2 goes in the first column, and fields 4 onward are joined with no
-                // separator. For example, an item whose fields 4 and 5 are "12.5" and "mm" shows
-                // as "12.5mm".
+                // Result items fill the table from row 2 on; an item whose field 3 is empty is
+                // skipped and takes no row. Field 2 goes in the first column, and fields 4 onward
+                // are joined with no separator before they go in (a cell's text read back ends
+                // with its end-of-cell mark). For example, an item whose fields 4 and 5 are "12.5"
+                // and "mm" shows as "12.5mm".
+                int row = 2;
                 for (int r = 2; r < arr2.Length + 2; r++)
                 {
                     if (arr2[r - 2][3] == "")
@@ -88,15 +90,12 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                     }
                     else
                     {
-                        tb.Cell(r, 1).Range.Text = arr2[r - 2][2];//序号
-                        tb.Cell(r, 2).Range.Text = arr2[r - 2][4];//判读值
-                        for (int i = 5; i < arr2[r - 2].Length; i++)
-                        {
-                            tb.Cell(r, 2).Range.Text += arr2[r - 2][i];
-                        }
+                        tb.Cell(row, 1).Range.Text = arr2[r - 2][2];//序号
+                        tb.Cell(row, 2).Range.Text = string.Join("", arr2[r - 2], 4, arr2[r - 2].Length - 4);//判读值
                         // The table starts with two rows, a header and one data row. Each written
-                        // item appends a row, so the next Cell(r, …) exists.
+                        // item appends a row, so the next Cell(row, …) exists.
                         doc.Content.Tables[1].Rows.Add(ref missing);
+                        row++;
                     }
                 }
 
@@ -116,8 +115,8 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                     SnapPicture_path = frame.CurFilePath[wnds.SelectedWindowIndex];
                 // Both cells of this row are merged and selected, so the picture's anchor is the
                 // whole table width below the results.
-                tb.Cell(arr2.Length + 2, 1).Merge(tb.Cell(arr2.Length + 2, 2));//将第3行合并成一个单元格，用于显示图像
-                tb.Cell(arr2.Length + 2, 1).Select();     //选中第三行第一列的单元
+                tb.Cell(row, 1).Merge(tb.Cell(row, 2));//将第3行合并成一个单元格，用于显示图像
+                tb.Cell(row, 1).Select();     //选中第三行第一列的单元
                 wd.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 wd.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
                 TrgPicture = SnapPicture_path;
@@ -196,7 +195,8 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                 tb.Cell(1, 1).Range.Text = oLang.oReadLangFromIni("ExportText", "text2");//序号
                 tb.Cell(1, 2).Range.Text = oLang.oReadLangFromIni("ExportText", "text3");//判读值
                 // The screen index picks result list 0 or 1. Any other value leaves the table with
-                // the header and one empty row.
+                // the header and one empty row. Skipped items take no row.
+                int row = 2;
                 int dispalyScreensIndex = GetDispalyScreensIndex();
                 if (dispalyScreensIndex == 0)
                 {
@@ -208,13 +208,10 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                         }
                         else
                         {
-                            tb.Cell(r, 1).Range.Text = VideoMeasured_output1[r - 2][2];//序号
-                            tb.Cell(r, 2).Range.Text = VideoMeasured_output1[r - 2][4];//判读值
-                            for (int i = 5; i < VideoMeasured_output1[r - 2].Length; i++)
-                            {
-                                tb.Cell(r, 2).Range.Text += VideoMeasured_output1[r - 2][i];
-                            }
+                            tb.Cell(row, 1).Range.Text = VideoMeasured_output1[r - 2][2];//序号
+                            tb.Cell(row, 2).Range.Text = string.Join("", VideoMeasured_output1[r - 2], 4, VideoMeasured_output1[r - 2].Length - 4);//判读值
                             doc.Content.Tables[1].Rows.Add(ref missing);
+                            row++;
                         }
                     }
                 }
@@ -228,13 +225,10 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                         }
                         else
                         {
-                            tb.Cell(r, 1).Range.Text = VideoMeasured_output2[r - 2][2];//序号
-                            tb.Cell(r, 2).Range.Text = VideoMeasured_output2[r - 2][4];//判读值
-                            for (int i = 5; i < VideoMeasured_output2[r - 2].Length; i++)
-                            {
-                                tb.Cell(r, 2).Range.Text += VideoMeasured_output2[r - 2][i];
-                            }
+                            tb.Cell(row, 1).Range.Text = VideoMeasured_output2[r - 2][2];//序号
+                            tb.Cell(row, 2).Range.Text = string.Join("", VideoMeasured_output2[r - 2], 4, VideoMeasured_output2[r - 2].Length - 4);//判读值
                             doc.Content.Tables[1].Rows.Add(ref missing);
+                            row++;
                         }
                     }
                 }
@@ -255,18 +249,18 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                     Thread.Sleep(300);
                 }
 
-                // The index is read again here. The row that gets merged is chosen from the same
-                // list count that filled the table.
+                // The index is read again here. The row that gets merged is the spare row after
+                // the last one that was filled.
                 dispalyScreensIndex = GetDispalyScreensIndex();
                 if (dispalyScreensIndex == 0)
                 {
-                    tb.Cell(VideoMeasured_output1.Count + 2, 1).Merge(tb.Cell(VideoMeasured_output1.Count + 2, 1 + 1));//将第3行合并成一个单元格，用于显示图像
-                    tb.Cell(VideoMeasured_output1.Count + 2, 1).Select();     //选中第三行第一列的单元
+                    tb.Cell(row, 1).Merge(tb.Cell(row, 1 + 1));//将第3行合并成一个单元格，用于显示图像
+                    tb.Cell(row, 1).Select();     //选中第三行第一列的单元
                 }
                 if (dispalyScreensIndex == 1)
                 {
-                    tb.Cell(VideoMeasured_output2.Count + 2, 1).Merge(tb.Cell(VideoMeasured_output2.Count + 2, 1 + 1));//将第3行合并成一个单元格，用于显示图像
-                    tb.Cell(VideoMeasured_output2.Count + 2, 1).Select();     //选中第三行第一列的单元
+                    tb.Cell(row, 1).Merge(tb.Cell(row, 1 + 1));//将第3行合并成一个单元格，用于显示图像
+                    tb.Cell(row, 1).Select();     //选中第三行第一列的单元
                 }
                 wd.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 wd.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
@@ -340,6 +334,7 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                 tb.Cell(1, 1).Range.Text = oLang.oReadLangFromIni("ExportText", "text1");//序号
                 tb.Cell(1, 2).Range.Text = oLang.oReadLangFromIni("ExportText", "text2");//项目
                 tb.Cell(1, 3).Range.Text = oLang.oReadLangFromIni("ExportText", "text3");//判读值
+                int row = 2;
                 int dispalyScreensIndex = GetDispalyScreensIndex();
                 if (dispalyScreensIndex == 0)
                 {
@@ -353,14 +348,11 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                         {
                             // Column 1 shows field 3, column 2 the item name from field 2, and
                             // column 3 field 4 followed by any later fields.
-                            tb.Cell(r, 1).Range.Text = VideoMeasured_output1[r - 2][3];//序号
-                            tb.Cell(r, 2).Range.Text = VideoMeasured_output1[r - 2][2];//判读项名称
-                            tb.Cell(r, 3).Range.Text = VideoMeasured_output1[r - 2][4];//判读值
-                            for (int i = 5; i < VideoMeasured_output1[r - 2].Length; i++)
-                            {
-                                tb.Cell(r, 3).Range.Text += VideoMeasured_output1[r - 2][i];
-                            }
+                            tb.Cell(row, 1).Range.Text = VideoMeasured_output1[r - 2][3];//序号
+                            tb.Cell(row, 2).Range.Text = VideoMeasured_output1[r - 2][2];//判读项名称
+                            tb.Cell(row, 3).Range.Text = string.Join("", VideoMeasured_output1[r - 2], 4, VideoMeasured_output1[r - 2].Length - 4);//判读值
                             doc.Content.Tables[1].Rows.Add(ref missing);
+                            row++;
                         }
                     }
                 }
@@ -374,14 +366,11 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                         }
                         else
                         {
-                            tb.Cell(r, 1).Range.Text = VideoMeasured_output2[r - 2][3];//序号
-                            tb.Cell(r, 2).Range.Text = VideoMeasured_output2[r - 2][2];//判读项名称
-                            tb.Cell(r, 3).Range.Text = VideoMeasured_output2[r - 2][4];//判读值
-                            for (int i = 5; i < VideoMeasured_output2[r - 2].Length; i++)
-                            {
-                                tb.Cell(r, 3).Range.Text += VideoMeasured_output2[r - 2][i];
-                            }
+                            tb.Cell(row, 1).Range.Text = VideoMeasured_output2[r - 2][3];//序号
+                            tb.Cell(row, 2).Range.Text = VideoMeasured_output2[r - 2][2];//判读项名称
+                            tb.Cell(row, 3).Range.Text = string.Join("", VideoMeasured_output2[r - 2], 4, VideoMeasured_output2[r - 2].Length - 4);//判读值
                             doc.Content.Tables[1].Rows.Add(ref missing);
+                            row++;
                         }
                     }
                 }
@@ -509,13 +498,13 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                 dispalyScreensIndex = GetDispalyScreensIndex();
                 if (dispalyScreensIndex == 0)
                 {
-                    tb.Cell(VideoMeasured_output1.Count + 2, 1).Merge(tb.Cell(VideoMeasured_output1.Count + 2, 2 + 1));//将第3行合并成一个单元格，用于显示图像
-                    tb.Cell(VideoMeasured_output1.Count + 2, 1).Select();     //选中第三行第一列的单元
+                    tb.Cell(row, 1).Merge(tb.Cell(row, 2 + 1));//将第3行合并成一个单元格，用于显示图像
+                    tb.Cell(row, 1).Select();     //选中第三行第一列的单元
                 }
                 if (dispalyScreensIndex == 1)
                 {
-                    tb.Cell(VideoMeasured_output2.Count + 2, 1).Merge(tb.Cell(VideoMeasured_output2.Count + 2, 2 + 1));//将第3行合并成一个单元格，用于显示图像
-                    tb.Cell(VideoMeasured_output2.Count + 2, 1).Select();     //选中第三行第一列的单元
+                    tb.Cell(row, 1).Merge(tb.Cell(row, 2 + 1));//将第3行合并成一个单元格，用于显示图像
+                    tb.Cell(row, 1).Select();     //选中第三行第一列的单元
                 }
                 wd.Selection.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
                 wd.Selection.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;

@@ -382,8 +382,7 @@ namespace Veltetec
         private void InitloadDoc()
         {
 
-            // This turns off cross-thread checks for the whole application, not just this form, so
-            // the loading thread can touch controls directly.
+            // This turns off cross-thread checks for the whole application, not just this form.
             Control.CheckForIllegalCrossThreadCalls = false;
             // Documents load on a background thread so the window appears without waiting;
             // IsBackground lets the process exit while loading is still running.

@@ -68,11 +68,22 @@ namespace Veltetec.Tests
             Assert.Contains(@"No.\cell", doc);
             Assert.Contains(@"Value\cell", doc);
             Assert.Contains(@"\pict\jpegblip", doc);
+            // The rectangle's values in one cell, with no paragraph break between them.
+            Assert.Matches(@"fs21 Width=[0-9.]+pxHeight=[0-9.]+pxPerimeter=[0-9.]+pxArea=[0-9.]+px\\u178\?\\cell", doc);
         }
 
         static void WordExport(MainForm form, List<string> report)
         {
             OpenFirstPicture(form);
+            // A line measured and undone leaves an emptied entry before the rectangle's, whose
+            // values share one cell.
+            AxKoDrawLib.AxKoDraw canvas = AppRun.Get<KoWindow>(form, "wnds").KoWindows[0];
+            measure tools = AppRun.Get<measure>(form, "Docmeasure");
+            DrawMeasureTests.Click(tools.Bt5);
+            DrawMeasureTests.Drag(canvas, new Point(100, 100), new Point(300, 100));
+            AppRun.Call(form, "_edit_undo_Click", null, EventArgs.Empty);
+            DrawMeasureTests.Click(tools.Bt7);
+            DrawMeasureTests.Drag(canvas, new Point(100, 150), new Point(300, 200));
             Windows.Run(report, () => AppRun.Get<ToolStripMenuItem>(form, "btWord").PerformClick(), OutFile("report.doc"));
         }
 

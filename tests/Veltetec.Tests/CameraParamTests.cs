@@ -323,6 +323,7 @@ namespace Veltetec.Tests
             Assert.Contains("gamma: 250", report);
             Assert.Contains("gamma then: 120", report);
             Assert.Contains("after untick: 0 False", report);
+            Assert.Contains("unregistrable: 0 True", report);
         }
 
         static void WiFiCamera(MainForm form, List<string> report)
@@ -357,6 +358,19 @@ namespace Veltetec.Tests
             // Unticking unregisters the filter; the list drops the camera.
             adj.CkWireless.Checked = false;
             report.Add("after untick: " + frame.listCams.Cast<CamUi>().Count(c => c.IsDevice("wireless", "cam")) + " " + frame.IsWiFi);
+
+            // A filter that regsvr32 can't register (its module is missing here): the tick ends.
+            string module = Path.Combine(Application.StartupPath, "WirelessCam.dll");
+            File.Move(module, module + ".away");
+            try
+            {
+                adj.CkWireless.Checked = true;
+            }
+            finally
+            {
+                File.Move(module + ".away", module);
+            }
+            report.Add("unregistrable: " + frame.listCams.Cast<CamUi>().Count(c => c.IsDevice("wireless", "cam")) + " " + frame.IsWiFi);
         }
 
         /// <summary>Sends a command to the camera's LED service; "led" returns its answer.</summary>

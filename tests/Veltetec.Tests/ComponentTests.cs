@@ -46,6 +46,30 @@ namespace Veltetec.Tests
         }
 
         [Fact]
+        public void ScreenPanelKeepsASelectionAndLaysItsPanesOutAgainOnResizeAndTurn()
+        {
+            using (var panel = new ClickableScreenPanel { Size = new Size(400, 300), ShowFrame = true })
+            {
+                panel.SplitMode = SplitMode.FourScreen;
+                PanelEx first = panel.SelectedScreens[0];
+                panel.Press(new Point(0, 0));
+                Assert.Equal(new[] { first }, panel.SelectedScreens);
+                panel.SplitMode = SplitMode.OneScreen;
+                Assert.Equal(new[] { first }, panel.DispalyScreens);
+
+                // Side by side, then smaller: both panes stay inside the control.
+                panel.SplitMode = SplitMode.TwoScreen;
+                panel.Size = new Size(200, 150);
+                PanelEx[] two = panel.DispalyScreens;
+                Assert.True(two[1].Width > 0 && two[0].Right <= two[1].Left && two[1].Right <= 200);
+
+                panel.TwoScreenOrientation = Orientation.Vertical;
+                Assert.Equal(two[0].Left, two[1].Left);
+                Assert.True(two[0].Bottom <= two[1].Top);
+            }
+        }
+
+        [Fact]
         public void GroupBoxCheckBoxEnablesChildrenOnlyWhenShown()
         {
             using (var box = new GroupBoxEx())
@@ -93,6 +117,26 @@ namespace Veltetec.Tests
                 Assert.Equal(3, bar.Value);
                 bar.ValueText = "x";
                 Assert.Equal(3, bar.Value);
+            }
+        }
+
+        [Fact]
+        public void TrackBarsDrawBarAndSliderWithoutThePlusMinusButtons()
+        {
+            foreach (Control bar in new Control[] { new oTrackBar { ShowPlusMinusButton = false }, new oTrackBarEx { ShowPlusMinusButton = false } })
+            using (bar)
+            using (Bitmap b = new Bitmap(200, 20))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                bar.Size = b.Size;
+                g.Clear(Color.White);
+                typeof(Control).GetMethod("OnPaint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(bar, new object[] { new PaintEventArgs(g, new Rectangle(Point.Empty, b.Size)) });
+                int drawn = 0;
+                for (int x = 0; x < b.Width; x++)
+                    for (int y = 0; y < b.Height; y++)
+                        if (b.GetPixel(x, y).ToArgb() != Color.White.ToArgb()) drawn++;
+                Assert.True(drawn > 0, bar.GetType().Name + " drew nothing");
             }
         }
 

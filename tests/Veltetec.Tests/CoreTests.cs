@@ -41,7 +41,7 @@ namespace Veltetec.Tests
                     Assert.Contains(KeyList.camKeyList, k => cam.IsDevice(k.Key1, k.Key2));
                     Assert.Equal(cam.DeviceName, cam.SpecifiedName);
                     Assert.Same(cam, combo.SelectedItem);
-                    Assert.Equal(OpenStatus.Open, cam.OpenStatus);      // opened to read its serial
+                    Assert.Equal(OpenStatus.Close, cam.OpenStatus);     // opened to read its serial, then closed
                     Assert.Null(cam.SN);                                 // the stand-in has none
                     cam.Dispose();
 

@@ -70,7 +70,7 @@ namespace Veltetec.Tests
         static T Get<T>(MainForm form, string name) { return AppRun.Get<T>(form, name); }
 
         /// <summary>A user's click on a toolbar button (the buttons are plain controls).</summary>
-        static void Click(Control c)
+        internal static void Click(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
             AppRun.Pump(50);
@@ -83,7 +83,7 @@ namespace Veltetec.Tests
         }
 
         /// <summary>A left-button drag on the canvas from a to b (view pixels).</summary>
-        static void Drag(Control c, Point a, Point b)
+        internal static void Drag(Control c, Point a, Point b)
         {
             Mouse(c, "Down", a);
             Mouse(c, "Move", new Point((a.X + b.X) / 2, (a.Y + b.Y) / 2));
@@ -628,9 +628,9 @@ namespace Veltetec.Tests
         [Fact]
         public void GlassQmCalibrationIsOnlyOfferedToGlassQmAndWantsThePassword()
         {
-            string[] report = Run(GlassQm);
+            string[] report = Run(GlassQm, true);
 
-            Assert.Equal(new[] { "menu: False", "message: Wrong password.", "calibration: False" }, report);
+            Assert.Equal(new[] { "menu: False", "message: Wrong password.", "calibration: False", "message: The operation failed." }, report);
         }
 
         static void GlassQm(MainForm form, List<string> report)
@@ -651,6 +651,15 @@ namespace Veltetec.Tests
             AppRun.Call(form, "mnGlassQMSetting_Click", null, EventArgs.Empty);
             Messages(report);
             report.Add("calibration: " + Application.OpenForms.OfType<GlassQMCalibrationForm>().Any());
+
+            // Behind the password: a pixel count that is no number is refused with a message.
+            GlassQMCalibrationForm calibration = new GlassQMCalibrationForm();
+            typeof(MainForm).GetField("glassQmCalibration", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(form, calibration);
+            form.GlassQMCalibrationFormInit();
+            calibration.GlassQM_cfleangth.Text = "10";
+            calibration.GlassQM_cfPix.Text = ".";
+            AppRun.Call(form, "glassQmCalibrationbtOK_Click", null, EventArgs.Empty);
+            Messages(report);
         }
 
         // ---- the camera canvas of the preview page (behind the serial gate: StartPreview called) ----

@@ -213,13 +213,15 @@ namespace Veltetec.oComponent.Controls {
         /// </summary>
         [System.ComponentModel.Category("Custom")]
         [System.ComponentModel.Description("获取或设置二分屏时分屏排列方向")]
-        [System.ComponentModel.DefaultValue(typeof(Orientation), "Vertical")]
+        [System.ComponentModel.DefaultValue(typeof(Orientation), "Horizontal")]
         public Orientation TwoScreenOrientation {
             set
             {
                 if(mTwoScreenOrientation!=value)
                 {
                     mTwoScreenOrientation = value;
+                    // The dividers and panes are laid out again for the new orientation.
+                    RestToDefaultStatus(mSplitMode);
                     this.Invalidate();
                 }
             }
@@ -377,12 +379,12 @@ namespace Veltetec.oComponent.Controls {
                 this.RestToDefaultStatus(mSplitMode);
                 return;
             }
-            // At run time a resize only stretches the dividers to the new size and relays the
-            // panes. The dividers keep their dragged offsets; only the designer recentres them.
+            // At run time a resize puts the dividers back in the middle of the new size (a
+            // divider that two-screen mode parks at the edge goes to the new edge) and relays the
+            // panes, as the designer does.
             this.SuspendLayout();
 
-            xSplit.Height = Height;
-            ySplit.Width = Width;
+            this.ResetSplitLinePosition(mSplitMode);
 
             SetDisplayScreenPostions(mSplitMode);
             this.ResumeLayout();
@@ -875,9 +877,10 @@ namespace Veltetec.oComponent.Controls {
                 // 非锁屏状态下 点击即可设置为当前屏 注：不由切换按钮切换
                 if(!mLockScreen)
                 {
-                    // Selection is rebuilt from the click point. A click that falls on a divider
-                    // gap selects no pane, which leaves the list empty. The event fires even if
-                    // the selection did not change.
+                    // Selection is rebuilt from the click point. A click that falls on no pane (the
+                    // frame or a gap) keeps the selection, so the list is never empty. The event
+                    // fires even if the selection did not change.
+                    if(!mDispalyScreens.Exists(s => s.Bounds.Contains(e.Location))) return;
                     mSelectedScreens.Clear();
                     for(int i = 0;i<mDispalyScreens.Count;i++)
                     {
@@ -993,6 +996,8 @@ namespace Veltetec.oComponent.Controls {
         #region designer
         protected override void Dispose(bool disposing)
         {
+            // The application-wide filter added in OnLoad goes with the control.
+            if (disposing) Application.RemoveMessageFilter(this);
             if (disposing && components != null)
             {
                 if (mPline != null)
