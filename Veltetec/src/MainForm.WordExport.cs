@@ -242,9 +242,9 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                 string TrgPicture;
                 if (Path.GetExtension(SnapPicture_path.ToLower()) == ".pdf")
                 {
-                    // Only the file name is kept, so the JPG is written relative to the process's
-                    // current directory. The 300 ms pause comes before Word reads that file.
-                    SnapPicture_path = System.IO.Path.GetFileNameWithoutExtension(SnapPicture_path) + ".jpg";
+                    // The JPG goes to the temp folder, named after the PDF, and is deleted after
+                    // saving. The 300 ms pause comes before Word reads that file.
+                    SnapPicture_path = System.IO.Path.GetTempPath() + System.IO.Path.GetFileNameWithoutExtension(SnapPicture_path) + ".jpg";
                     frame.SelectedCam.KoWnd.KoSaveFile(SnapPicture_path, 0);//pdf 另存为jpg格式方便导出
                     Thread.Sleep(300);
                 }
@@ -285,6 +285,8 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
 
                     doc.Close(ref missing, ref missing, ref missing);//另存为完毕，现在关闭
                     wd.Quit(ref missing, ref missing, ref missing);//保存完毕，退出word
+                    if (SnapPicture_path != devname.ToString())
+                    { File.Delete(SnapPicture_path); }
 
                     //保存完毕，打开文档
                     System.Diagnostics.Process.Start(LHSaveFileDialog.FileName);
@@ -487,9 +489,9 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
                     SnapPicture_path = devname.ToString();
                     if (Path.GetExtension(SnapPicture_path.ToLower()) == ".pdf")
                     {
-                        SnapPicture_path = System.IO.Path.GetFileNameWithoutExtension(SnapPicture_path) + ".jpg";
-                        // The JPG is written without a directory, relative to the current
-                        // directory, and is not deleted after export.
+                        SnapPicture_path = System.IO.Path.GetTempPath() + System.IO.Path.GetFileNameWithoutExtension(SnapPicture_path) + ".jpg";
+                        // The JPG goes to the temp folder, named after the PDF, and is deleted
+                        // after saving.
                         frame.SelectedCam.KoWnd.KoSaveFile(SnapPicture_path, 0);
                         Thread.Sleep(300);
                     }
@@ -563,6 +565,8 @@ public partial class MainForm : KoPaLayoutForm, IMessageFilter
 
                     doc.Close(ref missing, ref missing, ref missing);//另存为完毕，现在关闭
                     wd.Quit(ref missing, ref missing, ref missing);//保存完毕，退出word
+                    if (SnapPicture_path.StartsWith(System.IO.Path.GetTempPath()))
+                    { File.Delete(SnapPicture_path); }
 
                     //保存完毕，打开文档
                     System.Diagnostics.Process.Start(LHSaveFileDialog.FileName);

@@ -396,7 +396,7 @@ namespace Veltetec.Tests
         /// OK. Mono's print preview ("window: print preview", once it has printed) and error boxes
         /// ("system message: text") are closed.
         /// </summary>
-        static class Windows
+        internal static class Windows
         {
             const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 

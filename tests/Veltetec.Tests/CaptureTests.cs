@@ -166,6 +166,28 @@ namespace Veltetec.Tests
         }
 
         [Fact]
+        public void AWordReportOfAPdfSnapshotHoldsItsPictureAndLeavesNoCopyBehind()
+        {
+            string[] report = AppRun.Start(dir, PdfWordReport);
+
+            Assert.DoesNotContain(report, r => r.StartsWith("error"));
+            Assert.Contains(@"\pict\jpegblip", File.ReadAllText(Path.Combine(dir, "report.doc")));
+            // The JPG that Word was given in place of the PDF is gone.
+            string jpg = Path.GetFileNameWithoutExtension(Directory.GetFiles(Documents("picture"), "*.pdf").Single()) + ".jpg";
+            Assert.False(File.Exists(Path.Combine(dir, jpg)));
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), jpg)));
+        }
+
+        static void PdfWordReport(MainForm form, List<string> report)
+        {
+            BehindTheGate(form, report);
+            oTool.VideoAdj adj = AppRun.Get<oTool.VideoAdj>(form, "videoAdj");
+            Select(adj.CbSnapFileType, ".pdf", form, "CbSnapFileType_SelectedIndexChanged");
+            AppJobTests.Windows.Run(report, () => AppRun.Get<ToolStripMenuItem>(form, "btWord").PerformClick(), Path.Combine(Environment.CurrentDirectory, "report.doc"));
+            Select(adj.CbSnapFileType, ".jpg", form, "CbSnapFileType_SelectedIndexChanged");
+        }
+
+        [Fact]
         public void PluggingTheCameraInAndOutRefreshesTheCameraList()
         {
             string[] report = AppRun.Start(dir, HotPlug, "VELTETEC_CAMERAS", "0");
